@@ -1,0 +1,40 @@
+using System.Windows.Forms;
+using System.IO;
+using System.Data;
+using Microsoft.Win32;
+using Excel = Microsoft.Office.Interop.Excel;
+using Microsoft.Office.Interop;
+
+using MySql.Data.MySqlClient;
+
+namespace MyWinGUI
+{
+    public partial class MainForm : Form
+    {
+        public const string ForceConfigFile = "mysql_conf.xml";
+        public const int MaxHistory = 50;
+        public Serializer permObject = new Serializer();
+        public MyDbCollection dbCollection = new MyDbCollection();
+        public MyObjectCollection currentObjects = new MyObjectCollection();
+        public UserCollection userCollection = new UserCollection();
+        public MySQL localServer = new MySQL();
+
+        DataTable dataTable1;
+        public DataWriter dataWriter = new DataWriter();
+        public UserDirectory userDir;
+        public string HelpFileName = Path.Combine(Application.StartupPath, "HelpMyWingui.html");
+
+        bool treeView1_CtrlKey;
+        SQLEditorForm editor;
+        int SelectOffset = 0;
+        int Paging = 0;
+        TextViewForm textView = null;
+        TextViewForm textView2 = null;
+        bool backgroundTask1 = false;
+        bool backgroundTask2 = false;
+        bool freeVersion = false;
+		DataGridViewRow FormerRow;
+		bool IsDirty = false;
+		bool RowLeft = false;
+    }
+}
