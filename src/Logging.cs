@@ -6,6 +6,17 @@ using System.Windows.Forms;
 namespace MyWinGUI
 {
     /// <summary>
+    /// ログの種類 (AddLog の level)
+    /// </summary>
+    public enum MyLogType
+    {
+        Info,
+        Warning,
+        Error,
+        FatalError,
+    }
+
+    /// <summary>
     /// ログ出力
     /// </summary>
     public static class Logging
@@ -60,6 +71,11 @@ namespace MyWinGUI
                 sw.WriteLine(sbLog.ToString());
                 sw.Close();
             }
+        }
+
+        public static void AddLog(string message, MyLogType level)
+        {
+            AddLog(message, (int)level);
         }
 
         /// <summary>

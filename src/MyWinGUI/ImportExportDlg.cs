@@ -231,7 +231,7 @@ namespace MyWinGUI
 				DbUtils.Execute(null, cmdText);
 				MessageBox.Show("インポートが完了しました。", "結果",
 					MessageBoxButtons.OK, MessageBoxIcon.Information);
-				Logging.AddLog("インポート  " + cmdText, LogLevelEnum.Info);
+				Logging.AddLog("インポート  " + cmdText, MyLogType.Info);
 
 				// 履歴に追加する
 				CommonObject.SqlHistory.Add(cmdText);
@@ -244,7 +244,7 @@ namespace MyWinGUI
 				str += "(";
 				str += cmdText;
 				str += ")";
-				Logging.AddLog(str, LogLevelEnum.Error);
+				Logging.AddLog(str, MyLogType.Error);
 			}
 			finally
 			{
@@ -288,7 +288,7 @@ namespace MyWinGUI
 			{
 				string s = "致命的エラーが発生したため、ファイルのインポートに失敗しました。";
 				MessageBox.Show(s, "結果", MessageBoxButtons.OK, MessageBoxIcon.Error);
-				Logging.AddLog("CSVファイルのインポート " + ex.Message + "(" + temp + ")", LogLevelEnum.Error);
+				Logging.AddLog("CSVファイルのインポート " + ex.Message + "(" + temp + ")", MyLogType.Error);
 			}
 			finally
 			{
@@ -370,7 +370,7 @@ namespace MyWinGUI
 			{
 				string s = "致命的エラーが発生したため、XMLファイルのインポートに失敗しました。";
 				MessageBox.Show(s, "結果", MessageBoxButtons.OK, MessageBoxIcon.Error);
-				Logging.AddLog("XMLファイルのインポート " + ex.Message + "(" + temp + ")", LogLevelEnum.Error);
+				Logging.AddLog("XMLファイルのインポート " + ex.Message + "(" + temp + ")", MyLogType.Error);
 			}
 			finally
 			{
@@ -429,13 +429,13 @@ namespace MyWinGUI
 				}
 				MessageBox.Show("インポートが完了しました。", "結果", MessageBoxButtons.OK,
 					MessageBoxIcon.Information);
-				Logging.AddLog("インポート  " + temp, LogLevelEnum.Info);
+				Logging.AddLog("インポート  " + temp, MyLogType.Info);
 			}
 			catch (Exception ex)
 			{
 				string s = "致命的エラーが発生したため、Excelファイルのインポートに失敗しました。";
 				MessageBox.Show(s, "結果", MessageBoxButtons.OK, MessageBoxIcon.Error);
-				Logging.AddLog("Excelファイルのインポート " + ex.Message + "(" + temp + ")", LogLevelEnum.Error);
+				Logging.AddLog("Excelファイルのインポート " + ex.Message + "(" + temp + ")", MyLogType.Error);
 			}
 			finally
 			{
@@ -548,7 +548,7 @@ namespace MyWinGUI
 				str += "(";
 				str += txtSQLExport.Text;
 				str += ")";
-				Logging.AddLog(str, LogLevelEnum.Error);
+				Logging.AddLog(str, MyLogType.Error);
 			}
 			finally
 			{

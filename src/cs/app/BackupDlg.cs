@@ -180,7 +180,7 @@ namespace MyWinGUI
             }
             catch (Exception exp) {
                 MessageBox.Show("致命的なエラーが発生したため、バックアップに失敗しました。", "エラー");
-                Logging.AddLog("バックアップに失敗 " + exp.Message, LogStatus.FatalError);
+                Logging.AddLog("バックアップに失敗 " + exp.Message, MyLogType.FatalError);
             }
             finally {
                 this.UseWaitCursor = false;
@@ -228,7 +228,7 @@ namespace MyWinGUI
             }
             catch (Exception exp) {
                 MessageBox.Show("リカバリ中に致命的なエラーが発生しました。", "エラー", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                Logging.AddLog("リカバリの失敗 " + exp.Message, LogStatus.FatalError);
+                Logging.AddLog("リカバリの失敗 " + exp.Message, MyLogType.FatalError);
             }
             finally {
                 this.UseWaitCursor = false;
