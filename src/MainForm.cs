@@ -15,12 +15,12 @@ namespace MyWinGUI
         public const int MaxHistory = 50;
         public Serializer permObject = new Serializer();
         public MyDbCollection dbCollection = new MyDbCollection();
-        public MyObjectCollection currentObjects = new MyObjectCollection();
+        public MyObjectCollection currentObjects;
         public UserCollection userCollection = new UserCollection();
-        public MySQL localServer = new MySQL();
+        public MySQL localServer;
 
         DataTable dataTable1;
-        public DataWriter dataWriter = new DataWriter();
+        public DataWriter dataWriter;
         public UserDirectory userDir;
         public string HelpFileName = Path.Combine(Application.StartupPath, "HelpMyWingui.html");
 

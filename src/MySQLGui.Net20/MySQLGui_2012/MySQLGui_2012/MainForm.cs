@@ -51,7 +51,7 @@ namespace MyWinGUI
                 this.Height = permObject.Height;
                 Paging = int.Parse(permObject.Paging);
 
-                string MySQLSettingsName = Application.StartupPath + "\\mysql_conf.xml";
+                string MySQLSettingsName = Path.Combine(Application.StartupPath, ForceConfigFile);
                 if (File.Exists(MySQLSettingsName))
                 {
                     localServer = new MySQL(MySQLSettingsName);
