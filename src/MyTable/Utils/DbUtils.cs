@@ -617,8 +617,8 @@ namespace MyWinGUI
         public static bool IsFunction(string dbName, string procName)
         {
             UseDb("information_schema");
-            string cmdText = "SELECT routine_type FROM routines WHERE routine_name=@name";
-            object obj = MySqlHelper.ExecuteScalar(CommonObject.CurrentConnection, cmdText, new MySqlParameter("@name", procName));
+            string cmdText = "SELECT routine_type FROM routines WHERE routine_schema=@schema AND routine_name=@name";
+            object obj = MySqlHelper.ExecuteScalar(CommonObject.CurrentConnection, cmdText, new MySqlParameter("@schema", dbName), new MySqlParameter("@name", procName));
             LastCommand = cmdText;
             string ret = (string)obj;
             return ((ret.ToLower() == "function") ? true : false);
@@ -643,8 +643,8 @@ namespace MyWinGUI
             try
             {
                 UseDb("information_schema");
-                string cmdText = "SELECT * FROM triggers WHERE trigger_name=@name";
-                DataSet ds = MySqlHelper.ExecuteDataset(CommonObject.CurrentConnection, cmdText, new MySqlParameter("@name", triggerName));
+                string cmdText = "SELECT * FROM triggers WHERE trigger_schema=@schema AND trigger_name=@name";
+                DataSet ds = MySqlHelper.ExecuteDataset(CommonObject.CurrentConnection, cmdText, new MySqlParameter("@schema", dbName), new MySqlParameter("@name", triggerName));
                 DataRow row = ds.Tables[0].Rows[0];
                 StringBuilder sb = new StringBuilder();
                 sb.Append("CREATE TRIGGER ");
@@ -706,7 +706,7 @@ namespace MyWinGUI
             {
                 cmdText = cmdText.Replace(srcDbName, destDbName);
             }
-            cmdText = cmdText.Replace(srcProcName, destProcName);
+            cmdText = System.Text.RegularExpressions.Regex.Replace(cmdText, "(PROCEDURE|FUNCTION) `" + System.Text.RegularExpressions.Regex.Escape(srcProcName) + "`", "$1 `" + destProcName + "`", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             DbUtils.Execute(destDbName, cmdText);
             return;
         }
@@ -722,7 +722,7 @@ namespace MyWinGUI
             {
                 cmdText = cmdText.Replace(srcDbName, destDbName);
             }
-            cmdText = cmdText.Replace(srcTriggerName, destTriggerName);
+            cmdText = System.Text.RegularExpressions.Regex.Replace(cmdText, "^CREATE TRIGGER \\S+", "CREATE TRIGGER " + destTriggerName);
             DbUtils.Execute(destDbName, cmdText);
             return;
         }
