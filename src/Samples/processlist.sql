@@ -1,0 +1,2 @@
+-- 接続中のスレッドを表示する
+SHOW PROCESSLIST;
