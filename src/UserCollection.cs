@@ -36,11 +36,11 @@ namespace MyWinGUI
             foreach (DataRow row in ds.Tables[0].Rows)
             {
                 UserPrivilege privilege = StringToPrivilege((string)row[2]);
-                Priviledes.Add(privilege);
+                if (privilege != UserPrivilege.ALL)     // information_schema に ALL は出ない。ALL は知らない権限 (EVENT など) なので入れない
+                    Priviledes.Add(privilege);
             }
             if (ds.Tables[0].Rows.Count > 0)
             {
-                TableCatalog = ds.Tables[0].Rows[0][1] as string;      //第1行第2列
                 IsGrantable = ds.Tables[0].Rows[0][3].ToString() == "YES";   //第1行第4列
             }
 
@@ -94,7 +94,7 @@ namespace MyWinGUI
 
             object ret = MySqlHelper.ExecuteNonQuery(CommonObject.CurrentConnection, sql);
             int? result = CommonObject.GetIntValue(ret);
-            return (result > 0); 
+            return (result == 0);    // DROP USER は 0 行を返す
         }
 
 
@@ -121,7 +121,7 @@ namespace MyWinGUI
             sb.Append(PrivilegeString(privlege));
             sb.Append(" ON ");
 
-            if (TableCatalog == null)
+            if (TableCatalog == null || TableCatalog == "")
             {
                 sb.Append("*.*");
             }
@@ -164,7 +164,7 @@ namespace MyWinGUI
             sb.Append(PrivilegeString(privilege));
             sb.Append(" ON ");
               
-            if (TableCatalog == null)
+            if (TableCatalog == null || TableCatalog == "")
             {
                 sb.Append("*.*");
             }
@@ -237,9 +237,9 @@ namespace MyWinGUI
 
         }
 
-        private static string QuoteAccountName(string name)
+        private string QuoteAccountName(string name)     // アカウントは 'ユーザ名'@'ホスト'
         {
-            return "'" + MySqlHelper.EscapeString(name ?? "") + "'";
+            return "'" + MySqlHelper.EscapeString(name ?? "") + "'@'" + MySqlHelper.EscapeString(Host ?? "") + "'";
         }
 
         public static string PrivilegeString(UserPrivilege privilege)
@@ -266,7 +266,7 @@ namespace MyWinGUI
                 case "CREATE ROUTINE":
                     result = UserPrivilege.CREATE_ROUTINE;
                     break;
-                case "CREATE TEMPORARY_TABLES":
+                case "CREATE TEMPORARY TABLES":
                     result = UserPrivilege.CREATE_TEMPORARY_TABLES;
                     break;
                 case "CREATE USER":
@@ -305,6 +305,7 @@ namespace MyWinGUI
                 case "RELOAD":
                     result = UserPrivilege.RELOAD;
                     break;
+                case "BINLOG MONITOR":      // MariaDB での REPLICATION CLIENT の名前
                 case "REPLICATION CLIENT":
                     result = UserPrivilege.REPLICATION_CLIENT;
                     break;

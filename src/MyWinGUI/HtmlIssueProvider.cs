@@ -63,8 +63,12 @@ namespace MyWinGUI
 			strbuff = new StringBuilder();
 			if (kind == 0)
 			{
-				AppendStart();
-				AppendTable();
+				SqlCommand = "SELECT * FROM " + TableName;	// テーブルの全行
+				if (Test())
+				{
+					AppendStart();
+					AppendTable();
+				}
 			}
 			else if (kind == 1)
 			{
@@ -228,7 +232,7 @@ namespace MyWinGUI
 		{
 			if (dir[dir.Length - 1] != '\\')
 			{
-				dir += @"\";
+				dir += Path.DirectorySeparatorChar;
 			}
 
 			using (StreamWriter sw = new StreamWriter(
@@ -265,7 +269,7 @@ namespace MyWinGUI
 			
 			if (dir[dir.Length - 1] != '\\')
 			{
-				dir += @"\";
+				dir += Path.DirectorySeparatorChar;
 			}
 
 			// "default.css"が未生成なら生成する
@@ -281,7 +285,7 @@ namespace MyWinGUI
                 }
 			}
 			// "index.xsl"が未生成なら生成する
-			if (!File.Exists(dir + @"index.xsl"))
+			if (!File.Exists(dir + @"index.xsl") && File.Exists(Application.StartupPath + "\\" + @"index.xsl"))
 			{
                 File.Copy(Application.StartupPath + "\\" + @"index.xsl", dir + @"index.xsl");
 			}
@@ -382,7 +386,7 @@ namespace MyWinGUI
 
 			if (dir[dir.Length - 1] != '\\')
 			{
-				dir += @"\";
+				dir += Path.DirectorySeparatorChar;
 			}
 
 			string tmp = FileName;
