@@ -157,10 +157,9 @@ namespace MyWinGUI
             objNewDb.Name = dbname;
             objNewDb.Charset = charset;
 
-            Add(objNewDb);
-
             // データベースは同時にサーバ側にも作成する
             DbUtils.CreateDatabase(dbname, charset);
+            Add(objNewDb);
             return objNewDb;
         }
 

@@ -385,7 +385,7 @@ namespace MyWinGUI
             {
                 if ((createif == true) && (Exist(destDb, destTable, "table") == false))
                 {
-                    cmdTxt = ShowCreateTable(srcDb, srcTable).Replace(srcTable, destTable);
+                    cmdTxt = ShowCreateTable(srcDb, srcTable).Replace("CREATE TABLE `" + srcTable + "`", "CREATE TABLE `" + destTable + "`");
                     if (cmdTxt.Length == 0)
                     {
                         return "コピー元のテーブルが見つかりません。";
@@ -443,7 +443,7 @@ namespace MyWinGUI
                 }
                 else if ((data[i] is string) || (data[i] is System.DateTime))
                 {
-                    sb.Append("'" + MySqlHelper.EscapeString(data[i].ToString()) + "'");
+                    sb.Append("'" + MySqlHelper.EscapeString(data[i] is System.DateTime ? ((DateTime)data[i]).ToString("yyyy-MM-dd HH:mm:ss") : data[i].ToString()) + "'");
                 }
                 else
                 {
@@ -787,6 +787,10 @@ namespace MyWinGUI
                     if (row["Collation"].ToString() == "A")
                     {
                         sb.Append(" ASC ");
+                    }
+                    foreach (DataRow r in ds.Tables[0].Rows)    // 複数列のインデックスの2列目以降
+                    {
+                        if (r["Key_name"].ToString() == indexName && r["Seq_in_index"].ToString() != "1") sb.Append(", " + r["Column_name"].ToString());
                     }
                     sb.Append(")");
                     return sb.ToString();

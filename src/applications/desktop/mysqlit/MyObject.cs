@@ -109,6 +109,7 @@ namespace MyWinGUI
                     adapter.Fill(ds1);
                     foreach (DataRow r in ds1.Tables[0].Rows)
                     {
+                        if (r[3].ToString() != "1") continue;  // 複数列のインデックスは1列目の行だけ
                         MyObject o = new MyObject();
                         o.Name = r[2].ToString();
                         o.Owner = database + "/" + t;
