@@ -238,8 +238,8 @@ namespace MyWinGUI {
             "MySQLサーバの詳細ステータス情報 (extended-status)",
             "キャッシュされているすべてのホストをフラッシュ (flush-hosts)",
             "すべてのログをフラッシュ (flush-logs)",
-            "すべてのステータス変数をクリア (flush-tables)",
-            "すべてのテーブルをフラッシュ (flush-threads)",
+            "すべてのステータス変数をクリア (flush-status)",
+            "すべてのテーブルをフラッシュ (flush-tables)",
             "許可(grant)テーブルをリロードする (flush-privileges)",
             "現在動作中のスレッドを列挙する (processlist)",
             "スレッドを削除する (kill id)",
@@ -1634,8 +1634,8 @@ namespace MyWinGUI {
         /// mysqlコマンドを使用するかのフラグ
         /// </summary>
         private void chkMySQLCommand_CheckedChanged(object sender, EventArgs e) {
-            nudMaxWaitTime.Enabled = !chkMySQLCommand.Checked;
-            chkTimeoutNot.Enabled = !chkMySQLCommand.Checked;
+            nudMaxWaitTime.Enabled = chkMySQLCommand.Checked && !chkTimeoutNot.Checked;
+            chkTimeoutNot.Enabled = chkMySQLCommand.Checked;
         }
 
        private void chkTransaction_CheckedChanged(object sender, EventArgs e) {

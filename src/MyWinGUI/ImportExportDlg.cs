@@ -5,6 +5,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Data.SqlClient;
 using System.Xml;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace MyWinGUI
 {
@@ -21,6 +22,7 @@ namespace MyWinGUI
 			InitializeComponent();
 			this.tabControl1.SelectedIndex = tab;
 			this.dataGrid1 = dataGrid;
+			rbnExport2.Checked = true;
 			txtExcelRange.Location = cbxImportEncoding.Location;
 			txtExcelRange.Size = cbxImportEncoding.Size;
 			helpProvider1.HelpNamespace = CommonObject.HelpFileName;
@@ -41,7 +43,6 @@ namespace MyWinGUI
 			{
 				cbxImportDb.SelectedIndex = cbxImportDb.Items.Count - 1;
 			}
-			rbnExport2.Checked = true;
 		}
 		/// <summary>
 		/// ファイルタイプコンボボックスのインデックスが変わったときの動作
@@ -191,7 +192,7 @@ namespace MyWinGUI
 				return;
 			}
 			// インポート実施前にテーブル削除が指示されていたら指定テーブルを削除する
-			if (this.rbnOverwrite.Checked == true)
+			if (this.rbnOverwrite.Checked == true && (this.cbxFileType.SelectedIndex != 4 || this.txtExcelRange.Text.Length > 0))
 			{
 				DbUtils.TruncateTable(this.cbxImportDb.Text, this.cbxImportTable.Text);
 			}
@@ -601,6 +602,7 @@ namespace MyWinGUI
 				{
 					for (int i = 0; i < dataGrid1.Rows.Count; i++)
 					{
+						if (dataGrid1.Rows[i].IsNewRow) continue;
 						StringBuilder builder = new StringBuilder();
 						for (int j = 0; j < this.dataGrid1.Columns.Count; j++)
 						{
@@ -641,6 +643,7 @@ namespace MyWinGUI
 					writer.WriteStartElement("data");
 					for (int i = 0; i < dataGrid1.Rows.Count; i++)
 					{
+						if (dataGrid1.Rows[i].IsNewRow) continue;
 						writer.WriteStartElement("row");
 						for (int j = 0; j < dataGrid1.Columns.Count; j++)
 						{
