@@ -80,6 +80,7 @@ namespace MyWinGUI
             // 
             // tabPage1
             // 
+            this.tabPage1.Controls.Add(this.lblBackupStatus);
             this.tabPage1.Controls.Add(this.groupBox2);
             this.tabPage1.Controls.Add(this.groupBox1);
             this.tabPage1.Location = new System.Drawing.Point(4, 21);
@@ -92,7 +93,6 @@ namespace MyWinGUI
             // 
             // groupBox2
             // 
-            this.groupBox2.Controls.Add(this.lblBackupStatus);
             this.groupBox2.Controls.Add(this.btnBrowse);
             this.groupBox2.Controls.Add(this.txtBackup);
             this.groupBox2.Location = new System.Drawing.Point(19, 212);
@@ -105,7 +105,7 @@ namespace MyWinGUI
             // lblBackupStatus
             // 
             this.lblBackupStatus.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.lblBackupStatus.Location = new System.Drawing.Point(0, 0);
+            this.lblBackupStatus.Location = new System.Drawing.Point(19, 230);
             this.lblBackupStatus.Name = "lblBackupStatus";
             this.lblBackupStatus.Size = new System.Drawing.Size(498, 14);
             this.lblBackupStatus.TabIndex = 2;

@@ -141,23 +141,28 @@ namespace MyWinGUI
                 groupBox2.Visible = false;
 
                 // 選択されたバックアップ対象のオブジェクト（テーブル）を列举する
-                this.EnumBackupObjects();
+                if (this.groupBox1.Enabled)   // 設定をロードしたときはその設定
+                    this.EnumBackupObjects();
 
                 // my.ini/my.cnf のバックアップ
-                File.Copy(CommonObject.localServer.Path + "\\" + CommonObject.localServer.ConfFileName, this.txtBackup.Text + "\\" + CommonObject.localServer.ConfFileName, true);
+                File.Copy(Path.Combine(CommonObject.localServer.Path, CommonObject.localServer.ConfFileName), Path.Combine(this.txtBackup.Text, CommonObject.localServer.ConfFileName), true);
                 this.ShowStatus(this.lblBackupStatus, CommonObject.localServer.Path + "\\" + CommonObject.localServer.ConfFileName);
 
                 // MySQLのログ（エラーログ）のバックアップ
                 string logFileName = SystemInformation.ComputerName+".err";
                 this.ShowStatus(this.lblBackupStatus, CommonObject.localServer.Data_Directory + "\\" + logFileName);
-                File.Copy(CommonObject.localServer.Data_Directory + "\\" + logFileName, this.txtBackup.Text + "\\" + logFileName, true);
+                File.Copy(Path.Combine(CommonObject.localServer.Data_Directory, logFileName), Path.Combine(this.txtBackup.Text, logFileName), true);
 
                 // テーブルのフラッシュとロック
                 // MyISAMエンジンの処理
                 // ファイルのコピー
                 DbUtils.FlushTables();
-                this.CopyMyISAMFiles(CommonObject.localServer.Data_Directory, this.txtBackup.Text, false);
-                DbUtils.UnlockTables();
+                try {
+                    this.CopyMyISAMFiles(CommonObject.localServer.Data_Directory, this.txtBackup.Text, false);
+                }
+                finally {   // コピーに失敗してもロックを解く
+                    DbUtils.UnlockTables();
+                }
 
                 if (CommonObject.localServer.State == "Running") {   // サーバが実行中なら
                     DialogResult ok = MessageBox.Show("InnoDBのバックアップを行うとき、一般にMySQLサーバを停止させる必要があります。\n" +
@@ -316,10 +321,10 @@ namespace MyWinGUI
         // InnoDB型データベースを使用中なら必要
         private void Copy_ib_logfiles(string srcDir, string destDir)
         {
-            if (srcDir[srcDir.Length - 1] != '\\')
-                srcDir += @"\";
-            if (destDir[destDir.Length - 1] != '\\')
-                destDir += @"\";
+            if (srcDir[srcDir.Length - 1] != Path.DirectorySeparatorChar)
+                srcDir += Path.DirectorySeparatorChar;
+            if (destDir[destDir.Length - 1] != Path.DirectorySeparatorChar)
+                destDir += Path.DirectorySeparatorChar;
 
             // ib_logfile の存在チェック
             int fileNo = 0;
@@ -334,21 +339,21 @@ namespace MyWinGUI
         // ibdataN をコピーする（InnoDBのバックアップ）
         private void Copy_ibdata_files(string srcDir, string destDir)
         {
-            if (srcDir[srcDir.Length - 1] != '\\')
-                srcDir += @"\";
-            if (destDir[destDir.Length - 1] != '\\')
-                destDir += @"\";
+            if (srcDir[srcDir.Length - 1] != Path.DirectorySeparatorChar)
+                srcDir += Path.DirectorySeparatorChar;
+            if (destDir[destDir.Length - 1] != Path.DirectorySeparatorChar)
+                destDir += Path.DirectorySeparatorChar;
 
             // フォルダを作る
-            if (Directory.Exists(destDir + @"\InnoDB") == false)
-                Directory.CreateDirectory(destDir + @"\InnoDB");
+            if (Directory.Exists(Path.Combine(destDir, "InnoDB")) == false)
+                Directory.CreateDirectory(Path.Combine(destDir, "InnoDB"));
 
 
             // ibdata の存在チェック
             int fileNo = 1;
             while (File.Exists(srcDir + "ibdata" + fileNo)) {
                 string src = srcDir + "ibdata" + fileNo;
-                string dest = destDir + @"InnoDB\ibdata" + fileNo;
+                string dest = Path.Combine(destDir, "InnoDB", "ibdata" + fileNo);
                 File.Copy(src, dest, true);
                 fileNo++;
             }
@@ -358,8 +363,8 @@ namespace MyWinGUI
         // 引数によって frm ファイルのみコピーの場合もあり
         private void CopyMyISAMFiles(string srcDir, string destDir, bool frmOnly)
         {
-            if (destDir[destDir.Length - 1] != '\\')
-                destDir += @"\";
+            if (destDir[destDir.Length - 1] != Path.DirectorySeparatorChar)
+                destDir += Path.DirectorySeparatorChar;
 
             // それぞれの選択されたテーブルについて
             string[] dbAndTable;
@@ -378,11 +383,11 @@ namespace MyWinGUI
                         Directory.CreateDirectory(destDir + dbName);
 
                     // .frm ファイル
-                    sourceDir = srcDir + dbName + "\\";
+                    sourceDir = Path.Combine(srcDir, dbName) + Path.DirectorySeparatorChar;
                     if (File.Exists(sourceDir + tableName + ".frm")) {
                         string src, dest;
                         src = sourceDir + tableName + ".frm";
-                        dest = destDir + dbName + @"\" + tableName + ".frm";
+                        dest = Path.Combine(destDir, dbName, tableName + ".frm");
                         this.ShowStatus(this.lblBackupStatus, sourceDir + tableName + ".frm");
                         File.Copy(src, dest, true);
                     }
@@ -392,7 +397,7 @@ namespace MyWinGUI
                         if (File.Exists(sourceDir + tableName + ".MYD")) {
                             string src, dest;
                             src = sourceDir + tableName + ".MYD";
-                            dest = destDir + dbName + @"\" + tableName + ".MYD";
+                            dest = Path.Combine(destDir, dbName, tableName + ".MYD");
                             this.ShowStatus(this.lblBackupStatus, sourceDir + tableName + ".MYD");
                             File.Copy(src, dest, true);
                         }
@@ -401,7 +406,7 @@ namespace MyWinGUI
                         if (File.Exists(sourceDir + tableName + ".MYI")) {
                             string src, dest;
                             src = sourceDir + tableName + ".MYI";
-                            dest = destDir + dbName + @"\" + tableName + ".MYI";
+                            dest = Path.Combine(destDir, dbName, tableName + ".MYI");
                             this.ShowStatus(this.lblBackupStatus, sourceDir + tableName + ".MYI");
                             File.Copy(src, dest, true);
                         }
@@ -445,17 +450,17 @@ namespace MyWinGUI
         {
             string recoveryDir = this.txtReovery.Text;
             // InnoDBのファイルのリストア
-            if (txtReovery.Text[txtReovery.Text.Length - 1] != '\\')
-                recoveryDir += '\\';
+            if (txtReovery.Text[txtReovery.Text.Length - 1] != Path.DirectorySeparatorChar)
+                recoveryDir += Path.DirectorySeparatorChar;
 
 
             // ibdata の存在チェック
             string sourceIbData;
             string destIbData;
             int fileNo = 1;
-            while (File.Exists(recoveryDir + @"InnoDB\ibdata" + fileNo)) {
-                sourceIbData = recoveryDir + @"InnoDB\ibdata" + fileNo;
-                destIbData = CommonObject.localServer.InnoDb_Directory + @"\ibdata" + fileNo;
+            while (File.Exists(Path.Combine(recoveryDir, "InnoDB", "ibdata" + fileNo))) {
+                sourceIbData = Path.Combine(recoveryDir, "InnoDB", "ibdata" + fileNo);
+                destIbData = Path.Combine(CommonObject.localServer.InnoDb_Directory, "ibdata" + fileNo);
                 File.Copy(sourceIbData, destIbData, true);
                 fileNo++;
             }
@@ -467,12 +472,12 @@ namespace MyWinGUI
         private void RecoverData()
         {
             string recoveryDir = this.txtReovery.Text;
-            if (txtReovery.Text[txtReovery.Text.Length - 1] != '\\')
-                recoveryDir += '\\';
+            if (txtReovery.Text[txtReovery.Text.Length - 1] != Path.DirectorySeparatorChar)
+                recoveryDir += Path.DirectorySeparatorChar;
 
             string[] dirs = Directory.GetDirectories(recoveryDir);
             foreach(string dir in dirs) {
-                if (dir.IndexOf(@"\InnoDB") > 0)
+                if (dir.IndexOf(Path.DirectorySeparatorChar + "InnoDB") > 0)
                     continue;
 
                 DirectoryInfo di = new DirectoryInfo(dir);
@@ -487,8 +492,8 @@ namespace MyWinGUI
                 string[] files = Directory.GetFiles(recoveryDir + di.Name);
                 foreach(string file in files) {
                     FileInfo fi = new FileInfo(file);
-                    string sourcFile = dir + "\\" + fi.Name;
-                    string destFile = destDir + "\\" + fi.Name;
+                    string sourcFile = Path.Combine(dir, fi.Name);
+                    string destFile = Path.Combine(destDir, fi.Name);
                     File.Copy(sourcFile, destFile, true);
                 }
             }
@@ -500,11 +505,11 @@ namespace MyWinGUI
         private void RecoverFiles()
         {
             string recoveryDir = this.txtReovery.Text;
-            if (txtReovery.Text[txtReovery.Text.Length - 1] != '\\')
-                recoveryDir += '\\';
+            if (txtReovery.Text[txtReovery.Text.Length - 1] != Path.DirectorySeparatorChar)
+                recoveryDir += Path.DirectorySeparatorChar;
 
             // my.ini/my.cnf のコピー
-            File.Copy(recoveryDir + CommonObject.localServer.ConfFileName, CommonObject.localServer.Path + "\\" + CommonObject.localServer.ConfFileName, true);
+            File.Copy(recoveryDir + CommonObject.localServer.ConfFileName, Path.Combine(CommonObject.localServer.Path, CommonObject.localServer.ConfFileName), true);
 
             // ib_logfile の存在チェック
             string[] files = Directory.GetFiles(recoveryDir);
