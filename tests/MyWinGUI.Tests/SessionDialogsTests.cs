@@ -174,7 +174,7 @@ namespace MyWinGUI.Tests
                 });
                 Assert.Equal(DialogResult.OK, result);
                 permObject.SaveInstallDate();
-                Assert.True(File.Exists(Path.Combine(shownPath, "mysql")));
+                Assert.True(File.Exists(Path.Combine(shownPath, "mysql")) || File.Exists(Path.Combine(shownPath, "mysql.exe")));
                 Assert.True(Directory.Exists(sqlDir));
 
                 // 次の起動
