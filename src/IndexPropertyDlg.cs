@@ -86,7 +86,7 @@ namespace MyWinGUI
             StringBuilder sb = new StringBuilder("SHOW INDEX FROM ");
             sb.Append("`" + (this.TableName ?? "").Replace("`", "``") + "`");
             DataTable dt = DbUtils.ExecuteQuery(this.DbName, sb.ToString());
-            if (dt.Rows.Count == 0 )
+            if (dt == null || dt.Rows.Count == 0 )
             {
                 ucPropertyView1.ErrorVisible = true;
                 return;

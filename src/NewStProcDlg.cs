@@ -366,13 +366,14 @@ namespace MyWinGUI
                 
                 sb.Append(txtProcName.Text + "(");
                 list.Add(sb.ToString());
-                //引数表記
-                for (int i = 0; i < txtParams.Lines.Length; i++)
+                //引数表記 (空の行は除く)
+                string[] prms = Array.FindAll(txtParams.Lines, delegate(string p) { return p.Trim().Length > 0; });
+                for (int i = 0; i < prms.Length; i++)
                 {
-                    if (i < txtParams.Lines.Length -1)
-                        list.Add("\t" + txtParams.Lines[i] + ",");
+                    if (i < prms.Length -1)
+                        list.Add("\t" + prms[i] + ",");
                     else
-                        list.Add("\t" + txtParams.Lines[i]);
+                        list.Add("\t" + prms[i]);
                 }
                 list.Add(")");
 
@@ -396,7 +397,7 @@ namespace MyWinGUI
                 list.Add(cbxCharacteristic.Text);
 
             list.Add("BEGIN");
-            list.Add("\t");
+            list.Add(rbnFunc.Checked ? "\tRETURN NULL;" : "\t");   // 関数には RETURN が必要
             list.Add("END");
 
             return list.ToArray();
@@ -420,6 +421,8 @@ namespace MyWinGUI
 
         private void btnOK_Click(object sender, EventArgs e)
         {
+            if (form1 != null)
+                form1.Close();      // 開いている編集ダイアログの内容を反映する
             if (result == "")
                 result = CreateSqlCommand();
 
@@ -448,7 +451,7 @@ namespace MyWinGUI
                 {
                     System.Text.RegularExpressions.Regex re = new System.Text.RegularExpressions.Regex(@"\s+");
                     string[] olist = re.Split(value);
-                    txtProcName.Text = olist[2];
+                    txtProcName.Text = olist[2].Split('(')[0];
                     this.Lines = value.Split('\n');
                 }
 

@@ -369,7 +369,7 @@ namespace MyWinGUI
             "INT",
             "DOUBLE",
             "DATETIME",
-            "TYNYINT",
+            "TINYINT",
             "SMALLINT",
             "MEDIUMINT",
             "BIGINT",
@@ -605,6 +605,7 @@ namespace MyWinGUI
 
             MyFieldItem fItem = listBox1.SelectedItem as MyFieldItem;
             if(fItem == null) return null;
+            fItem = fItem.Copy();   // 登録済みの変更を書き換えないように複製する
             if(0 < atField.Length)
             {
                 fItem.AtField = atField;
@@ -889,6 +890,10 @@ namespace MyWinGUI
             public string IndexName = "";
             public string Comment = "";
             public string Reference = "";
+            public MyFieldItem Copy()
+            {
+                return (MyFieldItem)this.MemberwiseClone();
+            }
             public override string ToString()
             {
                 StringBuilder sb = new StringBuilder();
@@ -962,10 +967,6 @@ namespace MyWinGUI
                         ret.Append(" ");
                     }
 
-                    if (this.Key.Length > 0)
-                    {
-                        ret.Append(this.Key + " ");
-                    }
                     if (this.Comment.Length > 0)
                     {
                         ret.Append("COMMENT '");

@@ -68,7 +68,7 @@ namespace MyWinGUI
 
 			SQLEditDlg dlg = new SQLEditDlg();
 			dlg.SqlCommandText = CreateSqlCommand();
-			dlg.Pattern = "^CREATE VIEW";
+			dlg.Pattern = "^CREATE (OR REPLACE )?(ALGORITHM=\\w+ )?VIEW";
 			if (dlg.ShowDialog() == DialogResult.OK && dlg.Modified)
 			{
 				result = dlg.SqlCommandText;
@@ -86,11 +86,11 @@ namespace MyWinGUI
 
 			if (chkReplace.Checked)
 			{
-				strbuff.Append("REPLACE VIEW ");
+				strbuff.Append("CREATE OR REPLACE ");
 			}
 			else
 			{
-				strbuff.Append("CREATE VIEW ");
+				strbuff.Append("CREATE ");
 			}
 
 			if (chkAlgorithm.Checked)
@@ -98,6 +98,7 @@ namespace MyWinGUI
 				strbuff.Append("ALGORITHM=");
 				strbuff.Append(cbxAlgorithm.Text + " ");
 			}
+			strbuff.Append("VIEW ");
 			if (txtViewName.Text.Length == 0)
 			{
 				return "";

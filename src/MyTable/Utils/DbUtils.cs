@@ -360,12 +360,12 @@ namespace MyWinGUI
                 string[] ret;
                 try
                 {
-                    LastCommand = "SHOW INNODB STATUS";
+                    LastCommand = "SHOW ENGINE INNODB STATUS";
                     DataSet ds = MySqlHelper.ExecuteDataset(CommonObject.CurrentConnection, LastCommand); ;
                     List<string> list = new List<string>();
                     foreach (DataRow row in ds.Tables[0].Rows)
                     {
-                        list.Add(row[0].ToString());
+                        list.Add(row[2].ToString());
                     }
                     ret = list.ToArray();
                 }
@@ -872,7 +872,8 @@ namespace MyWinGUI
             command.Parameters.AddWithValue("@key", primaryKey);
             MySqlDataAdapter adap = new MySqlDataAdapter(command);
             adap.Fill(ds);
-            string retStr = (string)ds.Tables[0].Rows[0][columnIndex];
+            object value = ds.Tables[0].Rows[0][columnIndex];
+            string retStr = (value is byte[]) ? Encoding.Default.GetString((byte[])value) : (string)value;   // BLOB はバイト列
             LastCommand = sb.ToString();
             return retStr;
         }

@@ -87,7 +87,7 @@ namespace MyWinGUI
         //ログファイルの読み出し、行数調整
         private string[] GetLogLines(bool recentOnly, bool errorOnly)
         {
-            string[] allStrings = Logging.ReadLog();
+            string[] allStrings = Logging.ReadLog() ?? new string[0];   // ログファイルがまだない
             List<string> f_errors = new List<string>();
             List<String> newStrings = new List<string>();
             if (errorOnly)
@@ -123,7 +123,7 @@ namespace MyWinGUI
         private void mnuTextEditor_Click(object sender, EventArgs e)
         {
             process1.StartInfo.UseShellExecute = true;
-            process1.StartInfo.Arguments = Logging.LogFileName;
+            process1.StartInfo.Arguments = "\"" + Logging.LogFileName + "\"";   // 空白や \ を含むパスのため引用符で囲む
             process1.StartInfo.FileName = CommonObject.PermObject.TextEditor;
             process1.Start();            
         }
