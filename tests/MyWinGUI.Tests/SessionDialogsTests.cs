@@ -15,36 +15,6 @@ namespace MyWinGUI.Tests
     public class SessionDialogsTests
     {
         // 設定 (レジストリと共有の設定オブジェクト) を退避し、Dispose で元に戻す
-        private sealed class SavedSettings : IDisposable
-        {
-            public const string KeyName = @"Software\MyWinGUI";
-            private readonly Dictionary<string, object> values = new Dictionary<string, object>();
-            private readonly Serializer perm = CommonObject.PermObject;
-            private readonly UserDirectory userDir = CommonObject.UserDir;
-
-            public SavedSettings()
-            {
-                using (RegistryKey key = Registry.CurrentUser.CreateSubKey(KeyName))
-                {
-                    foreach (string name in key.GetValueNames()) values[name] = key.GetValue(name);
-                }
-            }
-
-            public void Dispose()
-            {
-                using (RegistryKey key = Registry.CurrentUser.CreateSubKey(KeyName))
-                {
-                    foreach (string name in key.GetValueNames())
-                    {
-                        if (!values.ContainsKey(name)) key.DeleteValue(name);
-                    }
-                    foreach (KeyValuePair<string, object> v in values) key.SetValue(v.Key, v.Value);
-                }
-                CommonObject.PermObject = perm;
-                CommonObject.UserDir = userDir;
-            }
-        }
-
         // プログラムの起動と同じく設定を読み込む (MainForm のコンストラクタ)
         private static Serializer Start()
         {

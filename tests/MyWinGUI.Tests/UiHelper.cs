@@ -48,6 +48,29 @@ namespace MyWinGUI.Tests
             return texts;
         }
 
+        // action の間に開いたフォーム (メッセージボックスも含む) を answer に渡す。answer は入力してボタンを押す
+        public static void AnswerForms(Action<Form> answer, Action action)
+        {
+            List<Form> before = new List<Form>(OpenForms());
+            List<Form> answered = new List<Form>();
+            Timer timer = new Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                foreach (Form f in new List<Form>(OpenForms()))
+                {
+                    if (f.Visible && !before.Contains(f) && !answered.Contains(f))
+                    {
+                        answered.Add(f);
+                        answer(f);
+                    }
+                }
+            };
+            timer.Start();
+            try { action(); }
+            finally { timer.Stop(); timer.Dispose(); }
+        }
+
         private static IEnumerable<Form> OpenForms()
         {
             foreach (Form f in Application.OpenForms) yield return f;

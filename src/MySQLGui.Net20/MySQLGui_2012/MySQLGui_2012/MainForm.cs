@@ -58,7 +58,15 @@ namespace MyWinGUI
                 }
                 else
                 {
-                    localServer = new MySQL();
+                    try
+                    {
+                        localServer = new MySQL();
+                    }
+                    catch (Exception ex)
+                    {
+                        // MySQLサーバがインストールされていない。残りの初期化は続ける
+                        Logging.AddLogAlways("MySQLサーバの情報を取得できません。" + ex.Message, 1);
+                    }
                 }
 
                 CommonObject.localServer = localServer;     // MySQL Server object
