@@ -345,7 +345,7 @@ namespace MyWinGUI
     }
     private void contextMenuStrip4_Opening(object sender, System.ComponentModel.CancelEventArgs e)
     {
-      this.mnuPopup4DetailView.Enabled = this.treeView1.SelectedImageKey == "table";
+      this.mnuPopup4DetailView.Enabled = this.treeView1.SelectedNode.ImageKey == "table";
       if (this.listView1.SelectedItems.Count > 0)
         this.mnuPopup4DetailView.Enabled = this.listView1.SelectedItems[0].ImageKey == "table";
     }

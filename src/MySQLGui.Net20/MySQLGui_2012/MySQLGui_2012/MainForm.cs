@@ -257,6 +257,7 @@ namespace MyWinGUI
                     // treeViewのrootにサーバ名を挿入する
                     this.treeView1.Nodes[0].Text = dbCollection.Server;
                     ShowRootObjects();      // rootのnodeを選んだ状態に戻す
+                    this.treeView1.SelectedNode = this.treeView1.Nodes[0];
 
                     userCollection = new UserCollection();
                     userCollection.Initialize();
@@ -269,6 +270,7 @@ namespace MyWinGUI
             catch (Exception ex)
             {
                 Logging.AddLog("ログイン失敗" + ex.Message, 3);
+                CommonObject.MyDisconnect();
             }
 
             return loginSuccess;
@@ -410,7 +412,7 @@ namespace MyWinGUI
             // もし設定されていたらツリーに追加する
             if (permObject.UserDirectory.Length > 0)
             {
-                treeView1.Nodes[0].Nodes.Add(userDir.RootDir.Replace('\\', '/'), "SQLフォルダ", "sqls", "sqls");
+                userDir.RootNode = treeView1.Nodes[0].Nodes.Add(userDir.RootDir.Replace('\\', '/'), "SQLフォルダ", "sqls", "sqls");
             }
 
             this.treeView1.Nodes[0].Expand();
@@ -526,7 +528,7 @@ namespace MyWinGUI
                     }
                     else
                     {
-                        if (dataGridView2.Visible)          // 現在構造を見ているなら
+                        if (mnuPopup2Desc.Checked)          // 現在構造を見ているなら
                         {
                             ShowTableDescribe(Node);        // 構造を見せる
                         }
