@@ -38,6 +38,7 @@ namespace MyWinGUI.Tests
             }
             CommonObject.PermObject = perm;
             CommonObject.UserDir = userDir;
+            CommonObject.MyDisconnect();    // 文字コードなどを変えた接続を次のテストに残さない
         }
     }
 
