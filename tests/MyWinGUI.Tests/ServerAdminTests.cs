@@ -337,7 +337,7 @@ namespace MyWinGUI.Tests
                     UiHelper.Find<TextBox>(d, "txtUser").Text = "t10_repl";
                     UiHelper.Find<TextBox>(d, "txtPassword").Text = "t10pw";
                     messages = UiHelper.AnswerMessageBoxes(DialogResult.OK, () => UiHelper.Find<Button>(d, "btnStart").PerformClick());
-                    MySqlHelper.ExecuteNonQuery(master, "CREATE DATABASE t10_repl; CREATE TABLE t10_repl.t (id INT PRIMARY KEY); INSERT INTO t10_repl.t VALUES (7)");
+                    MySqlHelper.ExecuteNonQuery(master, "DROP DATABASE IF EXISTS t10_repl; CREATE DATABASE t10_repl; CREATE TABLE t10_repl.t (id INT PRIMARY KEY); INSERT INTO t10_repl.t VALUES (7)");
                     for (int i = 0; i < 50 && row == null; i++)
                     {
                         System.Threading.Thread.Sleep(200);
