@@ -518,10 +518,14 @@ namespace MyWinGUI
                 this.editor.NotifyUpdateEditor			+= new UpdateEditor(this.SqlEditorUpdate);
 				this.editor.DbName = this.dbName;
                 this.tableName = listView1.SelectedItems[0].Text;
+				this.editorDbName = this.dbName;	// 閉じるときに読み込んだルーチンを置き換える
+				this.editorProcName = this.tableName;
 				this.editor.LoadStoredProc(listView1.SelectedItems[0].Text);
                 this.editor.Show();
 			}
 		}
+
+        private string editorDbName, editorProcName;
 
         private void SqlEditorClose(string[] lines)
         {
@@ -530,9 +534,9 @@ namespace MyWinGUI
 			{
 			    try
 			    {
-				    DbUtils.DropRoutine(this.dbName, this.tableName);
+				    DbUtils.DropRoutine(this.editorDbName, this.editorProcName);
 					string SqlCommand = string.Join("\n", lines);
-				    DbUtils.Execute(this.dbName, SqlCommand);
+				    DbUtils.Execute(this.editorDbName, SqlCommand);
 				    this.SetStatusBarLabel("ストアドプロシージャの変更に成功しました。", "OK");
 			    }
 			    catch(Exception ex)
@@ -552,8 +556,9 @@ namespace MyWinGUI
 			{
 			    try
 			    {
+				    DbUtils.DropRoutine(this.editorDbName, this.editorProcName);
 					string SqlCommand = string.Join("\n", lines);
-				    DbUtils.Execute(this.dbName, SqlCommand);
+				    DbUtils.Execute(this.editorDbName, SqlCommand);
 				    this.SetStatusBarLabel("ストアドプロシージャの変更に成功しました。", "OK");
 			    }
 			    catch(Exception ex)

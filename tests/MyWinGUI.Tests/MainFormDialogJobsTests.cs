@@ -1,0 +1,57 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using MyWinGUI;
+using Xunit;
+
+namespace MyWinGUI.Tests
+{
+    /// <summary>
+    /// MainForm のハンドラから開いたダイアログの結果を、MainForm 自身が処理するところ
+    /// </summary>
+    public class MainFormDialogJobsTests
+    {
+        private static TreeNode Node(TreeNodeCollection nodes, string text)
+        {
+            foreach (TreeNode n in nodes) if (n.Text == text) return n;
+            return null;
+        }
+
+        private static string Definition(string db)
+        {
+            return (string)TestDb.Scalar("SELECT GROUP_CONCAT(CONCAT(routine_schema, '.', routine_name, '=', routine_definition)) "
+                + "FROM information_schema.routines WHERE routine_schema LIKE '" + db + "%'");
+        }
+
+        // ルーチンを SQL エディタで変更し (mnuObjectStProcModify_Click)、「反映」して、別のノードを選んでから閉じる
+        [Fact]
+        public void RoutineEditorUpdatesAndClosesOnLoadedRoutine()
+        {
+            string db = TestDb.NewDatabase("t11b_ed");
+            TestDb.NewDatabase("t11b_ed2");
+            DbUtils.Execute(db, "CREATE PROCEDURE answer() SELECT 41");
+            DbUtils.Execute(db, "CREATE TABLE item (id INT)");
+            using (MainFormHarness main = new MainFormHarness())
+            {
+                main.Login();
+                TreeNodeCollection dbs = main.Get<TreeView>("treeView1").Nodes[0].Nodes;
+                main.Click(Node(dbs, db));
+                foreach (ListViewItem it in main.Get<ListView>("listView1").Items) it.Selected = (it.Text == "answer");
+                main.Invoke("mnuObjectStProcModify_Click");
+                SQLEditorForm editor = main.Get<SQLEditorForm>("editor");
+                editor.Lines = new string[] { "CREATE PROCEDURE answer()", "SELECT 42" };
+                ToolStripMenuItem update = (ToolStripMenuItem)typeof(SQLEditorForm)
+                    .GetField("mnuUpdate", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor);
+                Assert.Single(UiHelper.AnswerMessageBoxes(DialogResult.Yes, () => update.PerformClick()));
+                Assert.Equal("t11b_ed.answer=SELECT 42", Definition(db));
+
+                main.Click(Node(Node(dbs, db).Nodes, "item"));
+                main.Click(Node(dbs, "t11b_ed2"));
+                editor.Lines = new string[] { "CREATE PROCEDURE answer()", "SELECT 43" };
+                Assert.Single(UiHelper.AnswerMessageBoxes(DialogResult.Yes, () => editor.Close()));
+                Assert.Equal("ストアドプロシージャの変更に成功しました。", main.Status);
+                Assert.Equal("t11b_ed.answer=SELECT 43", Definition(db));
+            }
+        }
+    }
+}
