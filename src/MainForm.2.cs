@@ -329,6 +329,7 @@ namespace MyWinGUI
       DialogResult ret = dlg.ShowDialog();
       if (ret == DialogResult.OK && CommonObject.UserDir.RootDir != "")
       {
+        this.treeView1.Nodes[0].Nodes.RemoveByKey(userDir.RootDir.Replace('\\', '/'));  // 前のSQLフォルダ
         userDir = CommonObject.UserDir;
         if (!this.treeView1.Nodes[0].Nodes.ContainsKey("sqls"))
         {

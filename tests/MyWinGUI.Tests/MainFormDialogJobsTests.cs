@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using MyWinGUI;
@@ -51,6 +53,31 @@ namespace MyWinGUI.Tests
                 Assert.Single(UiHelper.AnswerMessageBoxes(DialogResult.Yes, () => editor.Close()));
                 Assert.Equal("ストアドプロシージャの変更に成功しました。", main.Status);
                 Assert.Equal("t11b_ed.answer=SELECT 43", Definition(db));
+            }
+        }
+
+        // ［ヘルプ］－［サンプル］で選んだフォルダが、前の SQLフォルダに代わってツリーに1つだけ出る
+        [Fact]
+        public void SamplesReplaceSqlFolderNode()
+        {
+            string old = TestDb.NewFolder("t11b_sql");
+            string dir = Path.Combine(TestDb.NewFolder("t11b_samples"), "sql");
+            using (MainFormHarness main = new MainFormHarness(key => key.SetValue("UserDirectory", old)))
+            {
+                main.Login();
+                main.Click(main.Get<TreeView>("treeView1").Nodes[0]);
+                UiHelper.AnswerForms(d =>
+                {
+                    if (!(d is SampleDlg)) return;
+                    UiHelper.Find<TextBox>(d, "txtFolder").Text = dir;
+                    UiHelper.Find<Button>(d, "btnOK").PerformClick();
+                }, () => main.Invoke("mnuHelpSample_Click"));
+                List<string> folders = new List<string>();
+                foreach (TreeNode n in main.Get<TreeView>("treeView1").Nodes[0].Nodes)
+                {
+                    if (n.ImageKey == "sqls") folders.Add(n.Name);
+                }
+                Assert.Equal(new List<string> { dir + "/" }, folders);
             }
         }
     }
