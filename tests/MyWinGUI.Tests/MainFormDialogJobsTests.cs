@@ -11,8 +11,15 @@ namespace MyWinGUI.Tests
     /// <summary>
     /// MainForm のハンドラから開いたダイアログの結果を、MainForm 自身が処理するところ
     /// </summary>
-    public class MainFormDialogJobsTests
+    public class MainFormDialogJobsTests : IDisposable
     {
+        // ログインの SET CHARACTER SET をプールの接続に残さない (後のテストは接続し直す)
+        public void Dispose()
+        {
+            CommonObject.MyDisconnect();
+            MySql.Data.MySqlClient.MySqlConnection.ClearAllPools();
+        }
+
         private static TreeNode Node(TreeNodeCollection nodes, string text)
         {
             foreach (TreeNode n in nodes) if (n.Text == text) return n;
