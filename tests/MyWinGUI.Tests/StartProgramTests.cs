@@ -87,11 +87,21 @@ namespace MyWinGUI.Tests
         {
             string db = NewItemDb("t11_browse", 2);
             string dir = TestDb.NewFolder("t11_sqls");
+            string kana = TestDb.NewDatabase("t11_kana");
             Directory.CreateDirectory(Path.Combine(dir, "sub"));
             File.WriteAllText(Path.Combine(dir, "a.sql"), "SELECT 1;");
-            using (MainFormHarness main = new MainFormHarness(k => k.SetValue("UserDirectory", dir)))
+            using (MainFormHarness main = new MainFormHarness(k => { k.SetValue("UserDirectory", dir); k.SetValue("Charset", "sjis"); }))
             {
                 main.Login();
+                // ログイン後の接続 (オプションの文字コード sjis) で書いた日本語は、別の接続からも同じに読める
+                DbUtils.Execute(kana, "CREATE TABLE memo (s VARCHAR(10)) CHARACTER SET utf8mb4");
+                DbUtils.Execute(kana, "INSERT INTO memo VALUES ('ノート')");
+                using (MySql.Data.MySqlClient.MySqlConnection other = new MySql.Data.MySqlClient.MySqlConnection(
+                    "server=localhost;uid=" + TestDb.User + ";pwd=" + TestDb.Password + ";charset=utf8mb4"))
+                {
+                    other.Open();
+                    Assert.Equal("ノート", new MySql.Data.MySqlClient.MySqlCommand("SELECT s FROM " + kana + ".memo", other).ExecuteScalar());
+                }
                 TreeView tree = main.Get<TreeView>("treeView1");
                 ListView list = main.Get<ListView>("listView1");
                 Assert.Equal("localhost", tree.Nodes[0].Text);

@@ -77,6 +77,12 @@ namespace MyWinGUI
             sbCon.Append(CurrentUser);
             sbCon.Append(";pwd=");
             sbCon.Append(password);
+            if (PermObject != null && PermObject.Charset != "")
+            {
+                // ログイン後に SET CHARACTER SET する文字コードで送受信する (オプションの文字コード)
+                sbCon.Append(";charset=");
+                sbCon.Append(PermObject.Charset);
+            }
             CurrentConnection.ConnectionString = sbCon.ToString();
             connString = sbCon.ToString();
             CurrentConnection.Open();
