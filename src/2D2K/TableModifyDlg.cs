@@ -862,7 +862,7 @@ namespace MyWinGUI
             {
                 result = CreateSqlCommand();
             }
-            CommonObject.SqlHistory.Add(result);
+            CommonObject.SqlHistory.Add(string.Join(" ", result));
 
             DialogResult = DialogResult.OK;
             Close();

@@ -187,6 +187,7 @@ namespace MyWinGUI.Tests
                 "ALTER TABLE member MODIFY full_name VARCHAR(40) FIRST;",
                 "ALTER TABLE member DROP memo ;",
                 "ALTER TABLE member MODIFY age INT AFTER email;" }, dlg.SqlCommand);
+            Assert.Equal(string.Join(" ", dlg.SqlCommand), CommonObject.SqlHistory[CommonObject.SqlHistory.Count - 1]);   // 履歴にはSQLの文
 
             new SqlExec().Execute(db, dlg.SqlCommand);
             Assert.Equal("full_name varchar(40),id int(11),email varchar(100),age int(11),flag tinyint(4)", TestDb.Scalar(
