@@ -756,7 +756,7 @@ namespace MyWinGUI
 
         public static void DropIndex(string dbName, string tableName, string indexName)
         {
-            string cmdText = "DROP INDEX " + indexName + " ON " + tableName;
+            string cmdText = "DROP INDEX `" + indexName + "` ON " + tableName;
             DbUtils.Execute(dbName, cmdText);
         }
 

@@ -155,6 +155,7 @@ namespace MyWinGUI
 							if (listView1.SelectedItems[0].Name == node.Name)
 							{
 								treeView1.SelectedNode = node;
+								UserDirectory.GetFolderContents(node);
 								ShowFolderContents(node);
 								break;
 							}
@@ -256,7 +257,7 @@ namespace MyWinGUI
 						            if (node.Text == listView1.SelectedItems[0].Text)
 						            {
 						                node.Text = e.Label;
-						                node.Name = treeView1.SelectedNode.Parent.Text + "/" + e.Label; // ノードのパスも変更
+						                node.Name = treeView1.SelectedNode.Text + "/" + e.Label; // ノードのパスも変更
 						                break;
 						            }
 						        }
@@ -272,7 +273,7 @@ namespace MyWinGUI
 						            if (node.Text == listView1.SelectedItems[0].Text)
 						            {
 						                node.Text = e.Label;
-						                node.Name = treeView1.SelectedNode.Parent.Text + "/" + e.Label; // ノードのパスも変更
+						                node.Name = treeView1.SelectedNode.Text + "/" + e.Label; // ノードのパスも変更
 						                break;
 						            }
 						        }
@@ -280,7 +281,7 @@ namespace MyWinGUI
 								SetStatusBarLabel(msg, "OK");
 								break;
 							case "sql":
-								string filepath = new System.IO.FileInfo(listView1.SelectedItems[0].Name).Directory + "\\" + e.Label;
+								string filepath = new System.IO.FileInfo(listView1.SelectedItems[0].Name).Directory + "/" + e.Label;
 								if (System.IO.File.Exists(filepath) == false)
 								{
 									// ファイルを一旦コピーしてから元ファイルを削除する
@@ -291,7 +292,7 @@ namespace MyWinGUI
 								}
 								break;
 							case "document":
-								string filepath2 = new System.IO.FileInfo(listView1.SelectedItems[0].Name).Directory + "\\" + e.Label;
+								string filepath2 = new System.IO.FileInfo(listView1.SelectedItems[0].Name).Directory + "/" + e.Label;
 								if (System.IO.File.Exists(filepath2) == false)
 								{
 									// ファイルを一旦コピーしてから元ファイルを削除する
@@ -637,6 +638,11 @@ namespace MyWinGUI
 						}
 				} else if (listView1.Focused) {
 				    delDbName = listView1.SelectedItems[0].Text;
+				    if (new MyObjectCollection(CommonObject.CurrentConnection, delDbName).Count > 0)
+				    {
+				        SetStatusBarLabel("データベースが空でありません。まず、データベース内のすべてのオブジェクトを削除してください。", "Warning");
+				        return;
+				    }
 				    listView1.Items.Remove(listView1.SelectedItems[0]);
 				    // ツリービューのデータベースも削除しないといけない
 				    foreach(TreeNode node in treeView1.Nodes[0].Nodes){
@@ -907,6 +913,7 @@ namespace MyWinGUI
 			// リストビューのデータベースはツリービューのデータベースと同等に削除する
 			if (listView1.SelectedItems[0].ImageKey == "db")
 			{
+				listView1.Focus();	// Mono では確認のメッセージボックスを閉じるとフォーカスが戻らない
 				mnuDbDelete_Click(sender, e);
 			}
 			else

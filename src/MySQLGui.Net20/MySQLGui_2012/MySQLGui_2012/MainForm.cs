@@ -411,6 +411,7 @@ namespace MyWinGUI
             if (permObject.UserDirectory.Length > 0)
             {
                 treeView1.Nodes[0].Nodes.Add(userDir.RootDir.Replace('\\', '/'), "SQLフォルダ", "sqls", "sqls");
+                userDir.RootNode = treeView1.Nodes[0].Nodes[userDir.RootDir.Replace('\\', '/')];
             }
 
             this.treeView1.Nodes[0].Expand();

@@ -1,0 +1,307 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using MyWinGUI;
+using Xunit;
+
+namespace MyWinGUI.Tests
+{
+    /// <summary>
+    /// メイン画面のデータベース・オブジェクト・SQLフォルダ・ログ・ヘルプ・mysql コンソール (課題 13)
+    /// </summary>
+    public class MainWindowJobsTests
+    {
+        static TreeNode Child(TreeNode parent, string text)
+        {
+            foreach (TreeNode n in parent.Nodes) if (n.Text == text) return n;
+            return null;
+        }
+
+        static TreeNode DbNode(MainFormHarness main, string text)
+        {
+            return Child(main.Get<TreeView>("treeView1").Nodes[0], text);
+        }
+
+        // リストの項目を選び、リストにフォーカスを置く
+        static ListViewItem Select(MainFormHarness main, string text)
+        {
+            ListView list = main.Get<ListView>("listView1");
+            list.Focus();
+            foreach (ListViewItem i in list.Items) i.Selected = i.Text == text;
+            Application.DoEvents();
+            return list.SelectedItems.Count > 0 ? list.SelectedItems[0] : null;
+        }
+
+        static void ClickFocused(MainFormHarness main, TreeNode node)
+        {
+            main.Click(node);
+            main.Get<TreeView>("treeView1").Focus();
+            Application.DoEvents();
+        }
+
+        static bool DbExists(string db)
+        {
+            return Convert.ToInt32(TestDb.Scalar("SELECT COUNT(*) FROM information_schema.schemata WHERE schema_name='" + db + "'")) == 1;
+        }
+
+        // テキストエディタの代わり: 渡されたファイル名を記録するスクリプト
+        static string Editor(string dir)
+        {
+            string path = Path.Combine(dir, "editor.sh");
+            File.WriteAllText(path, "#!/bin/sh\nprintf '%s\\n' \"$1\" >> " + Path.Combine(dir, "editor.txt") + "\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + path).WaitForExit();
+            return path;
+        }
+
+        static string Edited(string dir)
+        {
+            string rec = Path.Combine(dir, "editor.txt");
+            for (int i = 0; i < 100 && !File.Exists(rec); i++) System.Threading.Thread.Sleep(50);
+            System.Threading.Thread.Sleep(100);
+            string text = File.Exists(rec) ? File.ReadAllText(rec).Trim() : "";
+            File.Delete(rec);
+            return text;
+        }
+
+        // データベースの削除と名前の変更、ルート・管理用・空でないデータベースの拒否
+        [Fact]
+        public void DeleteAndRenameDatabases()
+        {
+            TestDb.NewDatabase("t13_empty");
+            TestDb.NewDatabase("t13_lst");
+            TestDb.NewDatabase("t13_ren");
+            DbUtils.Execute(null, "DROP DATABASE IF EXISTS t13_ren2");
+            DbUtils.Execute(TestDb.NewDatabase("t13_full"), "CREATE TABLE t (id INT)");
+            using (MainFormHarness main = new MainFormHarness())
+            {
+                main.Login();
+                TreeView tree = main.Get<TreeView>("treeView1");
+                ClickFocused(main, tree.Nodes[0]);
+                main.Invoke("mnuDbDelete_Click");
+                Assert.Equal("ルートは削除できません。", main.Status);
+                ClickFocused(main, DbNode(main, "mysql"));
+                main.Invoke("mnuDbDelete_Click");
+                Assert.Equal("管理用データベースは削除できません。", main.Status);
+                ClickFocused(main, DbNode(main, "t13_full"));
+                main.Invoke("mnuDbDelete_Click");
+                Assert.StartsWith("データベースが空でありません。", main.Status);
+                main.Invoke("mnuDbRename_Click");
+                Assert.Equal("空でないデータベースの名前は変更できません。", main.Status);
+                ClickFocused(main, DbNode(main, "t13_empty"));
+                main.Invoke("mnuDbDelete_Click");
+                Assert.False(DbExists("t13_empty"));
+                Assert.Null(DbNode(main, "t13_empty"));
+
+                // ツリーで名前を変更する (ラベルの編集)
+                TreeNode ren = DbNode(main, "t13_ren");
+                ClickFocused(main, ren);
+                main.Invoke("mnuDbRename_Click");
+                Assert.True(tree.LabelEdit);
+                ren.EndEdit(true);
+                main.Invoke("treeView1_AfterLabelEdit", tree, new NodeLabelEditEventArgs(ren, "t13_ren2"));
+                Assert.True(DbExists("t13_ren2"));
+                Assert.False(DbExists("t13_ren"));
+
+                // リストで削除する (確認に答える)。空でないデータベースは拒否する
+                ClickFocused(main, tree.Nodes[0]);
+                Select(main, "t13_full");
+                UiHelper.AnswerMessageBoxes(DialogResult.OK, () => main.Invoke("mnuObjectDelete_Click"));
+                Assert.StartsWith("データベースが空でありません。", main.Status);
+                Assert.True(DbExists("t13_full"));
+                Select(main, "t13_lst");
+                List<string> asked = UiHelper.AnswerMessageBoxes(DialogResult.OK, () => main.Invoke("mnuObjectDelete_Click"));
+                Assert.Equal(new[] { "指定したオブジェクトを削除します。取り消しはできません。" }, asked);
+                Assert.False(DbExists("t13_lst"));
+                Assert.Null(DbNode(main, "t13_lst"));
+                DbUtils.Execute(null, "DROP DATABASE t13_full");
+                DbUtils.Execute(null, "DROP DATABASE t13_ren2");
+            }
+        }
+
+        // 一覧のオブジェクト: 名前の変更、空にする、CREATE 文、開く、インデックスと主キーの削除、削除
+        [Fact]
+        public void ObjectsInTheList()
+        {
+            string db = TestDb.NewDatabase("t13_obj");
+            DbUtils.Execute(db, "CREATE TABLE t1 (id INT PRIMARY KEY, name VARCHAR(10), INDEX idx_name (name))");
+            DbUtils.Execute(db, "INSERT INTO t1 VALUES (1, 'a'), (2, 'b')");
+            DbUtils.Execute(db, "CREATE VIEW v1 AS SELECT id FROM t1");
+            DbUtils.Execute(db, "CREATE PROCEDURE p1() SELECT 1");
+            DbUtils.Execute(db, "CREATE TRIGGER tr1 BEFORE INSERT ON t1 FOR EACH ROW SET NEW.name = NEW.name");
+            using (MainFormHarness main = new MainFormHarness())
+            {
+                main.Login();
+                TreeNode dbNode = DbNode(main, db);
+                main.Click(dbNode);
+                ListView list = main.Get<ListView>("listView1");
+                main.Invoke("listView1_AfterLabelEdit", list, new LabelEditEventArgs(Select(main, "t1").Index, "t2"));
+                main.Invoke("listView1_AfterLabelEdit", list, new LabelEditEventArgs(Select(main, "v1").Index, "v2"));
+                Assert.Equal(db + "/t2", Child(dbNode, "t2").Name);
+                Assert.Equal(db + "/v2", Child(dbNode, "v2").Name);
+                Assert.Equal(2, Convert.ToInt32(TestDb.Scalar("SELECT COUNT(*) FROM information_schema.tables WHERE table_schema='t13_obj' AND table_name IN ('t2','v2')")));
+
+                // 開く、CREATE 文
+                main.Click(dbNode);
+                Select(main, "t2");
+                main.Invoke("mnuObjectTableOpen_Click");
+                main.WaitIdle();
+                DataGridView grid = main.Get<DataGridView>("dataGridView1");
+                Assert.True(grid.Visible);
+                Assert.Equal(2, grid.Rows.Count - (grid.AllowUserToAddRows ? 1 : 0));
+                main.Click(dbNode);
+                main.Click(Child(dbNode, "t2"));
+                main.Click(dbNode);
+                Select(main, "t2");
+                main.Invoke("mnuObjectTableShowCreate_Click");
+                TextViewForm view = main.Get<TextViewForm>("textView");
+                Assert.Contains("CREATE TABLE `t2`", UiHelper.Find<TextBox>(view, "txtContent").Text);
+                view.Close();
+
+                // インデックスと主キーをツリーで削除する
+                main.Click(Child(dbNode, "t2"));
+                TreeNode table = Child(dbNode, "t2");
+                ClickFocused(main, Child(table, "idx_name"));
+                main.Invoke("mnuObjectIndexDelete_Click");
+                main.WaitIdle();
+                ClickFocused(main, Child(table, "PRIMARY"));
+                main.Invoke("mnuObjectIndexDelete_Click");
+                main.WaitIdle();
+                Assert.Equal(0, Convert.ToInt32(TestDb.Scalar("SELECT COUNT(*) FROM information_schema.statistics WHERE table_schema='t13_obj'")));
+
+                // 空にする (確認に答える)
+                main.Click(dbNode);
+                Select(main, "t2");
+                UiHelper.AnswerMessageBoxes(DialogResult.Yes, () => main.Invoke("mnuObjectTableTruncate_Click"));
+                Assert.Equal(0, Convert.ToInt32(TestDb.Scalar("SELECT COUNT(*) FROM t13_obj.t2")));
+
+                // 削除 (確認に答える)
+                foreach (string name in new[] { "v2", "p1", "tr1", "t2" })
+                {
+                    main.Click(dbNode);
+                    Select(main, name);
+                    UiHelper.AnswerMessageBoxes(DialogResult.OK, () => main.Invoke("mnuObjectDelete_Click"));
+                }
+                Assert.Equal(0, Convert.ToInt32(TestDb.Scalar("SELECT (SELECT COUNT(*) FROM information_schema.tables WHERE table_schema='t13_obj') + (SELECT COUNT(*) FROM information_schema.routines WHERE routine_schema='t13_obj') + (SELECT COUNT(*) FROM information_schema.triggers WHERE trigger_schema='t13_obj')")));
+            }
+        }
+
+        // SQLフォルダ: フォルダを開く、新しいファイル、エディタで開く、名前の変更、パスのコピー、実行、プロパティ、削除
+        [Fact]
+        public void SqlFolderFiles()
+        {
+            string dir = TestDb.NewFolder("t13_sql");
+            string sqls = Path.Combine(dir, "sqls");
+            Directory.CreateDirectory(Path.Combine(sqls, "sub"));
+            File.WriteAllText(Path.Combine(sqls, "sub", "b.sql"), "SELECT 2;");
+            File.WriteAllText(Path.Combine(sqls, "a.sql"), "SELECT 1;");
+            string editor = Editor(dir);
+            using (MainFormHarness main = new MainFormHarness(k => { k.SetValue("UserDirectory", sqls); k.SetValue("TextEditor", editor); }))
+            {
+                main.Login();
+                TreeView tree = main.Get<TreeView>("treeView1");
+                TreeNode root = Child(tree.Nodes[0], "SQLフォルダ");
+                main.Click(root);
+                ListView list = main.Get<ListView>("listView1");
+                Assert.Equal(2, list.Items.Count);
+
+                // 新しいファイル
+                main.Invoke("tbnNew_Click");
+                Assert.Equal(sqls + "/NewFile.sql", Edited(dir).Replace("//", "/"));
+
+                // 一覧でサブフォルダを開き、その中のファイルをエディタで開く
+                Select(main, "sub");
+                main.Invoke("mnuPopup2Open_Click");
+                Assert.Equal("sub", tree.SelectedNode.Text);
+                Select(main, "b.sql");
+                main.Invoke("mnuPopup2Open_Click");
+                Assert.Equal(sqls + "/sub/b.sql", Edited(dir));
+
+                // 名前の変更、パスのコピー、実行、プロパティ、削除
+                main.Click(root);
+                main.Invoke("listView1_AfterLabelEdit", list, new LabelEditEventArgs(Select(main, "a.sql").Index, "c.sql"));
+                Assert.True(File.Exists(Path.Combine(sqls, "c.sql")));
+                Assert.False(File.Exists(Path.Combine(sqls, "a.sql")));
+                main.Click(root);
+                Select(main, "c.sql");
+                main.Invoke("mnuPopup2Copy_Click");
+                Assert.Equal(sqls + "/c.sql", Clipboard.GetText());
+                string shown = null;
+                UiHelper.AnswerForms(f =>
+                {
+                    if (f is UtilityDlg) shown = UiHelper.Find<TextBox>(f, "txtSqlFileName").Text + "|" + UiHelper.Find<TabControl>(f, "tabControl1").SelectedIndex;
+                    if (f is FilePropertyDlg) shown += "|" + f.GetType().Name;
+                    f.Close();  // 拡張機能構成ファイルのメッセージ (テストのホストのフォルダにない) も閉じる
+                }, () => { main.Invoke("mnuPopup2Execute_Click"); Select(main, "c.sql"); main.Invoke("mnuPopup2Property_Click"); });
+                Assert.Equal(sqls + "/c.sql|3|FilePropertyDlg", shown);
+                Select(main, "c.sql");
+                UiHelper.AnswerMessageBoxes(DialogResult.OK, () => main.Invoke("mnuObjectDelete_Click"));
+                Assert.False(File.Exists(Path.Combine(sqls, "c.sql")));
+            }
+        }
+
+        // ログ: アプリケーションのログ、サーバのエラー・スロー・一般ログをエディタで開く、ないログのメッセージ
+        [Fact]
+        public void Logs()
+        {
+            string dir = TestDb.NewFolder("t13_log");
+            string editor = Editor(dir);
+            string host = SystemInformation.ComputerName;
+            using (MainFormHarness main = new MainFormHarness(k => k.SetValue("TextEditor", editor)))
+            {
+                main.Invoke("mnuViewAppLog_Click");
+                Assert.Contains(Application.OpenForms.Cast<Form>(), f => f is LogForm);
+                main.Invoke("mnuMySQLErrorLog_Click");
+                Assert.Equal(main.Form.localServer.Data_Directory.TrimEnd('/') + "/" + host + ".err", Edited(dir));
+                Assert.True(File.Exists("/var/lib/mysql/" + host + ".err"));
+
+                // データフォルダ (テストのフォルダ) にログがないとき、あるとき
+                string conf = Path.Combine(dir, "conf.xml");
+                File.WriteAllText(conf, File.ReadAllText(Path.Combine(Application.StartupPath, MainForm.ForceConfigFile)).Replace("<DataDirectory>/var/lib/mysql/", "<DataDirectory>" + dir + "/"));
+                main.Form.localServer = new MySQL(conf);
+                List<string> msgs = UiHelper.AnswerMessageBoxes(DialogResult.OK, () => { main.Invoke("mnuViewMySQLErrorLOG_Click"); main.Invoke("mnuViewMySQLLog_Click"); });
+                Assert.Equal(2, msgs.Count);
+                Assert.StartsWith("MySQL Slowログファイルが見つかりません。", msgs[0]);
+                Assert.StartsWith("MySQL Generalログファイルが見つかりません。", msgs[1]);
+                File.WriteAllText(Path.Combine(dir, host + "-slow.log"), "");
+                File.WriteAllText(Path.Combine(dir, host + ".log"), "");
+                main.Invoke("mnuViewMySQLErrorLOG_Click");
+                Assert.Equal(Path.Combine(dir, host + "-slow.log"), Edited(dir));
+                main.Invoke("mnuViewMySQLLog_Click");
+                Assert.Equal(Path.Combine(dir, host + ".log"), Edited(dir));
+            }
+        }
+
+        // ヘルプ: 目次のファイルはプログラムの横にあり、MySQL マニュアルはサーバのフォルダの Docs/manual.chm。
+        // Mono の Help.ShowHelp は MONO_HELP_VIEWER のプログラムにファイルを渡す
+        // Tools > SQLコマンドの実行: mysql.exe を現在のサーバとユーザで起動する
+        [Fact]
+        public void HelpAndMysqlConsole()
+        {
+            string dir = TestDb.NewFolder("t13_help");
+            Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", Editor(dir));
+            using (MainFormHarness main = new MainFormHarness())
+            {
+                main.Invoke("mnuHelpContent_Click");
+                Assert.Equal(main.Form.HelpFileName.Replace("\\", "/"), Edited(dir));
+                Assert.EndsWith("HelpMyWingui.html", main.Form.HelpFileName);
+                Assert.Contains("メニュー", File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "HelpMyWingui.html")));
+                main.Invoke("mnuHelp_MySQL_Manual_Click");
+                Assert.EndsWith("manual.chm", Edited(dir));
+                Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", null);
+                main.Login();
+                System.Diagnostics.Process p = main.Get<System.Diagnostics.Process>("process1");
+                p.StartInfo.RedirectStandardInput = true;
+                p.StartInfo.RedirectStandardOutput = true;
+                p.StartInfo.UseShellExecute = false;
+                main.Invoke("mnuToolSQL_Click");
+                p.StandardInput.WriteLine("SELECT CONCAT('user=', CURRENT_USER());");
+                p.StandardInput.Close();
+                string output = p.StandardOutput.ReadToEnd();
+                p.WaitForExit();
+                Assert.Contains("user=" + TestDb.User + "@localhost", output);
+            }
+        }
+    }
+}
