@@ -11,8 +11,15 @@ namespace MyWinGUI.Tests
     /// <summary>
     /// メイン画面のデータベース・オブジェクト・SQLフォルダ・ログ・ヘルプ・mysql コンソール (課題 13)
     /// </summary>
-    public class MainWindowJobsTests
+    public class MainWindowJobsTests : IDisposable
     {
+        // ログインした接続 (オプションの文字コード sjis を設定済み) を、プールも含めて後のテストに残さない
+        public void Dispose()
+        {
+            CommonObject.MyDisconnect();
+            MySql.Data.MySqlClient.MySqlConnection.ClearAllPools();
+        }
+
         static TreeNode Child(TreeNode parent, string text)
         {
             foreach (TreeNode n in parent.Nodes) if (n.Text == text) return n;
