@@ -42,10 +42,9 @@ namespace MyWinGUI
               break;
             pos++;
           }
-          op.Operand.Add(dataGridView1.CurrentRow.Cells[pos].Value);
-      
           string s = openFileDialog1.FileName.Replace('\\', '/');
-          op.Operand.Add("BLOB=" + s);
+          foreach (DataGridViewCell cell in dataGridView1.CurrentRow.Cells)   // 行全体 (列の位置で読まれる)
+            op.Operand.Add(cell.ColumnIndex == dataGridView1.CurrentCell.ColumnIndex ? "BLOB=" + s : cell.Value);
           for (int j = 0; j < ci.Length; j++)
           {
               if (j == dataGridView1.CurrentCell.ColumnIndex)
@@ -214,9 +213,8 @@ namespace MyWinGUI
           break;
         pos++;
       }
-      op.Operand.Add(dataGridView1.CurrentRow.Cells[pos].Value);
-      
-      op.Operand.Add("\\N");
+      foreach (DataGridViewCell cell in dataGridView1.CurrentRow.Cells)   // 行全体 (列の位置で読まれる)
+        op.Operand.Add(cell.ColumnIndex == dataGridView1.CurrentCell.ColumnIndex ? "\\N" : cell.Value);
       for (int j = 0; j < ci.Length; j++)
       {
       if (j == dataGridView1.CurrentCell.ColumnIndex)

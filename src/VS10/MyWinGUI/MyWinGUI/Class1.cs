@@ -84,7 +84,7 @@ namespace MyWinGUI
             st.Append(DataWriter.Columns[ipk].FieldName);
             st.Append("=");
             st.Append(Quote(ipk));
-            st.Append(Escape(Operand[0]));
+            st.Append(Escape(Operand[ipk]));
             st.Append(Quote(ipk));
             return st.ToString();
         }
