@@ -52,6 +52,11 @@ namespace MyWinGUI
               else
                 op.DirtyCells.Add(false);
           }
+          if (dataWriter == null)
+          {
+            dataWriter = new DataWriter(dbName, tableName);
+            CommonObject.dataWriter = dataWriter;
+          }
           dataWriter.Add(op);
         }
         openFileDialog1.Filter = savedFilter;

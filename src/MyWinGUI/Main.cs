@@ -474,9 +474,7 @@ namespace MyWinGUI
 		private void dataGridView1_RowLeave(object sender, DataGridViewCellEventArgs e)
 		{
 			//行操作脱出時、前の行の状態ダーティーどうか
-			//Mono では離れる前に値が確定されるので、行の状態も見る
-			DataRowView boundRow = dataGridView1.CurrentRow.DataBoundItem as DataRowView;
-			IsDirty = dataGridView1.IsCurrentRowDirty || (boundRow != null && boundRow.Row.RowState != DataRowState.Unchanged);
+			IsDirty = dataGridView1.IsCurrentRowDirty;
 			//存行を記憶する。
 			FormerRow = dataGridView1.CurrentRow;
 			RowLeft = true;
@@ -537,8 +535,6 @@ namespace MyWinGUI
 					CommonObject.dataWriter = dataWriter;
 				}
 				dataWriter.Add(op);
-				if(FormerRow.DataBoundItem is DataRowView)
-					((DataRowView)FormerRow.DataBoundItem).Row.AcceptChanges();
 				//戻し
 				IsDirty = false;
 				DirtyCellIndex = -1;

@@ -857,7 +857,8 @@ namespace MyWinGUI
             command.Parameters.AddWithValue("@key", primaryKey);
             MySqlDataAdapter adap = new MySqlDataAdapter(command);
             adap.Fill(ds);
-            byte[] retBytes = (byte[])ds.Tables[0].Rows[0][columnIndex];
+            object value = ds.Tables[0].Rows[0][columnIndex];
+            byte[] retBytes = (value is string) ? Encoding.Default.GetBytes((string)value) : (byte[])value;   // TEXT は文字列
             LastCommand = sb.ToString();
             return retBytes;
         }
