@@ -507,7 +507,7 @@ namespace MyWinGUI
 			OpCode oc = OpCode.INSERT;
 			if(IsDirty)
 			{
-				if(FormerRow.Index != NewRowIndex)
+				if(FormerRow.Index >= NewRowIndex)
 				{
 					oc = OpCode.UPDATE;
 					//修正後の行がUpdate文を作らない
