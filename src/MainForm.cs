@@ -36,5 +36,6 @@ namespace MyWinGUI
 		DataGridViewRow FormerRow;
 		bool IsDirty = false;
 		bool RowLeft = false;
+		bool RowEdited = false;	// Mono は行を離れる前に値を確定するので、IsCurrentRowDirty の代わりに値の変更を記録する
     }
 }

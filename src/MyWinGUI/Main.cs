@@ -474,10 +474,16 @@ namespace MyWinGUI
 		private void dataGridView1_RowLeave(object sender, DataGridViewCellEventArgs e)
 		{
 			//行操作脱出時、前の行の状態ダーティーどうか
-			IsDirty = dataGridView1.IsCurrentRowDirty;
+			IsDirty = dataGridView1.IsCurrentRowDirty || RowEdited;
+			RowEdited = false;
 			//存行を記憶する。
 			FormerRow = dataGridView1.CurrentRow;
 			RowLeft = true;
+		}
+
+		private void dataGridView1_CellValueChanged(object sender, DataGridViewCellEventArgs e)
+		{
+			RowEdited = true;
 		}
 
 		private void dataGridView1_CellLeave(object sender, DataGridViewCellEventArgs e)

@@ -92,7 +92,7 @@ namespace MyWinGUI.Tests
                 Delete(main, grid, 1, "mnuEditLineDelete_Click");
                 Go(grid, 2, 0);
                 main.Invoke("mnuPopup3InsertNull_Click");
-                Assert.Equal(new[] { "DELETE FROM kp2 WHERE id=2", "UPDATE kp2 SET note=\\N WHERE id=1" }, Queued(main));
+                Assert.Equal(new[] { "DELETE FROM kp2 WHERE id=2", "UPDATE kp2 SET note=\\N  WHERE id=1" }, Queued(main));
 
                 main.Form.permObject.UpdateConfirmation = true;
                 string shown = null;
@@ -153,25 +153,32 @@ namespace MyWinGUI.Tests
             main.WaitIdle();
         }
 
-        // 4, 5: セルのコピーと貼り付け、NOT NULL の列への NULL は断られる
+        // 2, 4, 5: 入力したセルと貼り付けたセルは行を離れると UPDATE になる。NOT NULL の列への NULL は断られる
         [Fact]
-        public void CopyPasteAndNotNull()
+        public void TypedCellCopyPasteAndNotNull()
         {
             MakeTables();
             using (MainFormHarness main = new MainFormHarness())
             {
                 main.Login();
+                main.Form.permObject.UpdateConfirmation = false;
                 DataGridView grid = Open(main, "kp2");
                 Check(main, "tbnEditEnable", true);
                 Go(grid, 0, 0);
                 main.Invoke("mnuPopup3Copy_Click");
                 Go(grid, 2, 1);
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = "q";
+                grid.NotifyCurrentCellDirty(true);
+                Go(grid, 2, 2);
                 main.Invoke("mnuPopup3Paste_Click");
-                Assert.Equal("a", grid[2, 1].Value);
-                Go(grid, 0, 2);
+                Assert.Equal("a", grid[2, 2].Value);
+                Go(grid, 0, 0);
                 main.Invoke("mnuPopup3InsertNull_Click");
                 Assert.Contains("NOT NULL", main.Status);
-                Assert.Empty(Queued(main));
+                Assert.Equal(new[] { "UPDATE kp2 SET note='q'  WHERE id=2", "UPDATE kp2 SET note='a'  WHERE id=3" }, Queued(main));
+                main.Invoke("mnuEditUpdateDB_Click");
+                Assert.Equal("a,1,x;b,2,q;c,3,a", Rows("kp2"));
             }
         }
 
@@ -207,6 +214,41 @@ namespace MyWinGUI.Tests
                 if (c is ComboBox && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown) c.Text = path;
             foreach (Control c in f.Controls)
                 if (c is Button && (c.Text == "Save" || c.Text == "Open")) ((Button)c).PerformClick();
+        }
+
+        // 6: BLOB の列 (Mono では足した列) にファイルを入れ、画像として表示する
+        [Fact]
+        public void BlobFileShownAsImage()
+        {
+            MakeTables();
+            string png = "/tmp/t12_blob.png";
+            using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(7, 5)) bmp.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+            using (MainFormHarness main = new MainFormHarness())
+            {
+                main.Login();
+                main.Form.permObject.UpdateConfirmation = false;
+                DataGridView grid = Open(main, "kp2");
+                Assert.Equal("data", grid.Columns[3].Name);
+                Go(grid, 3, 1);
+                UiHelper.AnswerMessageBoxes(DialogResult.Yes, () =>
+                {
+                    UiHelper.AnswerForms(f => AnswerFile(f, png), () => main.Invoke("mnuEditBlobInsertFile_Click"));
+                    for (int i = 0; i < 100 && !main.Status.StartsWith("データベースへ"); i++) main.WaitIdle();
+                    Settle(main);
+                });
+                Assert.Equal((long)new FileInfo(png).Length, Convert.ToInt64(TestDb.Scalar("SELECT LENGTH(data) FROM " + Db + ".kp2 WHERE id=2")));
+                grid = Open(main, "kp2");
+                Go(grid, 3, 1);
+                main.Invoke("mnuPopup3OpenAsJPEG_Click");
+                foreach (Form f in Application.OpenForms)
+                    if (f is ImageViewForm)
+                    {
+                        Assert.Equal(7, UiHelper.Find<PictureBox>(f, "pictureBox1").Image.Width);
+                        f.Close();
+                        return;
+                    }
+                Assert.Fail("ImageViewForm が開かない");
+            }
         }
 
         // 6, 7: TEXT のセルにファイルを入れ (LOAD_FILE)、ファイルに保存し、テキストで表示する。ほかの型は断られる。ポップアップからエクスポート

@@ -771,7 +771,16 @@ namespace MyWinGUI
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             backgroundTask1 = false;
+            // Mono の DataGridView は byte[] の列 (BLOB) を作らないので、前のテーブルで足した列を消してから、テーブルと同じ位置に列を足す
+            dataGridView1.Columns.Clear();
             dataGridView1.DataSource = dataTable1;
+            foreach (DataColumn col in dataTable1.Columns)
+                if (!dataGridView1.Columns.Contains(col.ColumnName))
+                {
+                    DataGridViewTextBoxColumn blobColumn = new DataGridViewTextBoxColumn();
+                    blobColumn.Name = blobColumn.DataPropertyName = blobColumn.HeaderText = col.ColumnName;
+                    dataGridView1.Columns.Insert(col.Ordinal, blobColumn);
+                }
             timer1.Enabled = false;
             this.statusProgressBar1.Visible = false;
             this.statusProgressBar1.Value = 0;
