@@ -73,7 +73,7 @@ namespace MyWinGUI.Tests
             main.Invoke(handler);
         }
 
-        // 1, 2: 編集モード、削除と NULL を確認ウィンドウで反映 (主キーが 2 列目)
+        // 1, 2: 編集モード、Delete キーでの削除と NULL を確認ウィンドウで反映 (主キーが 2 列目)
         [Fact]
         public void EditModeDeleteNullApplyWithConfirmation()
         {
@@ -89,7 +89,12 @@ namespace MyWinGUI.Tests
                 Assert.True(main.Get<ToolStripMenuItem>("mnuEditDataEnable").Checked && grid.AllowUserToAddRows);
                 Assert.Equal(DataGridViewEditMode.EditOnKeystrokeOrF2, grid.EditMode);
 
-                Delete(main, grid, 1, "mnuEditLineDelete_Click");
+                // Delete キーは「選択した行を削除」のショートカットで受ける
+                Go(grid, 0, 1);
+                grid.ClearSelection();
+                grid.Rows[1].Selected = true;
+                Message key = Message.Create(grid.Handle, 0x100, (IntPtr)Keys.Delete, IntPtr.Zero);
+                Assert.True(grid.PreProcessMessage(ref key));
                 Go(grid, 2, 0);
                 main.Invoke("mnuPopup3InsertNull_Click");
                 Assert.Equal(new[] { "DELETE FROM kp2 WHERE id=2", "UPDATE kp2 SET note=\\N  WHERE id=1" }, Queued(main));

@@ -779,6 +779,7 @@ namespace MyWinGUI
                 {
                     DataGridViewTextBoxColumn blobColumn = new DataGridViewTextBoxColumn();
                     blobColumn.Name = blobColumn.DataPropertyName = blobColumn.HeaderText = col.ColumnName;
+                    blobColumn.ReadOnly = true;	// Windows の画像の列と同じく、文字では編集しない
                     dataGridView1.Columns.Insert(col.Ordinal, blobColumn);
                 }
             timer1.Enabled = false;
