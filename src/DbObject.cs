@@ -195,6 +195,7 @@ namespace MyWinGUI
                 }
             }
 
+            this[idx].Charset = DbUtils.GetDbCharset(oldName);    // 一覧の既定値ではなくデータベースの文字コードで作り直す
             if (DbUtils.RenameDatabase(oldName, newName, this[idx].Charset))
             {
                 DatabaseObject objNewName = new DatabaseObject(newName);

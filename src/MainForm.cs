@@ -37,5 +37,6 @@ namespace MyWinGUI
 		bool IsDirty = false;
 		bool RowLeft = false;
 		bool RowEdited = false;	// Mono は行を離れる前に値を確定するので、IsCurrentRowDirty の代わりに値の変更を記録する
+		System.Collections.Generic.List<int> EditedCells = new System.Collections.Generic.List<int>();	// 行を離れるまでに値を変えたセルの列 (DirtyCellIndex は最後に離れたセルだけ)
     }
 }

@@ -1606,7 +1606,7 @@ namespace MyWinGUI {
             try {
                 DataRow selrow = extDataSet.Tables[0].Rows[cbxExtensionAction.SelectedIndex];
                 process4.StartInfo.FileName = Application.StartupPath + "\\ext\\" + (String)selrow["filename"];
-                process4.StartInfo.Arguments = (String)selrow["args"];
+                process4.StartInfo.Arguments = (String)selrow["args"] + " " + txtExtensionParams.Text;   // 設定の引数の後に入力したパラメータ
                 process4.StartInfo.UseShellExecute = Boolean.Parse((String)selrow["shell"]);
                 process4.Start();
             }

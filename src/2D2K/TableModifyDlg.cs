@@ -822,10 +822,9 @@ namespace MyWinGUI
                     item.FieldName = (string)dc.Rows[i][0];
                     string field_type = (string)dc.Rows[i][1];
                     string[] sa = field_type.Split(new char[] { '(', ')' });
-                    if (sa.Length >= 2)
+                    if (sa.Length >= 2 && int.TryParse(sa[1], out item.FieldSize))  // DECIMAL(10,2) などは型のまま
                     {
                         item.FieldType = sa[0];
-                        item.FieldSize = int.Parse(sa[1]);
                     }
                     else
                     {

@@ -335,7 +335,7 @@ namespace MyWinGUI
 
 		/// <summary>
 		/// レプリケーションの開始
-		/// マスターでレプリケーション用アカウントに REPLICATION SLAVE を与え、マスターの現在のログ位置からスレーブを開始する
+		/// マスターでレプリケーション用アカウントに REPLICATION SLAVE を与え、マスターの現在のログ位置からスレーブを開始する (同じマスターなら止めた位置から)
 		/// </summary>
 		private void btnStart_Click(object sender, EventArgs e)
 		{
@@ -376,8 +376,12 @@ namespace MyWinGUI
 					logPos = status.Rows[0]["Position"].ToString();
 				}
 
+				// 同じマスターに設定済みなら、止めたところから続ける (START SLAVE のみ)
+				DataTable slave = MySqlHelper.ExecuteDataset(CommonObject.CurrentConnection, "SHOW SLAVE STATUS").Tables[0];
+				bool sameMaster = slave.Rows.Count > 0 && slave.Rows[0]["Master_Host"].ToString() == host && slave.Rows[0]["Master_Port"].ToString() == port.ToString();
 				DbUtils.Execute("", "STOP SLAVE");
-				DbUtils.Execute("", "CHANGE MASTER TO MASTER_HOST='" + MySqlHelper.EscapeString(host) + "', MASTER_PORT=" + port +
+				if (!sameMaster)
+					DbUtils.Execute("", "CHANGE MASTER TO MASTER_HOST='" + MySqlHelper.EscapeString(host) + "', MASTER_PORT=" + port +
 					", MASTER_USER='" + user + "', MASTER_PASSWORD='" + password +
 					"', MASTER_LOG_FILE='" + MySqlHelper.EscapeString(logFile) + "', MASTER_LOG_POS=" + logPos);
 				DbUtils.Execute("", "START SLAVE");

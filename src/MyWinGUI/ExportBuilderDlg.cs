@@ -96,8 +96,9 @@ namespace MyWinGUI
 			if (cbxTable.SelectedIndex < 0 || lvwColumns.CheckedItems.Count == 0)
 			{
 				MessageBox.Show("エクスポートするテーブルと列を指定してください。", "エラー");
-				this.DialogResult = DialogResult.None;
+				return;
 			}
+			this.DialogResult = DialogResult.OK;
 		}
 	}
 }

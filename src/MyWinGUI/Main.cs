@@ -484,6 +484,7 @@ namespace MyWinGUI
 		private void dataGridView1_CellValueChanged(object sender, DataGridViewCellEventArgs e)
 		{
 			RowEdited = true;
+			EditedCells.Add(e.ColumnIndex);
 		}
 
 		private void dataGridView1_CellLeave(object sender, DataGridViewCellEventArgs e)
@@ -528,7 +529,7 @@ namespace MyWinGUI
 				for(int i = 0; i<dataGridView1.Columns.Count; i++)
 				{
 					object oldValue = FormerRow.Cells[i].Value;
-					if(DirtyCellIndex == i)
+					if(DirtyCellIndex == i || EditedCells.Contains(i))
 					{
 						op.AddParam(oldValue, true);
 					}
@@ -544,6 +545,7 @@ namespace MyWinGUI
 				//戻し
 				IsDirty = false;
 				DirtyCellIndex = -1;
+				EditedCells.Clear();
 				FormerRow = null;
 				NewRowIndex = -1;
 			}

@@ -259,6 +259,8 @@ namespace MyWinGUI
 		private void listView1_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			SqlCommand = "";
+			// 名前を変えられない項目ではラベルの編集を切る (Mono は BeforeLabelEdit で取り消すと次のクリックで落ちる)
+			listView1.LabelEdit = listView1.SelectedItems.Count > 0 && Array.IndexOf(new string[] { "db", "dbs", "dbsys", "user" }, listView1.SelectedItems[0].ImageKey) < 0;
 
 			if (listView1.SelectedItems.Count > 0)
 			{
@@ -483,6 +485,7 @@ namespace MyWinGUI
 				{
 					CreateString = dlg.SqlCommand;
 					DbUtils.Execute(this.dbName, dlg.SqlCommand);
+					CreateString = "";		// 作成できたら次の新規作成には残さない (失敗したときだけやり直しに使う)
 					MyObject theObject = new MyObject();
 					theObject.Name = dlg.ProcName;
 					theObject.Owner = "";
@@ -730,7 +733,7 @@ namespace MyWinGUI
 		private void mnuObjectSqlNew_Click(object sender, System.EventArgs e)
 		{
 			process1.StartInfo.FileName = this.permObject.TextEditor;
-			process1.StartInfo.Arguments = this.permObject.UserDirectory + @"\NewFile.sql";
+			process1.StartInfo.Arguments = Path.Combine(this.permObject.UserDirectory, "NewFile.sql");
 			process1.Start();
 		}
 

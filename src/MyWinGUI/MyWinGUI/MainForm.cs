@@ -221,16 +221,18 @@ namespace MyWinGUI
 			{
 				return;
 			}
-			if (e.Label.Length > 0) //コントロールのラベルが入力された場合
+			ListViewItem item = listView1.Items[e.Item];	// 編集した項目 (Mono ではクリックで確定すると選択が外れている)
+			string label = e.Label.TrimEnd();				// Mono は Enter の改行も返す
+			if (label.Length > 0) //コントロールのラベルが入力された場合
 			{
 				// リストビューで編集できるのはデータベースのみ
-				if (listView1.SelectedItems[0].ImageKey == "db")
+				if (item.ImageKey == "db")
 				{
 					try
 					{
 						// データベース名を変更する。
-						dbCollection.Rename(listView1.SelectedItems[0].Text, e.Label);
-						msg = "データベースの名前を変更しました。" + listView1.SelectedItems[0].Text + " --> " + e.Label;
+						dbCollection.Rename(item.Text, label);
+						msg = "データベースの名前を変更しました。" + item.Text + " --> " + label;
 						SetStatusBarLabel(msg, "OK");
 						Logging.AddLog(msg, 0); //コンテントファイルに成功した旨を書き込む
 					}
@@ -246,58 +248,62 @@ namespace MyWinGUI
 				{
 				    try
 				    {
-						switch (listView1.SelectedItems[0].ImageKey)
+						switch (item.ImageKey)
 						{
 							case "table":
 						        // オブジェクトの名前を変更する。
-						        currentObjects.Rename(MyObjectType.Table, listView1.SelectedItems[0].Text, e.Label);
+						        currentObjects.Rename(MyObjectType.Table, item.Text, label);
 						        // ツリービューを看板替えする
 						        foreach (System.Windows.Forms.TreeNode node in treeView1.SelectedNode.Nodes)
 						        {
-						            if (node.Text == listView1.SelectedItems[0].Text)
+						            if (node.Text == item.Text)
 						            {
-						                node.Text = e.Label;
-						                node.Name = treeView1.SelectedNode.Text + "/" + e.Label; // ノードのパスも変更
+						                node.Text = label;
+						                node.Name = treeView1.SelectedNode.Text + "/" + label; // ノードのパスも変更
 						                break;
 						            }
 						        }
-								msg = "オブジェクトの名前は変更されました。" + listView1.SelectedItems[0].Text + " --> " + e.Label;
+								tableName = label;
+								msg = "オブジェクトの名前は変更されました。" + item.Text + " --> " + label;
 								SetStatusBarLabel(msg, "OK");
 						        break;
 							case "view":
 						        // オブジェクトの名前を変更する。
-						        currentObjects.Rename(MyObjectType.View, listView1.SelectedItems[0].Text, e.Label);
+						        currentObjects.Rename(MyObjectType.View, item.Text, label);
 						        // ツリービューを看板替えする
 						        foreach (System.Windows.Forms.TreeNode node in treeView1.SelectedNode.Nodes)
 						        {
-						            if (node.Text == listView1.SelectedItems[0].Text)
+						            if (node.Text == item.Text)
 						            {
-						                node.Text = e.Label;
-						                node.Name = treeView1.SelectedNode.Text + "/" + e.Label; // ノードのパスも変更
+						                node.Text = label;
+						                node.Name = treeView1.SelectedNode.Text + "/" + label; // ノードのパスも変更
 						                break;
 						            }
 						        }
-								msg = "オブジェクトの名前は変更されました。" + listView1.SelectedItems[0].Text + " --> " + e.Label;
+								tableName = label;
+								msg = "オブジェクトの名前は変更されました。" + item.Text + " --> " + label;
 								SetStatusBarLabel(msg, "OK");
 								break;
 							case "sql":
-								string filepath = new System.IO.FileInfo(listView1.SelectedItems[0].Name).Directory + "/" + e.Label;
+								string filepath = new System.IO.FileInfo(item.Name).Directory + "/" + label;
 								if (System.IO.File.Exists(filepath) == false)
 								{
 									// ファイルを一旦コピーしてから元ファイルを削除する
-									System.IO.File.Copy(listView1.SelectedItems[0].Name, filepath);
-									System.IO.File.Delete(listView1.SelectedItems[0].Name);
+									System.IO.File.Copy(item.Name, filepath);
+									System.IO.File.Delete(item.Name);
+									item.Name = filepath;
 		                        } else {
 									SetStatusBarLabel("同じ名前のファイルがあるため変更できません。", "Stop");
 								}
 								break;
 							case "document":
-								string filepath2 = new System.IO.FileInfo(listView1.SelectedItems[0].Name).Directory + "/" + e.Label;
+								string filepath2 = new System.IO.FileInfo(item.Name).Directory + "/" + label;
 								if (System.IO.File.Exists(filepath2) == false)
 								{
 									// ファイルを一旦コピーしてから元ファイルを削除する
-									System.IO.File.Copy(listView1.SelectedItems[0].Name, filepath2);
-									System.IO.File.Delete(listView1.SelectedItems[0].Name);
+									System.IO.File.Copy(item.Name, filepath2);
+									System.IO.File.Delete(item.Name);
+									item.Name = filepath2;
 		                        } else {
 									SetStatusBarLabel("同じ名前のファイルがあるため変更できません。", "Stop");
 								}

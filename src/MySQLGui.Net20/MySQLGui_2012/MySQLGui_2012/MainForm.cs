@@ -437,6 +437,7 @@ namespace MyWinGUI
                 return;
             }
 
+            treeView1.SelectedNode = e.Node;    // Mono は選択の前に呼ぶ (子ノードを作り直すと選択が次のノードに移る)
             SelectOffset = 0;
             if (e.Node == treeView1.Nodes[0])
             {
@@ -999,6 +1000,10 @@ namespace MyWinGUI
                     string[] to = treeView1.SelectedNode.Name.Split('/');
                     this.dbName = to[0];
                     this.tableName = to[1];
+                }
+                else if (act == "table" || act == "view")
+                {
+                    this.dbName = treeView1.SelectedNode.Parent.Text;   // 選択したノードのデータベース
                 }
             }
             else
