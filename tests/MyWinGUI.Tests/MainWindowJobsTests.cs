@@ -78,7 +78,7 @@ namespace MyWinGUI.Tests
         {
             TestDb.NewDatabase("t13_empty");
             TestDb.NewDatabase("t13_lst");
-            TestDb.NewDatabase("t13_ren");
+            DbUtils.Execute(TestDb.NewDatabase("t13_ren"), "ALTER DATABASE t13_ren CHARACTER SET latin1");
             DbUtils.Execute(null, "DROP DATABASE IF EXISTS t13_ren2");
             DbUtils.Execute(TestDb.NewDatabase("t13_full"), "CREATE TABLE t (id INT)");
             using (MainFormHarness main = new MainFormHarness())
@@ -110,6 +110,7 @@ namespace MyWinGUI.Tests
                 main.Invoke("treeView1_AfterLabelEdit", tree, new NodeLabelEditEventArgs(ren, "t13_ren2"));
                 Assert.True(DbExists("t13_ren2"));
                 Assert.False(DbExists("t13_ren"));
+                Assert.Equal("latin1", DbUtils.GetDbCharset("t13_ren2"));    // 一覧の既定 (sjis) ではなく元の文字コード
 
                 // リストで削除する (確認に答える)。空でないデータベースは拒否する
                 ClickFocused(main, tree.Nodes[0]);
@@ -213,9 +214,11 @@ namespace MyWinGUI.Tests
                 ListView list = main.Get<ListView>("listView1");
                 Assert.Equal(2, list.Items.Count);
 
-                // 新しいファイル
+                // 新しいファイル (ツールバーと［オブジェクト］－［外部SQLファイル］－［新規作成］)
                 main.Invoke("tbnNew_Click");
                 Assert.Equal(sqls + "/NewFile.sql", Edited(dir).Replace("//", "/"));
+                main.Invoke("mnuObjectSqlNew_Click");
+                Assert.Equal(Path.Combine(sqls, "NewFile.sql"), Edited(dir));
 
                 // 一覧でサブフォルダを開き、その中のファイルをエディタで開く
                 Select(main, "sub");
@@ -245,6 +248,109 @@ namespace MyWinGUI.Tests
                 Select(main, "c.sql");
                 UiHelper.AnswerMessageBoxes(DialogResult.OK, () => main.Invoke("mnuObjectDelete_Click"));
                 Assert.False(File.Exists(Path.Combine(sqls, "c.sql")));
+            }
+        }
+
+        // 表示中のプロパティ ウィンドウの一覧 (名前=値;) を読んで閉じる
+        static string ShownProperties(MainFormHarness main)
+        {
+            string shown = "";
+            UiHelper.AnswerForms(f =>
+            {
+                foreach (ListViewItem i in UiHelper.Find<ListView>(f, "listView1").Items) shown += i.Text + "=" + i.SubItems[1].Text + ";";
+                f.Close();
+            }, () => main.Invoke("mnuViewProperty_Click"));
+            return shown;
+        }
+
+        // Mono はノードを選ぶ前に NodeMouseClick を呼ぶ: 子を作り直してもクリックしたノードが選ばれたまま。
+        // ツリーのテーブルのプロパティは、一覧で別のデータベースを選んだあとでもそのテーブルのデータベースで見る
+        [Fact]
+        public void TreeClickKeepsNodeAndTablePropertiesUseItsDatabase()
+        {
+            DbUtils.Execute(TestDb.NewDatabase("t17_a"), "CREATE TABLE ta (id INT)");
+            TestDb.NewDatabase("t17_b");
+            using (MainFormHarness main = new MainFormHarness())
+            {
+                main.Login();
+                TreeView tree = main.Get<TreeView>("treeView1");
+                TreeNode a = DbNode(main, "t17_a");
+                main.Click(a);
+                main.Click(Child(a, "ta"));
+                main.Invoke("treeView1_NodeMouseClick", tree, new TreeNodeMouseClickEventArgs(a, MouseButtons.Left, 1, 0, 0));
+                main.WaitIdle();
+                Assert.Same(a, tree.SelectedNode);
+
+                main.Click(tree.Nodes[0]);
+                Select(main, "t17_b");
+                ClickFocused(main, Child(a, "ta"));
+                string shown = ShownProperties(main);
+                Assert.Contains("TABLE_SCHEMA=t17_a;", shown);
+                Assert.Contains("TABLE_NAME=ta;", shown);
+            }
+        }
+
+        // 一覧のラベルの編集: データベースでは切り (Mono は BeforeLabelEdit の取り消しの後で落ちる)、テーブルとファイルでは使う。
+        // Mono の名前の変更 (改行付き、クリックで確定すると選択なし) でテーブルとファイルの名前を変え、その後のプロパティと開くは新しい名前
+        [Fact]
+        public void ListLabelEditRenamesTableAndFile()
+        {
+            string db = TestDb.NewDatabase("t17_ren");
+            DbUtils.Execute(db, "CREATE TABLE t1 (id INT)");
+            string dir = TestDb.NewFolder("t17_sql");
+            string sqls = Path.Combine(dir, "sqls");
+            Directory.CreateDirectory(sqls);
+            File.WriteAllText(Path.Combine(sqls, "a.sql"), "SELECT 1;");
+            string editor = Editor(dir);
+            using (MainFormHarness main = new MainFormHarness(k => { k.SetValue("UserDirectory", sqls); k.SetValue("TextEditor", editor); }))
+            {
+                main.Login();
+                TreeView tree = main.Get<TreeView>("treeView1");
+                ListView list = main.Get<ListView>("listView1");
+                main.Click(tree.Nodes[0]);
+                Select(main, db);
+                Assert.False(list.LabelEdit);
+                main.Click(DbNode(main, db));
+                ListViewItem t1 = Select(main, "t1");
+                Assert.True(list.LabelEdit);
+                main.Invoke("listView1_AfterLabelEdit", list, new LabelEditEventArgs(t1.Index, "t2\n"));
+                Assert.Equal("t2", t1.Text);
+                Assert.Contains("TABLE_NAME=t2;", ShownProperties(main));
+
+                main.Click(Child(tree.Nodes[0], "SQLフォルダ"));
+                ListViewItem a = Select(main, "a.sql");
+                a.Selected = false;
+                main.Invoke("listView1_AfterLabelEdit", list, new LabelEditEventArgs(a.Index, "c.sql\n"));
+                Assert.Equal(new[] { "c.sql" }, Directory.GetFiles(sqls).Select(Path.GetFileName).ToArray());
+                Select(main, "c.sql");
+                main.Invoke("mnuPopup2Open_Click");
+                Assert.Equal(Path.Combine(sqls, "c.sql"), Edited(dir));
+            }
+        }
+
+        // ストアドプロシージャの新規作成: 作成できたら次の新規作成のダイアログは空 (失敗したときだけ前の文が残る)
+        [Fact]
+        public void SecondNewRoutineStartsEmpty()
+        {
+            string db = TestDb.NewDatabase("t18_proc");
+            using (MainFormHarness main = new MainFormHarness())
+            {
+                main.Login();
+                main.Click(DbNode(main, db));
+                List<string> names = new List<string>();
+                UiHelper.AnswerForms(f =>
+                {
+                    TextBox name = UiHelper.Find<TextBox>(f, "txtProcName");
+                    names.Add(name.Text);
+                    if (names.Count == 1)
+                    {
+                        name.Text = "p1";
+                        UiHelper.Find<Button>(f, "btnOK").PerformClick();
+                    }
+                    else f.Close();
+                }, () => { main.Invoke("mnuObjectStProcNew_Click"); main.Invoke("mnuObjectStProcNew_Click"); });
+                Assert.Equal(1, Convert.ToInt32(TestDb.Scalar("SELECT COUNT(*) FROM information_schema.routines WHERE routine_schema='t18_proc' AND routine_name='p1'")));
+                Assert.Equal(new[] { "", "" }, names.ToArray());
             }
         }
 

@@ -321,6 +321,11 @@ namespace MyWinGUI
 		                Logging.AddLog(msg + exp.Message, 3); //エラーログに失敗した旨を書き込む
 		            }
 		        }
+				if (label != e.Label)	// Mono は改行も項目の名前にするので、除いた名前にする
+				{
+					e.CancelEdit = true;
+					item.Text = label;
+				}
 		    }
 		}
 		#endregion
