@@ -1564,7 +1564,7 @@ namespace MyWinGUI {
         /// 拡張構成ファイルの読み込み
         /// </summary>
         public void ReadExtensionConf() {
-            string Part1 = System.Windows.Forms.Application.StartupPath + "\\UtilExtension.xml";
+            string Part1 = Path.Combine(System.Windows.Forms.Application.StartupPath, "UtilExtension.xml");
             extDataSet = new DataSet();
             try {
                 extDataSet.ReadXml(Part1);
@@ -1605,7 +1605,7 @@ namespace MyWinGUI {
             }
             try {
                 DataRow selrow = extDataSet.Tables[0].Rows[cbxExtensionAction.SelectedIndex];
-                process4.StartInfo.FileName = Application.StartupPath + "\\ext\\" + (String)selrow["filename"];
+                process4.StartInfo.FileName = Path.Combine(Application.StartupPath, "ext", (String)selrow["filename"]);
                 process4.StartInfo.Arguments = (String)selrow["args"] + " " + txtExtensionParams.Text;   // 設定の引数の後に入力したパラメータ
                 process4.StartInfo.UseShellExecute = Boolean.Parse((String)selrow["shell"]);
                 process4.Start();

@@ -164,33 +164,37 @@ namespace MyWinGUI.Tests
         public void AlterTableAddsChangesDropsAndMovesColumns()
         {
             string db = TestDb.NewDatabase("t3_alter");
-            DbUtils.Execute(db, "CREATE TABLE member (id INT NOT NULL PRIMARY KEY, name VARCHAR(20), age INT, memo VARCHAR(50), INDEX (age))");
-            DbUtils.Execute(db, "INSERT INTO member VALUES (1, 'taro', 20, 'x')");
+            DbUtils.Execute(db, "CREATE TABLE member (id INT NOT NULL PRIMARY KEY, name VARCHAR(20), age INT, memo VARCHAR(50), price DECIMAL(10,2), INDEX (age))");
+            DbUtils.Execute(db, "INSERT INTO member VALUES (1, 'taro', 20, 'x', 12.5)");
             TableModifyDlg dlg = new TableModifyDlg();
             dlg.DbName = db;
-            dlg.TableName = "member";
-            Assert.Equal(DialogResult.OK, UiHelper.ShowAndAnswer(dlg, d =>
+            DialogResult result = DialogResult.None;
+            int listed = 0;
+            Assert.Empty(UiHelper.AnswerMessageBoxes(DialogResult.OK, () => { dlg.TableName = "member"; result = UiHelper.ShowAndAnswer(dlg, d =>
             {
                 ListBox fields = Get<ListBox>(d, "listBox1");
+                listed = fields.Items.Count;
                 Click(d, "btnNew"); Set(d, "txtField", "email"); Set(d, "cbxTypes", "VARCHAR"); Set(d, "txtTypeSize", "100"); Click(d, "btnAppend");
                 Click(d, "btnNew"); Set(d, "txtField", "flag"); Get<ComboBox>(d, "cbxTypes").SelectedItem = "TINYINT"; Click(d, "btnAppend");
                 fields.SelectedIndex = 1; Set(d, "txtField", "full_name"); Set(d, "txtTypeSize", "40"); Click(d, "btnModify");
                 fields.SelectedIndex = 1; Click(d, "btnUp");        // 変更した列を先頭へ
                 fields.SelectedIndex = 3; Click(d, "btnDelete");    // memo
-                fields.SelectedIndex = 2; Click(d, "btnDown");      // インデックスのある age を email の後へ
+                fields.SelectedIndex = 2; Click(d, "btnDown");      // インデックスのある age を price の後へ
                 Click(d, "btnOK");
-            }));
+            }); }));
+            Assert.Equal(5, listed);    // DECIMAL(10,2) の列も並ぶ
+            Assert.Equal(DialogResult.OK, result);
             Assert.Equal(new string[] {
                 "ALTER TABLE member ADD email VARCHAR(100);",
                 "ALTER TABLE member ADD flag TINYINT;",
                 "ALTER TABLE member CHANGE name full_name VARCHAR(40);",
                 "ALTER TABLE member MODIFY full_name VARCHAR(40) FIRST;",
                 "ALTER TABLE member DROP memo ;",
-                "ALTER TABLE member MODIFY age INT AFTER email;" }, dlg.SqlCommand);
+                "ALTER TABLE member MODIFY age INT AFTER price;" }, dlg.SqlCommand);
             Assert.Equal(string.Join(" ", dlg.SqlCommand), CommonObject.SqlHistory[CommonObject.SqlHistory.Count - 1]);   // 履歴にはSQLの文
 
             new SqlExec().Execute(db, dlg.SqlCommand);
-            Assert.Equal("full_name varchar(40),id int(11),email varchar(100),age int(11),flag tinyint(4)", TestDb.Scalar(
+            Assert.Equal("full_name varchar(40),id int(11),price decimal(10,2),age int(11),email varchar(100),flag tinyint(4)", TestDb.Scalar(
                 "SELECT GROUP_CONCAT(column_name, ' ', column_type ORDER BY ordinal_position) FROM information_schema.columns WHERE table_schema='t3_alter'"));
             Assert.Equal("taro", TestDb.Scalar("SELECT full_name FROM t3_alter.member WHERE id=1"));
         }

@@ -158,7 +158,7 @@ namespace MyWinGUI.Tests
             main.WaitIdle();
         }
 
-        // 2, 4, 5: 入力したセルと貼り付けたセルは行を離れると UPDATE になる。NOT NULL の列への NULL は断られる
+        // 2, 4, 5: 入力したセル (同じ行の複数のセルも) と貼り付けたセルは行を離れると UPDATE になる。NOT NULL の列への NULL は断られる
         [Fact]
         public void TypedCellCopyPasteAndNotNull()
         {
@@ -171,19 +171,22 @@ namespace MyWinGUI.Tests
                 Check(main, "tbnEditEnable", true);
                 Go(grid, 0, 0);
                 main.Invoke("mnuPopup3Copy_Click");
-                Go(grid, 2, 1);
-                grid.BeginEdit(true);
-                grid.EditingControl.Text = "q";
-                grid.NotifyCurrentCellDirty(true);
+                foreach (int col in new[] { 0, 2 })     // 同じ行の 2 つのセル
+                {
+                    Go(grid, col, 1);
+                    grid.BeginEdit(true);
+                    grid.EditingControl.Text = col == 0 ? "B" : "q";
+                    grid.NotifyCurrentCellDirty(true);
+                }
                 Go(grid, 2, 2);
                 main.Invoke("mnuPopup3Paste_Click");
                 Assert.Equal("a", grid[2, 2].Value);
                 Go(grid, 0, 0);
                 main.Invoke("mnuPopup3InsertNull_Click");
                 Assert.Contains("NOT NULL", main.Status);
-                Assert.Equal(new[] { "UPDATE kp2 SET note='q'  WHERE id=2", "UPDATE kp2 SET note='a'  WHERE id=3" }, Queued(main));
+                Assert.Equal(new[] { "UPDATE kp2 SET name='B',note='q'  WHERE id=2", "UPDATE kp2 SET note='a'  WHERE id=3" }, Queued(main));
                 main.Invoke("mnuEditUpdateDB_Click");
-                Assert.Equal("a,1,x;b,2,q;c,3,a", Rows("kp2"));
+                Assert.Equal("a,1,x;B,2,q;c,3,a", Rows("kp2"));
             }
         }
 

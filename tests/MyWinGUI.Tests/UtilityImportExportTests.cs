@@ -438,6 +438,38 @@ namespace MyWinGUI.Tests
             Assert.Equal("--skip-add-drop-table --no-create-info --no-data --routines --single-transaction --tab \"/tmp/t9 dir\" ", dlg.OptionString);
         }
 
+        // 拡張(外部ツール): プログラムの横の UtilExtension.xml のツール (ext フォルダ) を、設定の引数の後に入力したパラメータを付けて起動する
+        [Fact]
+        public void ExtensionToolGetsConfiguredArgumentsAndTypedParameters()
+        {
+            string conf = Path.Combine(Application.StartupPath, "UtilExtension.xml");
+            string tool = Path.Combine(Application.StartupPath, "ext", "t18_rec.sh");
+            string saved = File.Exists(conf) ? File.ReadAllText(conf) : null;
+            string rec = Path.Combine(TestDb.NewFolder("t18_ext"), "args.txt");
+            Directory.CreateDirectory(Path.GetDirectoryName(tool));
+            File.WriteAllText(tool, "#!/bin/sh\necho \"$@\" > " + rec + "\n");
+            Process.Start("chmod", "+x " + tool).WaitForExit();
+            File.WriteAllText(conf, "<UtilExtension><tool><description>記録</description><filename>t18_rec.sh</filename><args>-v</args><shell>false</shell><help></help></tool></UtilExtension>");
+            try
+            {
+                Login();
+                Assert.Empty(Boxes(DialogResult.OK, () => ShowUtility(4, null, d =>
+                {
+                    Select(Find<ComboBox>(d, "cbxExtensionAction"), "記録");
+                    Input(d, "txtExtensionParams", "a b");
+                    Click(d, "btnExtExec");
+                    d.Close();
+                })));
+                for (int i = 0; i < 100 && !File.Exists(rec); i++) System.Threading.Thread.Sleep(50);
+                Assert.Equal("-v a b", File.ReadAllText(rec).Trim());
+            }
+            finally
+            {
+                if (saved != null) File.WriteAllText(conf, saved); else File.Delete(conf);
+                File.Delete(tool);
+            }
+        }
+
         // ビルダの SQL: 選んだ列、データベースで修飾したテーブル、条件、サーバが書くファイル。テーブルなしでは閉じない
         [Fact]
         public void ExportBuilderMakesSelectIntoOutfile()
@@ -447,15 +479,23 @@ namespace MyWinGUI.Tests
             ExportBuilderDlg dlg = new ExportBuilderDlg();
             dlg.DbName = db;
             dlg.OutFile = "C:\\tmp\\it's.txt";
-            List<string> boxes = Boxes(DialogResult.OK, () => UiHelper.ShowAndAnswer(dlg, d =>
+            bool stayed = false;
+            DialogResult result = DialogResult.None;
+            List<string> boxes = Boxes(DialogResult.OK, () => result = UiHelper.ShowAndAnswer(dlg, d =>
             {
                 Click(d, "btnOK");
-                Find<ComboBox>(d, "cbxTable").SelectedItem = "item";
-                Find<ListView>(d, "lvwColumns").Items[2].Checked = false;
-                Input(d, "txtWhere", "id > 1");
-                Click(d, "btnOK");
+                d.BeginInvoke((Action)(() =>     // 断ったあとも開いたまま (Mono でも)
+                {
+                    stayed = d.Visible;
+                    Find<ComboBox>(d, "cbxTable").SelectedItem = "item";
+                    Find<ListView>(d, "lvwColumns").Items[2].Checked = false;
+                    Input(d, "txtWhere", "id > 1");
+                    Click(d, "btnOK");
+                }));
             }));
             Assert.Single(boxes);
+            Assert.True(stayed);
+            Assert.Equal(DialogResult.OK, result);
             Assert.Equal("SELECT `id`, `name` FROM `t9_builder`.`item` WHERE id > 1 INTO OUTFILE 'C:/tmp/it''s.txt'", dlg.SqlCommand);
         }
     }
