@@ -204,16 +204,20 @@ namespace MyWinGUI.Tests
             }
         }
 
-        // サーバを止めて InnoDB のファイルもバックアップし、行を変えたあと、止めたサーバに復元する
+        // サーバを止めて InnoDB のファイルもバックアップし、InnoDB の行を変えて MyISAM のテーブルを削除したあと、
+        // 止めたサーバにバックアップが持つもの (共有の InnoDB ファイルも) を復元する。MariaDB 自身の InnoDB の表も壊れない
         [Fact]
         public void RestoreFromBackupTakenWithServerStopped()
         {
             string db = TestDb.NewDatabase("t10_restore");
             DbUtils.Execute(db, "CREATE TABLE item (id INT PRIMARY KEY) ENGINE=MyISAM");
+            DbUtils.Execute(db, "CREATE TABLE memo (id INT PRIMARY KEY) ENGINE=MyISAM");
+            DbUtils.Execute(db, "CREATE TABLE stock (id INT PRIMARY KEY) ENGINE=InnoDB");
             DbUtils.Execute(db, "INSERT INTO item VALUES (1), (2)");
+            DbUtils.Execute(db, "INSERT INTO memo VALUES (5)");
+            DbUtils.Execute(db, "INSERT INTO stock VALUES (10), (20)");
             MySQL server = UseLocalServer(ConfXml);
             string dir = TestDb.NewFolder("t10_restore");
-            string err = SystemInformation.ComputerName + ".err";
             try
             {
                 List<string> backup = null, restore = null;
@@ -227,12 +231,9 @@ namespace MyWinGUI.Tests
 
                     EnsureStarted();
                     DbUtils.Execute(db, "DELETE FROM item WHERE id = 2");
-                    DbUtils.Execute(db, "INSERT INTO item VALUES (3)");
+                    DbUtils.Execute(db, "UPDATE stock SET id = 30 WHERE id = 20");
+                    DbUtils.Execute(db, "DROP TABLE memo");
                     server.Stop();
-                    // サーバは共有なので、InnoDB の共有ファイルとエラーログは今のものを復元する
-                    File.Copy(DataDir + "ibdata1", Path.Combine(dir, "InnoDB", "ibdata1"), true);
-                    File.Copy(DataDir + "ib_logfile0", Path.Combine(dir, "ib_logfile0"), true);
-                    File.Copy(DataDir + err, Path.Combine(dir, err), true);
 
                     UiHelper.Find<TabControl>(d, "tabControl1").SelectedIndex = 1;
                     UiHelper.Find<TextBox>(d, "txtReovery").Text = dir;
@@ -245,6 +246,10 @@ namespace MyWinGUI.Tests
                 Assert.False(Directory.Exists(DataDir + "InnoDB"));
                 EnsureStarted();
                 Assert.Equal("1,2", TestDb.Scalar("SELECT GROUP_CONCAT(id ORDER BY id) FROM t10_restore.item"));
+                Assert.Equal("10,20", TestDb.Scalar("SELECT GROUP_CONCAT(id ORDER BY id) FROM t10_restore.stock"));
+                Assert.Equal(5, Convert.ToInt32(TestDb.Scalar("SELECT id FROM t10_restore.memo")));
+                System.Data.DataTable check = MySqlHelper.ExecuteDataset(CommonObject.CurrentConnection, "CHECK TABLE mysql.innodb_table_stats").Tables[0];
+                Assert.Equal("OK", check.Rows[check.Rows.Count - 1]["Msg_text"]);
             }
             finally
             {
@@ -327,7 +332,7 @@ namespace MyWinGUI.Tests
                 DbUtils.Execute(null, "DROP DATABASE IF EXISTS t10_repl");
                 ReplicationDlg dlg = new ReplicationDlg();
                 List<string> messages = null;
-                object row = null;
+                object row = null, row8 = null;
                 string running1 = null, running2 = null;
                 UiHelper.ShowAndAnswer(dlg, d =>
                 {
@@ -349,13 +354,22 @@ namespace MyWinGUI.Tests
                     running1 = status.Items["Slave_IO_Running"].SubItems[1].Text + status.Items["Slave_SQL_Running"].SubItems[1].Text;
                     UiHelper.Find<Button>(d, "btnStop").PerformClick();
                     running2 = status.Items["Slave_IO_Running"].SubItems[1].Text + status.Items["Slave_SQL_Running"].SubItems[1].Text;
+                    // 止めている間にマスターで書いた行も、もう一度開始すると届く (止めたところから続ける)
+                    MySqlHelper.ExecuteNonQuery(master, "INSERT INTO t10_repl.t VALUES (8)");
+                    messages.AddRange(UiHelper.AnswerMessageBoxes(DialogResult.OK, () => UiHelper.Find<Button>(d, "btnStart").PerformClick()));
+                    for (int i = 0; i < 50 && row8 == null; i++)
+                    {
+                        System.Threading.Thread.Sleep(200);
+                        row8 = TestDb.Scalar("SELECT id FROM t10_repl.t WHERE id = 8");
+                    }
                     UiHelper.Find<Button>(d, "btnCancel").PerformClick();
                 });
-                Assert.Equal("レプリケーションを開始しました。", messages[0]);
                 Assert.Contains("GRANT REPLICATION SLAVE ON *.* TO `t10_repl`@`%`", MySqlHelper.ExecuteScalar(master, "SHOW GRANTS FOR 't10_repl'@'%'").ToString());
                 Assert.Equal(7, Convert.ToInt32(row));
                 Assert.Equal("YesYes", running1);
                 Assert.Equal("NoNo", running2);
+                Assert.Equal(new[] { "レプリケーションを開始しました。", "レプリケーションを開始しました。" }, messages.ToArray());
+                Assert.Equal(8, Convert.ToInt32(row8));
                 Assert.Equal("127.0.0.1:3307", CommonObject.PermObject.ReplHost);
             }
             finally
