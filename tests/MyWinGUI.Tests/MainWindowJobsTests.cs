@@ -310,6 +310,13 @@ namespace MyWinGUI.Tests
                 main.Click(tree.Nodes[0]);
                 Select(main, db);
                 Assert.False(list.LabelEdit);
+                // 一覧から二度開いても、ツリーのテーブルは一つずつ (課題 22)
+                main.Invoke("mnuPopup2Open_Click");
+                main.Click(tree.Nodes[0]);
+                Select(main, db);
+                main.Invoke("mnuPopup2Open_Click");
+                Assert.Single(DbNode(main, db).Nodes);
+                Assert.Equal("t1", list.Items[0].Text);
                 main.Click(DbNode(main, db));
                 ListViewItem t1 = Select(main, "t1");
                 Assert.True(list.LabelEdit);

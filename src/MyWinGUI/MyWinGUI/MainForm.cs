@@ -101,6 +101,7 @@ namespace MyWinGUI
 								treeView1.SelectedNode = node;
 								node.Expand();
 								treeView1.Focus();
+								node.Nodes.Clear();
 								ShowDatabaseObjects(node);
 								break;
 							}
