@@ -12,6 +12,7 @@ namespace MyWinGUI
 		private void contextMenuStrip1_Opening(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			this.contextMenuStrip1.Enabled = CommonObject.CurrentConnection == null ? false : true;
+			if (treeView1.SelectedNode == null) return;
 			this.mnuPopup1Charset.Enabled = treeView1.SelectedNode.ImageKey == "db" || treeView1.SelectedNode.ImageKey == "dbs" || treeView1.SelectedNode.ImageKey == "dbsys";
 			this.mnuPopup1Check.Enabled = treeView1.SelectedNode.ImageKey == "table" || treeView1.SelectedNode.ImageKey == "db";
 			this.mnuPopup1Dump.Enabled = treeView1.SelectedNode.ImageKey == "table" || treeView1.SelectedNode.ImageKey == "db";
@@ -372,7 +373,7 @@ namespace MyWinGUI
             NewIndexDlg dlg = new NewIndexDlg(tables);
 
 			if (listView1.SelectedItems.Count > 0 && listView1.SelectedItems[0].ImageKey=="table"
-				|| treeView1.SelectedNode.ImageKey == "table")
+				|| treeView1.SelectedNode != null && treeView1.SelectedNode.ImageKey == "table")
 			{
 				dlg.DbName = this.dbName;
 				dlg.TableName = this.tableName;
@@ -423,8 +424,10 @@ namespace MyWinGUI
 				{
 					try
 					{
+						string oldIndex = DbUtils.GetShowCreateIndex(this.dbName, this.tableName, treeView1.SelectedNode.Text);
 						DbUtils.DropIndex(this.dbName, this.tableName, treeView1.SelectedNode.Text);
-						DbUtils.Execute(this.dbName, dlg.SqlCommand);
+						try { DbUtils.Execute(this.dbName, dlg.SqlCommand); }
+						catch { DbUtils.Execute(this.dbName, oldIndex); throw; }	// 新しい定義が失敗したら元の定義に戻す
 						this.SetStatusBarLabel("インデックスの定義を変更しました。(" + this.dbName + "/" 
 							+ this.tableName + "/" + treeView1.SelectedNode.Text + ")" , "OK");
 					}
@@ -451,7 +454,7 @@ namespace MyWinGUI
 				return;
 			}
 
-			if (treeView1.SelectedNode.ImageKey == "index" || treeView1.SelectedNode.ImageKey == "pkey")
+			if (treeView1.SelectedNode != null && (treeView1.SelectedNode.ImageKey == "index" || treeView1.SelectedNode.ImageKey == "pkey"))
 			{
                 currentObjects.Delete(MyObjectType.Index, treeView1.SelectedNode.Name);
 				if (treeView1.SelectedNode.ImageKey == "table")
@@ -537,9 +540,11 @@ namespace MyWinGUI
 			{
 			    try
 			    {
+					string oldProc = DbUtils.GetShowCreateProc(this.editorDbName, this.editorProcName);
 				    DbUtils.DropRoutine(this.editorDbName, this.editorProcName);
 					string SqlCommand = string.Join("\n", lines);
-				    DbUtils.Execute(this.editorDbName, SqlCommand);
+				    try { DbUtils.Execute(this.editorDbName, SqlCommand); }
+				    catch { DbUtils.Execute(this.editorDbName, oldProc); throw; }	// 新しい定義が失敗したら元の定義に戻す
 				    this.SetStatusBarLabel("ストアドプロシージャの変更に成功しました。", "OK");
 			    }
 			    catch(Exception ex)
@@ -559,9 +564,11 @@ namespace MyWinGUI
 			{
 			    try
 			    {
+					string oldProc = DbUtils.GetShowCreateProc(this.editorDbName, this.editorProcName);
 				    DbUtils.DropRoutine(this.editorDbName, this.editorProcName);
 					string SqlCommand = string.Join("\n", lines);
-				    DbUtils.Execute(this.editorDbName, SqlCommand);
+				    try { DbUtils.Execute(this.editorDbName, SqlCommand); }
+				    catch { DbUtils.Execute(this.editorDbName, oldProc); throw; }	// 新しい定義が失敗したら元の定義に戻す
 				    this.SetStatusBarLabel("ストアドプロシージャの変更に成功しました。", "OK");
 			    }
 			    catch(Exception ex)
@@ -685,8 +692,10 @@ namespace MyWinGUI
 			{
 				try
 				{
+					string oldTrigger = DbUtils.GetShowCreateTrigger(this.dbName, this.tableName);
 					DbUtils.DropTrigger(this.dbName, this.tableName);
-					DbUtils.Execute(this.dbName, dlg.SqlCommand);
+					try { DbUtils.Execute(this.dbName, dlg.SqlCommand); }
+					catch { DbUtils.Execute(this.dbName, oldTrigger); throw; }	// 新しい定義が失敗したら元の定義に戻す
 					MyObject theObject = new MyObject();
 					theObject.Name = dlg.TriggerName;
 					theObject.Owner = this.dbName;
@@ -733,7 +742,7 @@ namespace MyWinGUI
 		private void mnuObjectSqlNew_Click(object sender, System.EventArgs e)
 		{
 			process1.StartInfo.FileName = this.permObject.TextEditor;
-			process1.StartInfo.Arguments = Path.Combine(this.permObject.UserDirectory, "NewFile.sql");
+			process1.StartInfo.Arguments = "\"" + Path.Combine(this.permObject.UserDirectory, "NewFile.sql") + "\"";	// 空白を含むパスのため引用符で囲む
 			process1.Start();
 		}
 
@@ -746,7 +755,7 @@ namespace MyWinGUI
 			if (openFileDialog1.ShowDialog() == DialogResult.OK)
 			{
 				process1.StartInfo.FileName = this.permObject.TextEditor;
-				process1.StartInfo.Arguments = openFileDialog1.FileName;
+				process1.StartInfo.Arguments = "\"" + openFileDialog1.FileName + "\"";	// 空白を含むパスのため引用符で囲む
 				process1.Start();
 			}
 		}
@@ -878,11 +887,20 @@ namespace MyWinGUI
 
 			if (find)
 			{
-				this.backgroundWorker2.RunWorkerAsync();
+				if (!backgroundTask2)
+				{
+					backgroundTask2 = true;
+					this.backgroundWorker2.RunWorkerAsync();
+				}
+			}
+			else if (!backgroundTask1)
+			{
+				backgroundTask1 = true;
+				this.backgroundWorker1.RunWorkerAsync();
 			}
 			else
 			{
-				this.backgroundWorker1.RunWorkerAsync();
+				backgroundReload1 = true;	// 取得中なら、終わってから取得し直す
 			}
 		}
 
@@ -911,7 +929,7 @@ namespace MyWinGUI
 			string filePath = this.localServer.Data_Directory + @"\" + System.Windows.Forms.SystemInformation.ComputerName + ".err";
 			process1.StartInfo.UseShellExecute = false;	// なぜか false にしないと動かない場合がある
 			process1.StartInfo.FileName = this.permObject.TextEditor;
-			process1.StartInfo.Arguments = filePath;
+			process1.StartInfo.Arguments = "\"" + filePath + "\"";	// 空白を含むパスのため引用符で囲む
 			process1.Start();
 			process1.StartInfo.UseShellExecute = true;	// true にもどす
 		}
@@ -941,7 +959,7 @@ namespace MyWinGUI
 
 			process1.StartInfo.UseShellExecute = false;	// なぜか false にしないと動かない場合がある
 			process1.StartInfo.FileName = this.permObject.TextEditor;
-			process1.StartInfo.Arguments = slowLogFile;
+			process1.StartInfo.Arguments = "\"" + slowLogFile + "\"";	// 空白を含むパスのため引用符で囲む
 			process1.Start();
 			process1.StartInfo.UseShellExecute = true;	// true にもどす
 
@@ -970,7 +988,7 @@ namespace MyWinGUI
 
 			process1.StartInfo.UseShellExecute = false;	// なぜか false にしないと動かない場合がある
 			process1.StartInfo.FileName = this.permObject.TextEditor;
-			process1.StartInfo.Arguments = generalLogFile;
+			process1.StartInfo.Arguments = "\"" + generalLogFile + "\"";	// 空白を含むパスのため引用符で囲む
 			process1.Start();
 			process1.StartInfo.UseShellExecute = true;	// true にもどす
 		}

@@ -167,7 +167,7 @@ namespace MyWinGUI
 							bool flag = process1.StartInfo.UseShellExecute;
 							process1.StartInfo.UseShellExecute = false;
 							process1.StartInfo.FileName = permObject.TextEditor;
-							process1.StartInfo.Arguments = listView1.SelectedItems[0].Name;
+							process1.StartInfo.Arguments = "\"" + listView1.SelectedItems[0].Name + "\"";	// 空白を含むパスのため引用符で囲む
 							process1.Start();
 							process1.StartInfo.UseShellExecute = flag;
 						}
@@ -194,7 +194,7 @@ namespace MyWinGUI
 							bool flag = process1.StartInfo.UseShellExecute;
 							process1.StartInfo.UseShellExecute = false;
 							process1.StartInfo.FileName = permObject.TextEditor;
-							process1.StartInfo.Arguments = listView1.SelectedItems[0].Name;
+							process1.StartInfo.Arguments = "\"" + listView1.SelectedItems[0].Name + "\"";	// 空白を含むパスのため引用符で囲む
 							process1.Start();
 							process1.StartInfo.UseShellExecute = flag;
 						}
@@ -857,7 +857,7 @@ namespace MyWinGUI
 				bool flag = process1.StartInfo.UseShellExecute;
 				process1.StartInfo.UseShellExecute = false;
 				process1.StartInfo.FileName = permObject.TextEditor;
-				process1.StartInfo.Arguments = treeView1.SelectedNode.Name + @"/NewFile.sql";
+				process1.StartInfo.Arguments = "\"" + treeView1.SelectedNode.Name + @"/NewFile.sql" + "\"";	// 空白を含むパスのため引用符で囲む
 				process1.Start();
 				process1.StartInfo.UseShellExecute = flag;
 			}

@@ -26,6 +26,7 @@ namespace MyWinGUI
 
         int DirtyCellIndex = -1;                                   // データを編集した時のセル位置(row*col+col)
         int NewRowIndex = -1;                                      // 新規追加行として記録する要素 (row*col+col)
+        bool backgroundReload1 = false;                            // データ取得中に求められた取得 (取得が終わってからやり直す)
 
         public MainForm()
         {
@@ -445,7 +446,7 @@ namespace MyWinGUI
                 return;
             }
 
-            if (e.Node.ImageKey == "db")
+            if (e.Node.ImageKey == "db" || e.Node.ImageKey == "DBSYS")
             {
                 dbName = e.Node.Text;
                 SetStatusBarLabel(dbName, "OK");
@@ -456,6 +457,7 @@ namespace MyWinGUI
                 e.Node.ImageKey == "stproc" || 
                 e.Node.ImageKey == "trigger")
             {
+                dbName = e.Node.Parent.Text;    // 開いている別のデータベースのオブジェクトもある
                 tableName = e.Node.Text;
                 SetStatusBarLabel(dbName + "/" + tableName, "OK");
             }
@@ -547,7 +549,7 @@ namespace MyWinGUI
                     dataGridView1.Visible = true;
                     dataGridView2.Visible = false;
                     listView1.Visible = false;
-                    if (!dataGridView2.Visible)
+                    if (!mnuPopup2Desc.Checked)             // 現在構造を見ていないなら
                     {
                         ShowTableContent(Node);
                     }
@@ -740,6 +742,10 @@ namespace MyWinGUI
                     backgroundTask1 = true;
                     this.backgroundWorker1.RunWorkerAsync();                  // バックグラウンド(データ取得)を起動する このスレッドに返る backgroundWorker1_RunWorkerCompleted
                 }
+                else
+                {
+                    backgroundReload1 = true;                                 // 取得中なら、終わってから取得し直す
+                }
             }
             catch (Exception e)
             {
@@ -772,21 +778,34 @@ namespace MyWinGUI
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             backgroundTask1 = false;
+            if (backgroundReload1)      // 取得中に別のテーブル・ページ・最新の状態を求められたので、取得し直す
+            {
+                backgroundReload1 = false;
+                backgroundTask1 = true;
+                this.backgroundWorker1.RunWorkerAsync();
+                return;
+            }
+            if (e.Error != null) dataTable1 = null;     // 取得に失敗した (前のテーブルのデータは見せない)
             // Mono の DataGridView は byte[] の列 (BLOB) を作らないので、前のテーブルで足した列を消してから、テーブルと同じ位置に列を足す
             dataGridView1.Columns.Clear();
             dataGridView1.DataSource = dataTable1;
-            foreach (DataColumn col in dataTable1.Columns)
-                if (!dataGridView1.Columns.Contains(col.ColumnName))
-                {
-                    DataGridViewTextBoxColumn blobColumn = new DataGridViewTextBoxColumn();
-                    blobColumn.Name = blobColumn.DataPropertyName = blobColumn.HeaderText = col.ColumnName;
-                    blobColumn.ReadOnly = true;	// Windows の画像の列と同じく、文字では編集しない
-                    dataGridView1.Columns.Insert(col.Ordinal, blobColumn);
-                }
+            if (dataTable1 != null)
+                foreach (DataColumn col in dataTable1.Columns)
+                    if (!dataGridView1.Columns.Contains(col.ColumnName))
+                    {
+                        DataGridViewTextBoxColumn blobColumn = new DataGridViewTextBoxColumn();
+                        blobColumn.Name = blobColumn.DataPropertyName = blobColumn.HeaderText = col.ColumnName;
+                        blobColumn.ReadOnly = true;	// Windows の画像の列と同じく、文字では編集しない
+                        dataGridView1.Columns.Insert(col.Ordinal, blobColumn);
+                    }
             timer1.Enabled = false;
             this.statusProgressBar1.Visible = false;
             this.statusProgressBar1.Value = 0;
-            if (Paging <= 0)
+            if (dataTable1 == null)     // テーブルがない、接続が切れたなど
+            {
+                SetStatusBarLabel("データを取得できませんでした。" + dbName + "/" + tableName, "Stop");
+            }
+            else if (Paging <= 0)
             {
                 NavigateButtons(false);
                 SetStatusBarLabel("データ取得完了 " + dbName + "/" + tableName, "OK");
@@ -827,7 +846,15 @@ namespace MyWinGUI
             timer1.Enabled = true;
             timer1.Start();
             tbnLastPage.Enabled = true;
-            this.backgroundWorker1.RunWorkerAsync();
+            if (!backgroundTask1)
+            {
+                backgroundTask1 = true;
+                this.backgroundWorker1.RunWorkerAsync();
+            }
+            else
+            {
+                backgroundReload1 = true;       // 取得中なら、終わってから取得し直す
+            }
         }
 
         /// <summary>
@@ -1001,9 +1028,10 @@ namespace MyWinGUI
                     this.dbName = to[0];
                     this.tableName = to[1];
                 }
-                else if (act == "table" || act == "view")
+                else if (act == "table" || act == "view" || act == "stproc" || act == "trigger")
                 {
                     this.dbName = treeView1.SelectedNode.Parent.Text;   // 選択したノードのデータベース
+                    this.tableName = treeView1.SelectedNode.Text;       // キーボードで選んだときはクリックで設定されない
                 }
             }
             else
@@ -1011,7 +1039,7 @@ namespace MyWinGUI
                 return;
             }
 
-            switch (act)
+            switch (act.ToLower())      // ツリーの管理用データベースは "DBSYS"
             {
                 case "user":
                     SetStatusBarLabel("このオブジェクトのプロパティは表示できません。", "Warning");
@@ -1116,7 +1144,15 @@ namespace MyWinGUI
                 this.UseWaitCursor = true;
                 SetStatusBarLabel("データを取得中です。データが多い場合、時間がかかることがあります。", "Clock");
 
-                this.backgroundWorker1.RunWorkerAsync();
+                if (!backgroundTask1)
+                {
+                    backgroundTask1 = true;
+                    this.backgroundWorker1.RunWorkerAsync();
+                }
+                else
+                {
+                    backgroundReload1 = true;   // 取得中なら、終わってから取得し直す
+                }
             }
             else if (dataGridView2.Visible)
             {
