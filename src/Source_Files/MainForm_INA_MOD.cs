@@ -926,7 +926,7 @@ namespace MyWinGUI
 
 		private void mnuMySQLErrorLog_Click(object sender, System.EventArgs e)
 		{
-			string filePath = this.localServer.Data_Directory + @"\" + System.Windows.Forms.SystemInformation.ComputerName + ".err";
+			string filePath = Path.Combine(this.localServer.Data_Directory, System.Windows.Forms.SystemInformation.ComputerName + ".err");	// 引用符で囲んだ \ は Mono ではファイル名に残るため
 			process1.StartInfo.UseShellExecute = false;	// なぜか false にしないと動かない場合がある
 			process1.StartInfo.FileName = this.permObject.TextEditor;
 			process1.StartInfo.Arguments = "\"" + filePath + "\"";	// 空白を含むパスのため引用符で囲む

@@ -53,6 +53,10 @@ namespace MyWinGUI.Tests
                     .GetField("mnuUpdate", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor);
                 Assert.Single(UiHelper.AnswerMessageBoxes(DialogResult.Yes, () => update.PerformClick()));
                 Assert.Equal("t11b_ed.answer=SELECT 42", Definition(db));
+                // 誤りのある定義を反映しても、元のルーチンが残る (課題 29)
+                editor.Lines = new string[] { "CREATE PROCEDURE answer()", "SELEC 0" };
+                Assert.Equal(2, UiHelper.AnswerMessageBoxes(DialogResult.Yes, () => update.PerformClick()).Count);
+                Assert.Equal("t11b_ed.answer=SELECT 42", Definition(db));
 
                 main.Click(Node(Node(dbs, db).Nodes, "item"));
                 main.Click(Node(dbs, "t11b_ed2"));
@@ -60,6 +64,46 @@ namespace MyWinGUI.Tests
                 Assert.Single(UiHelper.AnswerMessageBoxes(DialogResult.Yes, () => editor.Close()));
                 Assert.Equal("ストアドプロシージャの変更に成功しました。", main.Status);
                 Assert.Equal("t11b_ed.answer=SELECT 43", Definition(db));
+
+                // 誤りのある定義で閉じても、元のルーチンが残る (課題 29)
+                main.Click(Node(dbs, db));
+                foreach (ListViewItem it in main.Get<ListView>("listView1").Items) it.Selected = (it.Text == "answer");
+                main.Invoke("mnuObjectStProcModify_Click");
+                editor = main.Get<SQLEditorForm>("editor");
+                editor.Lines = new string[] { "CREATE PROCEDURE answer()", "SELEC 0" };
+                Assert.Equal(2, UiHelper.AnswerMessageBoxes(DialogResult.Yes, () => editor.Close()).Count);
+                Assert.Equal("t11b_ed.answer=SELECT 43", Definition(db));
+            }
+        }
+
+        // インデックスとトリガの定義の変更が失敗しても、元の定義が残る (課題 29)
+        [Fact]
+        public void FailedIndexAndTriggerChangesKeepTheOld()
+        {
+            string db = TestDb.NewDatabase("t29_keep");
+            DbUtils.Execute(db, "CREATE TABLE item (id INT, name VARCHAR(10), INDEX ix_name (name))");
+            DbUtils.Execute(db, "CREATE TRIGGER tr_item BEFORE INSERT ON item FOR EACH ROW SET NEW.name = UPPER(NEW.name)");
+            using (MainFormHarness main = new MainFormHarness())
+            {
+                main.Login();
+                TreeNode dbNode = Node(main.Get<TreeView>("treeView1").Nodes[0].Nodes, db);
+                main.Click(dbNode);
+                main.Click(Node(dbNode.Nodes, "item"));
+                main.Click(Node(Node(dbNode.Nodes, "item").Nodes, "ix_name"));
+                List<string> errors = new List<string>();
+                Action<Form> answer = f =>
+                {
+                    if (f is IndexModifyDlg) UiHelper.Find<TextBox>(f, "txtSqlCommand").Text = "CREATE INDEX ix_name ON item (nothing)";
+                    else if (f is TriggerModifyDlg) UiHelper.Find<TextBox>(f, "txtBody").Text = "SET NEW.nothing = 1";
+                    else { errors.Add(f.GetType().Name); f.Close(); return; }
+                    UiHelper.Find<Button>(f, "btnOK").PerformClick();
+                };
+                UiHelper.AnswerForms(answer, () => main.Invoke("mnuObjectIndexModify_Click"));
+                main.Click(Node(dbNode.Nodes, "tr_item"));
+                UiHelper.AnswerForms(answer, () => main.Invoke("mnuObjectTriggerModify_Click"));
+                Assert.Equal(new List<string> { "MessageBoxForm", "MessageBoxForm" }, errors);
+                Assert.Equal("name", TestDb.Scalar("SELECT column_name FROM information_schema.statistics WHERE table_schema='t29_keep' AND index_name='ix_name'"));
+                Assert.Equal("SET NEW.name = UPPER(NEW.name)", TestDb.Scalar("SELECT action_statement FROM information_schema.triggers WHERE trigger_schema='t29_keep'"));
             }
         }
 

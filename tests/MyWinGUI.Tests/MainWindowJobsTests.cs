@@ -177,6 +177,9 @@ namespace MyWinGUI.Tests
                 main.Invoke("mnuObjectIndexDelete_Click");
                 main.WaitIdle();
                 Assert.Equal(0, Convert.ToInt32(TestDb.Scalar("SELECT COUNT(*) FROM information_schema.statistics WHERE table_schema='t13_obj'")));
+                main.Get<TreeView>("treeView1").SelectedNode = null;    // ノードの選択なし (課題 29)
+                main.Invoke("mnuObjectIndexDelete_Click");
+                Assert.Equal("ツリービューで削除するインデックスを選択してください。", main.Status);
 
                 // 空にする (確認に答える)
                 main.Click(dbNode);
@@ -251,6 +254,36 @@ namespace MyWinGUI.Tests
             }
         }
 
+        // 空白を含むSQLフォルダ・データフォルダのファイルも、一つの引数としてエディタに渡す (課題 29)
+        [Fact]
+        public void EditorGetsPathsWithSpaces()
+        {
+            string dir = TestDb.NewFolder("t29_sql");
+            string sqls = Path.Combine(dir, "my sqls");
+            Directory.CreateDirectory(sqls);
+            File.WriteAllText(Path.Combine(sqls, "a b.sql"), "SELECT 1;");
+            File.WriteAllText(Path.Combine(sqls, SystemInformation.ComputerName + "-slow.log"), "");
+            string editor = Editor(dir);
+            using (MainFormHarness main = new MainFormHarness(k => { k.SetValue("UserDirectory", sqls); k.SetValue("TextEditor", editor); }))
+            {
+                main.Login();
+                main.Click(Child(main.Get<TreeView>("treeView1").Nodes[0], "SQLフォルダ"));
+                main.Invoke("tbnNew_Click");
+                Assert.Equal(sqls + "/NewFile.sql", Edited(dir).Replace("//", "/"));
+                main.Invoke("mnuObjectSqlNew_Click");
+                Assert.Equal(Path.Combine(sqls, "NewFile.sql"), Edited(dir));
+                Select(main, "a b.sql");
+                main.Invoke("mnuPopup2Open_Click");
+                Assert.Equal(Path.Combine(sqls, "a b.sql"), Edited(dir));
+
+                string conf = Path.Combine(dir, "conf.xml");
+                File.WriteAllText(conf, File.ReadAllText(Path.Combine(Application.StartupPath, MainForm.ForceConfigFile)).Replace("<DataDirectory>/var/lib/mysql/", "<DataDirectory>" + sqls + "/"));
+                main.Form.localServer = new MySQL(conf);
+                main.Invoke("mnuViewMySQLErrorLOG_Click");
+                Assert.Equal(Path.Combine(sqls, SystemInformation.ComputerName + "-slow.log"), Edited(dir));
+            }
+        }
+
         // 表示中のプロパティ ウィンドウの一覧 (名前=値;) を読んで閉じる
         static string ShownProperties(MainFormHarness main)
         {
@@ -269,7 +302,8 @@ namespace MyWinGUI.Tests
         public void TreeClickKeepsNodeAndTablePropertiesUseItsDatabase()
         {
             DbUtils.Execute(TestDb.NewDatabase("t17_a"), "CREATE TABLE ta (id INT)");
-            TestDb.NewDatabase("t17_b");
+            DbUtils.Execute("t17_a", "CREATE TABLE tb (id INT)");
+            DbUtils.Execute(TestDb.NewDatabase("t17_b"), "CREATE TABLE ta (id INT)");
             using (MainFormHarness main = new MainFormHarness())
             {
                 main.Login();
@@ -287,6 +321,42 @@ namespace MyWinGUI.Tests
                 string shown = ShownProperties(main);
                 Assert.Contains("TABLE_SCHEMA=t17_a;", shown);
                 Assert.Contains("TABLE_NAME=ta;", shown);
+                Assert.StartsWith("t17_a/ta", main.Status);    // データもそのデータベースから (課題 29)
+
+                // キーボードで選んだテーブルのプロパティ (課題 29)
+                tree.SelectedNode = Child(a, "tb");
+                tree.Focus();
+                Application.DoEvents();
+                Assert.Contains("TABLE_NAME=tb;", ShownProperties(main));
+            }
+        }
+
+        // 前のテーブルの取得中に選んだテーブルのデータ、取得できないビューの表示 (課題 29)
+        [Fact]
+        public void TreeClickShowsLastTableAndFailedLoad()
+        {
+            string db = TestDb.NewDatabase("t29_tree");
+            DbUtils.Execute(db, "CREATE TABLE t1 (id INT)");
+            DbUtils.Execute(db, "CREATE TABLE t2 (id INT)");
+            DbUtils.Execute(db, "INSERT INTO t2 VALUES (1), (2)");
+            DbUtils.Execute(db, "CREATE TABLE gone (id INT)");
+            DbUtils.Execute(db, "CREATE VIEW v_gone AS SELECT id FROM gone");
+            using (MainFormHarness main = new MainFormHarness())
+            {
+                main.Login();
+                TreeNode dbNode = DbNode(main, db);
+                main.Click(dbNode);
+                main.Invoke("treeView1_NodeMouseClick", main.Get<TreeView>("treeView1"), new TreeNodeMouseClickEventArgs(Child(dbNode, "t1"), MouseButtons.Left, 1, 0, 0));
+                System.Threading.Thread.Sleep(300);     // t1 の取得は済み、表示はまだ
+                main.Click(Child(dbNode, "t2"));
+                DataGridView grid = main.Get<DataGridView>("dataGridView1");
+                Assert.Equal(2, grid.Rows.Count - (grid.AllowUserToAddRows ? 1 : 0));
+
+                DbUtils.Execute(db, "DROP TABLE gone");
+                main.Click(Child(dbNode, "v_gone"));
+                Assert.Equal("データを取得できませんでした。" + db + "/v_gone", main.Status);
+                Assert.True(grid.Enabled);
+                Assert.False(main.Form.UseWaitCursor);
             }
         }
 

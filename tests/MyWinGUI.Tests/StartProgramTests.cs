@@ -56,6 +56,7 @@ namespace MyWinGUI.Tests
         {
             using (MainFormHarness main = new MainFormHarness())
             {
+                main.Invoke("contextMenuStrip1_Opening", null, new CancelEventArgs());    // ログイン前 (ノードの選択なし) のツリーのメニュー (課題 29)
                 LoginAs(main, "tbnLogin_Click", "wrong");
                 Assert.Equal("ログインできませんでした。", main.Status);
                 Assert.False(main.Get<ToolStripMenuItem>("mnuObject").Enabled);
@@ -157,6 +158,11 @@ namespace MyWinGUI.Tests
                 Assert.Equal("11", Page(main, Keys.Prior));
                 Assert.Equal("16", Page(main, "tbnLastPage_Click"));
                 Assert.Equal("1", Page(main, "tbnFirstPage_Click"));
+                // 前のページの取得中にもう一度押すと、取得が終わってから求めたページを取得し直す (課題 29)
+                main.Invoke("tbnNextPage_Click");
+                System.Threading.Thread.Sleep(300);     // 11 からの取得は済み、表示はまだ
+                Assert.Equal("21", Page(main, "tbnNextPage_Click"));
+                Assert.Equal("1", Page(main, "tbnFirstPage_Click"));
 
                 DataGridView grid2 = main.Get<DataGridView>("dataGridView2");
                 main.Invoke("mnuViewDesc_Click");
@@ -192,6 +198,9 @@ namespace MyWinGUI.Tests
                 DbUtils.Execute(db, "INSERT INTO item VALUES (0, 'zero', NULL)");
                 Assert.Equal("0", Page(main, "mnuViewRefresh_Click"));
                 Assert.Equal(db + "/item (0/26)", main.Status);
+                // 取得中の最新の状態も、取得が終わってから取得し直す (課題 29)
+                main.Invoke("tbnNextPage_Click");
+                Assert.Equal("10", Page(main, "mnuViewRefresh_Click"));
             }
         }
 
