@@ -150,7 +150,8 @@ namespace MyWinGUI
                 logFile = strFname + ".log";
             }
 
-            File.Copy(LogFileName, logFile);      // コピー
+            if (File.Exists(LogFileName))
+                File.Copy(LogFileName, logFile);      // コピー
 
             sw = new StreamWriter(LogFileName, false, Encoding.GetEncoding("Shift_JIS"));
             try

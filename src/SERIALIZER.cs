@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Security.Cryptography;
+using System.Text;
 using System.Windows.Forms;
 using Microsoft.Win32;
 
@@ -62,7 +64,8 @@ namespace MyWinGUI
 
 			AutoLoginServer   = (string)key.GetValue("AutoLoginServer",   "localhost");
 			AutoLoginUser     = (string)key.GetValue("AutoLoginUser", "");
-			AutoLoginPassword = (string)key.GetValue("AutoLoginPassword", "");
+			object password = key.GetValue("AutoLoginPassword", "");		// 暗号化したもの (以前の設定は平文の文字列)
+			AutoLoginPassword = password is byte[] ? Encoding.UTF8.GetString(ProtectedData.Unprotect((byte[])password, null, DataProtectionScope.CurrentUser)) : (string)password;
 
 			s = (string)key.GetValue("LogEnable", "true");
 			if (!Boolean.TryParse(s, out LogEnable))
@@ -93,6 +96,7 @@ namespace MyWinGUI
 			IssueDir  = (string)key.GetValue("IssueDir", "");
 			RegName  = (string)key.GetValue("RegName", "");
 			RegKey   = (string)key.GetValue("RegKey", "");
+			key.Close();
 		}
 
 		public void SaveSettings()
@@ -110,7 +114,7 @@ namespace MyWinGUI
 			key.SetValue("AutoLogin", AutoLogin);
 			key.SetValue("AutoLoginServer", AutoLoginServer);
 			key.SetValue("AutoLoginUser", AutoLoginUser);
-			key.SetValue("AutoLoginPassword", AutoLoginPassword);
+			key.SetValue("AutoLoginPassword", ProtectedData.Protect(Encoding.UTF8.GetBytes(AutoLoginPassword), null, DataProtectionScope.CurrentUser));	// 利用者のキーで暗号化して保存する
 
 			key.SetValue("LogEnable", LogEnable);
 			key.SetValue("LogFile", LogFile);

@@ -60,6 +60,10 @@ namespace MyWinGUI
                 }
 
             }
+            if (Priviledes.Count == 0)
+            {
+                sb.Append("USAGE");     // 権限なしで作成する
+            }
             sb.Append(" ON ");
             if (TableCatalog == null || TableCatalog == "")
             {
@@ -378,8 +382,10 @@ namespace MyWinGUI
 
         public void Add(UserInfo user,string password)
         {
-            base.Add(user);
-            user.Create(password);
+            if (user.Create(password))      // 作成できたユーザだけを加える
+            {
+                base.Add(user);
+            }
         }
 
         public void Remove(string name)
@@ -393,7 +399,10 @@ namespace MyWinGUI
                 }
                 index++;
             }
-            RemoveAt(index);
+            if (index < Count)      // 見つからなければ何もしない
+            {
+                RemoveAt(index);
+            }
         }
 
 

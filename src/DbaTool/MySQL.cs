@@ -52,8 +52,11 @@ namespace MyWinGUI
 		private void Init()
 		{
 			Path = SearchInstallPath();
-			if( SearchRegistry() == null )
+			RegistryKey rKey = SearchRegistry();
+			if( rKey == null )
 				Key = "";
+			else
+				rKey.Close();
 
 			using ( StreamReader sr = new StreamReader( Path + "\\" + confFileName ) )
 			{
@@ -129,6 +132,7 @@ namespace MyWinGUI
 				if ( rKey != null )
 				{
                     string str = (string)rKey.GetValue( "Localtion", "" );
+					rKey.Close();
 					return str;
 				}
 			}
@@ -161,6 +165,7 @@ namespace MyWinGUI
 				if ( rKey != null )
 				{
 					ver = (string)rKey.GetValue( "Version", "不明" );
+					rKey.Close();
 				}
 				return ver;
 			}
@@ -222,7 +227,7 @@ namespace MyWinGUI
 		public bool WriteConfFile( string myini, Dictionary<string,string> data )
 		{
 			bool retStatus = true;
-			Regex reg1 = new Regex( @"\s*#.*" );
+			Regex reg1 = new Regex( @"^\s*#.*" );
 			Regex reg2 = new Regex( @"^\[.+\]$" );
 			string tmpName = Application.StartupPath + @"\myini.tmp";
 			string line;
@@ -254,8 +259,7 @@ namespace MyWinGUI
 							rep = GetReplaceString( section, line, data );
 							if ( rep == "" )
 							{
-								retStatus = false;
-								break;
+								rep = line;		// = のない行や変更データにない項目はそのまま書く
 							}
 							sw.WriteLine( rep );
 						}

@@ -345,24 +345,29 @@ namespace MyWinGUI
 				return;
 			}
 
-			// ホスト:ポート
-			string host = txtHost.Text;
-			int port = 3306;
-			int colon = host.LastIndexOf(':');
-			if (colon > 0)
-			{
-				port = int.Parse(host.Substring(colon + 1));
-				host = host.Substring(0, colon);
-			}
-			string user = MySqlHelper.EscapeString(txtUser.Text);
-			string password = MySqlHelper.EscapeString(txtPassword.Text);
-
 			try
 			{
+				// ホスト:ポート (ポートが数でなければエラーを表示する)
+				string host = txtHost.Text;
+				int port = 3306;
+				int colon = host.LastIndexOf(':');
+				if (colon > 0)
+				{
+					port = int.Parse(host.Substring(colon + 1));
+					host = host.Substring(0, colon);
+				}
+				string user = MySqlHelper.EscapeString(txtUser.Text);
+				string password = MySqlHelper.EscapeString(txtPassword.Text);
+
 				this.UseWaitCursor = true;
 				string logFile;
 				string logPos;
-				using (MySqlConnection master = new MySqlConnection("server=" + host + ";port=" + port + ";uid=" + txtMasterUser.Text + ";pwd=" + txtMasterPassword.Text))
+				MySqlConnectionStringBuilder conn = new MySqlConnectionStringBuilder();
+				conn.Server = host;
+				conn.Port = (uint)port;
+				conn.UserID = txtMasterUser.Text;
+				conn.Password = txtMasterPassword.Text;
+				using (MySqlConnection master = new MySqlConnection(conn.ConnectionString))
 				{
 					master.Open();
 					MySqlHelper.ExecuteNonQuery(master, "GRANT REPLICATION SLAVE ON *.* TO '" + user + "'@'%' IDENTIFIED BY '" + password + "'");

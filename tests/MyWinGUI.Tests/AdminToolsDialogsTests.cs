@@ -209,6 +209,17 @@ namespace MyWinGUI.Tests
                 Assert.Contains("GRANT SELECT, INSERT ON *.* TO `t8_user`@`localhost`", created);
                 Assert.True(createdPassword);
 
+                // 権限のない (USAGE の) ユーザも作れる。作れないユーザ (パスワードなしの新規) は一覧に加えない。一覧にない名前は除いても何もしない
+                UserInfo none = new UserInfo { Name = "t8_none", Host = "localhost" };
+                CommonObject.userCollection.Add(none, "pw3");
+                Assert.Contains("GRANT USAGE ON *.* TO `t8_none`@`localhost`", Grants("'t8_none'@'localhost'"));
+                Assert.Same(none, CommonObject.userCollection.Find("t8_none"));
+                UserInfo nopw = new UserInfo { Name = "t8_nopw", Host = "localhost" };
+                nopw.Priviledes.Add(UserPrivilege.SELECT);
+                Assert.Throws<MySqlException>(() => CommonObject.userCollection.Add(nopw, ""));
+                Assert.Null(CommonObject.userCollection.Find("t8_nopw"));
+                CommonObject.userCollection.Remove("t8_nobody");
+
                 // 次のログイン (サーバーから読んだアカウント) で、一覧の「変更」(CurrentTabIndex = 2) から
                 CommonObject.userCollection = new UserCollection();
                 CommonObject.userCollection.Initialize();
@@ -253,6 +264,7 @@ namespace MyWinGUI.Tests
             finally
             {
                 DropTestAccounts();
+                DbUtils.Execute(null, "DROP USER IF EXISTS 't8_none'@'localhost'");
             }
         }
 

@@ -217,7 +217,8 @@ namespace MyWinGUI.Tests
             DbUtils.Execute(db, "INSERT INTO memo VALUES (5)");
             DbUtils.Execute(db, "INSERT INTO stock VALUES (10), (20)");
             MySQL server = UseLocalServer(ConfXml);
-            string dir = TestDb.NewFolder("t10_restore");
+            string dir = Path.Combine(TestDb.NewFolder("t10_restore"), "InnoDB", "backup");     // InnoDB という名前のフォルダの中にバックアップする
+            Directory.CreateDirectory(dir);
             try
             {
                 List<string> backup = null, restore = null;
@@ -296,7 +297,7 @@ namespace MyWinGUI.Tests
             Assert.Equal("# サンプル\n[mysqld]\nmax_connections=200\nserver_id=1\n", File.ReadAllText(cnf));
         }
 
-        // 設定ファイル: 読むときは = の前後の空白を除く。書くときはコメントを残し、置き換えられない行があれば書かない
+        // 設定ファイル: 読むときは = の前後の空白を除く。書くときはコメントと = のない行を残す
         [Fact]
         public void ConfFileReadAndWrite()
         {
@@ -312,10 +313,11 @@ namespace MyWinGUI.Tests
             Assert.Equal("# コメント\n[mysqld]\ndatadir=/var/lib/mysql\n\n[client]\nport=3307\n", File.ReadAllText(cnf));
 
             File.AppendAllText(cnf, "skip-name-resolve\n");
-            Assert.False(m.WriteConfFile(cnf, data));
-            Assert.EndsWith("port=3307\nskip-name-resolve\n", File.ReadAllText(cnf));
+            data["client.port"] = "3308";
+            Assert.True(m.WriteConfFile(cnf, data));
+            Assert.EndsWith("port=3308\nskip-name-resolve\n", File.ReadAllText(cnf));
             m.SaveAll(cnf, data);
-            Assert.Equal("[client]\n[mysqld]\ndatadir=/var/lib/mysql\n[client]\nport=3307\n", File.ReadAllText(cnf));
+            Assert.Equal("[client]\n[mysqld]\ndatadir=/var/lib/mysql\n[client]\nport=3308\n", File.ReadAllText(cnf));
         }
 
         // 2 台目のサーバ (マスター) からこのサーバへレプリケーションする
@@ -327,6 +329,8 @@ namespace MyWinGUI.Tests
             string master = "server=127.0.0.1;port=3307;uid=" + TestDb.User + ";pwd=" + TestDb.Password;
             bool running = Run("mysqladmin", "-h127.0.0.1 -P3307 -u" + TestDb.User + " -p" + TestDb.Password + " ping") == 0;
             if (!running) Assert.Equal(0, Run("bash", script + " start"));
+            // マスターの管理ユーザーのパスワードに ; と =
+            MySqlHelper.ExecuteNonQuery(master, "CREATE OR REPLACE USER 't10_master'@'%' IDENTIFIED BY 'p;w=1'; GRANT ALL ON *.* TO 't10_master'@'%' WITH GRANT OPTION");
             try
             {
                 DbUtils.Execute(null, "DROP DATABASE IF EXISTS t10_repl");
@@ -334,13 +338,16 @@ namespace MyWinGUI.Tests
                 List<string> messages = null;
                 object row = null, row8 = null;
                 string running1 = null, running2 = null;
+                List<string> noPort = null;
                 UiHelper.ShowAndAnswer(dlg, d =>
                 {
-                    UiHelper.Find<TextBox>(d, "txtHost").Text = "127.0.0.1:3307";
-                    UiHelper.Find<TextBox>(d, "txtMasterUser").Text = TestDb.User;
-                    UiHelper.Find<TextBox>(d, "txtMasterPassword").Text = TestDb.Password;
+                    UiHelper.Find<TextBox>(d, "txtHost").Text = "127.0.0.1:";
+                    UiHelper.Find<TextBox>(d, "txtMasterUser").Text = "t10_master";
+                    UiHelper.Find<TextBox>(d, "txtMasterPassword").Text = "p;w=1";
                     UiHelper.Find<TextBox>(d, "txtUser").Text = "t10_repl";
                     UiHelper.Find<TextBox>(d, "txtPassword").Text = "t10pw";
+                    noPort = UiHelper.AnswerMessageBoxes(DialogResult.OK, () => UiHelper.Find<Button>(d, "btnStart").PerformClick());
+                    UiHelper.Find<TextBox>(d, "txtHost").Text = "127.0.0.1:3307";
                     messages = UiHelper.AnswerMessageBoxes(DialogResult.OK, () => UiHelper.Find<Button>(d, "btnStart").PerformClick());
                     MySqlHelper.ExecuteNonQuery(master, "DROP DATABASE IF EXISTS t10_repl; CREATE DATABASE t10_repl; CREATE TABLE t10_repl.t (id INT PRIMARY KEY); INSERT INTO t10_repl.t VALUES (7)");
                     for (int i = 0; i < 50 && row == null; i++)
@@ -364,6 +371,7 @@ namespace MyWinGUI.Tests
                     }
                     UiHelper.Find<Button>(d, "btnCancel").PerformClick();
                 });
+                Assert.StartsWith("レプリケーションを開始できませんでした。", Assert.Single(noPort));
                 Assert.Contains("GRANT REPLICATION SLAVE ON *.* TO `t10_repl`@`%`", MySqlHelper.ExecuteScalar(master, "SHOW GRANTS FOR 't10_repl'@'%'").ToString());
                 Assert.Equal(7, Convert.ToInt32(row));
                 Assert.Equal("YesYes", running1);
@@ -377,6 +385,7 @@ namespace MyWinGUI.Tests
                 DbUtils.Execute(null, "STOP SLAVE");
                 DbUtils.Execute(null, "RESET SLAVE ALL");
                 DbUtils.Execute(null, "DROP DATABASE IF EXISTS t10_repl");
+                MySqlHelper.ExecuteNonQuery(master, "DROP USER IF EXISTS 't10_master'@'%'");
                 if (!running) Run("bash", script + " stop");
             }
         }

@@ -72,6 +72,7 @@ namespace MyWinGUI.Tests
         public void LoginRemembersServerAndRefusesWrongPassword()
         {
             TestDb.Connect();
+            DbUtils.Execute(null, "CREATE OR REPLACE USER 't4_semi'@'localhost' IDENTIFIED BY 'p;w=1'");
             using (new SavedSettings())
             {
                 try
@@ -111,10 +112,12 @@ namespace MyWinGUI.Tests
                     Assert.Equal(TestDb.User, user);
                     Assert.Equal("", frm2.Server);           // 空欄は localhost
                     Assert.False(LoginAction(frm2.Server, frm2.UserID, frm2.Password));   // 「ログインできませんでした。」
+                    Assert.True(LoginAction("", "t4_semi", "p;w=1"));      // ; や = を含むパスワード
                 }
                 finally
                 {
                     Reconnect();
+                    DbUtils.Execute(null, "DROP USER IF EXISTS 't4_semi'@'localhost'");
                 }
             }
         }
@@ -231,6 +234,8 @@ namespace MyWinGUI.Tests
                     permObject.Paging = dlg.Paging.ToString();
                     permObject.mysqlCommand = dlg.MySqlCommand;
                     permObject.SaveSettings();          // 終了時
+                    using (RegistryKey key = Registry.CurrentUser.OpenSubKey(SavedSettings.KeyName))
+                        Assert.NotEqual<object>(TestDb.Password, key.GetValue("AutoLoginPassword"));     // パスワードは平文で保存しない
 
                     // 再起動
                     Serializer next = new Serializer();

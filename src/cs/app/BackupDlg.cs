@@ -477,7 +477,7 @@ namespace MyWinGUI
 
             string[] dirs = Directory.GetDirectories(recoveryDir);
             foreach(string dir in dirs) {
-                if (dir.IndexOf(Path.DirectorySeparatorChar + "InnoDB") > 0)
+                if (Path.GetFileName(dir) == "InnoDB")
                     continue;
 
                 DirectoryInfo di = new DirectoryInfo(dir);

@@ -70,18 +70,14 @@ namespace MyWinGUI
             else
                 CurrentServer = server;
             CurrentConnection = new MySqlConnection();
-            StringBuilder sbCon = new StringBuilder();
-            sbCon.Append("server=");
-            sbCon.Append(CurrentServer);
-            sbCon.Append(";uid=");
-            sbCon.Append(CurrentUser);
-            sbCon.Append(";pwd=");
-            sbCon.Append(password);
+            MySqlConnectionStringBuilder sbCon = new MySqlConnectionStringBuilder();    // ; や = を含む値も引用する
+            sbCon.Server = CurrentServer;
+            sbCon.UserID = CurrentUser;
+            sbCon.Password = password;
             if (PermObject != null && PermObject.Charset != "")
             {
                 // ログイン後に SET CHARACTER SET する文字コードで送受信する (オプションの文字コード)
-                sbCon.Append(";charset=");
-                sbCon.Append(PermObject.Charset);
+                sbCon.CharacterSet = PermObject.Charset;
             }
             CurrentConnection.ConnectionString = sbCon.ToString();
             connString = sbCon.ToString();
