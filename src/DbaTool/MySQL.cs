@@ -131,7 +131,7 @@ namespace MyWinGUI
 				RegistryKey rKey = SearchRegistry();
 				if ( rKey != null )
 				{
-                    string str = (string)rKey.GetValue( "Localtion", "" );
+                    string str = (string)rKey.GetValue( "Location", "" );
 					rKey.Close();
 					return str;
 				}
