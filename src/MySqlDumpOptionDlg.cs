@@ -267,8 +267,8 @@ namespace MyWinGUI {
 					sb.Append("--single-transaction ");
 				}
 				if (chkTab.Checked) {
-					//テーブルごとのファイルは保存先ファイルのフォルダへ
-					sb.Append("--tab \"" + txtTabFolder.Text + "\" ");
+					//テーブルごとのファイルは保存先ファイルのフォルダへ (ドライブのルート C:\ では、末尾の \ が閉じる " を消さないよう重ねる)
+					sb.Append("--tab \"" + txtTabFolder.Text + (txtTabFolder.Text.EndsWith("\\") ? "\\" : "") + "\" ");
 				}
 				return sb.ToString();
 			}

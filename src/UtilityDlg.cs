@@ -1234,13 +1234,15 @@ namespace MyWinGUI {
 			}
 			process1.Start();
 			
-			//プロセス出力処理
+			//プロセス出力処理 (標準エラーは並行して読む。パイプが詰まって止まらないように)
+			System.Threading.Tasks.Task<string> stderr = process1.StandardError.ReadToEndAsync();
 			List<string> rt = new List<string>();
             string str = null;
 			while((str = process1.StandardOutput.ReadLine())!=null){
 				rt.Add(str);
 			}
-			while((str = process1.StandardError.ReadLine())!=null){
+			StringReader errReader = new StringReader(stderr.Result);
+			while((str = errReader.ReadLine())!=null){
 				rt.Add(str);
 			}
 			txtMySqlCheck.Lines = rt.ToArray();
@@ -1319,19 +1321,19 @@ namespace MyWinGUI {
 			}
 			process1.Start();
 			
-			//プロセス出力処理
+			//プロセス出力処理 (標準エラーは並行して読む。パイプが詰まって止まらないように)
 			string str = null;
+			System.Threading.Tasks.Task<string> stderr = process1.StandardError.ReadToEndAsync();
             
 			try {
-				using (StreamWriter sw = new StreamWriter(txtMySqlDumpOutput.Text)) {
-					while((str = process1.StandardOutput.ReadLine()) != null){
-						sw.WriteLine(str);
-					}
-					sw.Close();
+				//ダンプの出力はバイト列のままファイルに書く (文字コードを変えない)
+				using (FileStream fs = new FileStream(txtMySqlDumpOutput.Text, FileMode.Create)) {
+					process1.StandardOutput.BaseStream.CopyTo(fs);
 				}
 
 				List<string> rt = new List<string>();
-				while((str = process1.StandardError.ReadLine())!=null){
+				StringReader errReader = new StringReader(stderr.Result);
+				while((str = errReader.ReadLine())!=null){
 					rt.Add(str);
 				}
 				if(rt.Count > 0){
@@ -1357,6 +1359,9 @@ namespace MyWinGUI {
 					else{
 						process2.StartInfo.FileName = txtMySqlDumpOutput.Text;
 					}
+					//SQLファイルの表示で設定した引数とウィンドウの状態を残さない
+					process2.StartInfo.Arguments = "";
+					process2.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Normal;
 					process2.Start();
 				}
 			}
@@ -1539,7 +1544,7 @@ namespace MyWinGUI {
         #region タブ4の機能
         private void btnViewSqlFile_Click(object sender, System.EventArgs e) {
             if (txtSqlFileName.Text.Length > 0) {
-                process2.StartInfo.Arguments = txtSqlFileName.Text;
+                process2.StartInfo.Arguments = "\"" + txtSqlFileName.Text + "\"";
                 process2.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Normal;
                 process2.StartInfo.FileName = CommonObject.PermObject.TextEditor;
                 process2.Start();

@@ -38,9 +38,9 @@ namespace MyWinGUI
 			Title = title;
 			Css = css;
 
+			strbuff = new StringBuilder();
 			if (Test())
 			{
-				strbuff = new StringBuilder();
 				AppendStart();
 				AppendTable();
 				AppendEnd();
@@ -63,7 +63,7 @@ namespace MyWinGUI
 			strbuff = new StringBuilder();
 			if (kind == 0)
 			{
-				SqlCommand = "SELECT * FROM " + TableName;	// テーブルの全行
+				SqlCommand = "SELECT * FROM `" + TableName.Replace("`", "``") + "`";	// テーブルの全行
 				if (Test())
 				{
 					AppendStart();
@@ -126,7 +126,7 @@ namespace MyWinGUI
 			strbuff.Append(@"<meta http-equiv='content-type' content='text/html; charset=shift_jis' />" + "\n");
 			if (Css)
 			{
-				strbuff.Append(@"<link rel='css' href='default.css'/>" + "\n");
+				strbuff.Append(@"<link rel='stylesheet' href='default.css'/>" + "\n");
 			}
 			strbuff.Append("</head>\n");
 			strbuff.Append("<body>\n");
@@ -162,7 +162,7 @@ namespace MyWinGUI
 				for (int i = 0; i < dataSet.Tables[0].Columns.Count; i++)
 				{
 					strbuff.Append("<td>");
-					strbuff.Append(row[i].ToString());
+					strbuff.Append(System.Security.SecurityElement.Escape(row[i].ToString()));
 					strbuff.Append("</td>");
 				}
 				strbuff.Append("</tr>\n");
@@ -322,7 +322,7 @@ namespace MyWinGUI
 				for(int i = 0; i < dataSet.Tables[0].Columns.Count; i++)
 				{
 					strbuff.Append("\t<" + dataSet.Tables[0].Columns[i] + ">");
-					strbuff.Append(row[i].ToString());
+					strbuff.Append(System.Security.SecurityElement.Escape(row[i].ToString()));
 					strbuff.Append("</" + dataSet.Tables[0].Columns[i] + ">\n");
 				}
 				strbuff.Append("</row>\n");

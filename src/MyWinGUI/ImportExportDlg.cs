@@ -191,11 +191,7 @@ namespace MyWinGUI
 				MessageBox.Show("インポート先のデータベースまたはテーブルが指定されていません。", "エラー");
 				return;
 			}
-			// インポート実施前にテーブル削除が指示されていたら指定テーブルを削除する
-			if (this.rbnOverwrite.Checked == true && (this.cbxFileType.SelectedIndex != 4 || this.txtExcelRange.Text.Length > 0))
-			{
-				DbUtils.TruncateTable(this.cbxImportDb.Text, this.cbxImportTable.Text);
-			}
+			// テーブル削除 (上書き) は、各インポートでファイルを読めてから行う
 			switch (cbxFileType.SelectedIndex)
 			{
 				case 0: // SQLの場合
@@ -229,6 +225,11 @@ namespace MyWinGUI
 			try
 			{
 				this.UseWaitCursor = true;
+				// ファイルがあれば、インポート実施前にテーブル削除が指示されていたら指定テーブルを削除する
+				if (this.rbnOverwrite.Checked && System.IO.File.Exists(this.txtImportFile.Text))
+				{
+					DbUtils.TruncateTable(this.cbxImportDb.Text, this.cbxImportTable.Text);
+				}
 				DbUtils.Execute(null, cmdText);
 				MessageBox.Show("インポートが完了しました。", "結果",
 					MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -250,6 +251,7 @@ namespace MyWinGUI
 			finally
 			{
 				this.UseWaitCursor = false;
+				cmdText = "";	// 作成したコマンドは一度だけ使う (ファイルやテーブルを変えたら作り直す)
 			}
 		}
 		/// <summary>
@@ -266,6 +268,11 @@ namespace MyWinGUI
 				using (System.IO.StreamReader sr =
 					new System.IO.StreamReader(txtImportFile.Text, GetEncoding()))
 				{
+					// ファイルを開けたら、インポート実施前にテーブル削除が指示されていたら指定テーブルを削除する
+					if (this.rbnOverwrite.Checked)
+					{
+						DbUtils.TruncateTable(this.cbxImportDb.Text, this.cbxImportTable.Text);
+					}
 					while ((temp2 = sr.ReadLine()) != null)
 					{
 						temp += this.cbxImportTable.Text;
@@ -343,6 +350,11 @@ namespace MyWinGUI
 					{
 						ds.ReadXml(xr);
 					}
+					// XMLを読めたら、インポート実施前にテーブル削除が指示されていたら指定テーブルを削除する
+					if (this.rbnOverwrite.Checked)
+					{
+						DbUtils.TruncateTable(this.cbxImportDb.Text, this.cbxImportTable.Text);
+					}
 					for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
 					{
 						// Xmlの場合は、XmlDataSetタグの後、最初にRowタグの列名のところから開始し
@@ -351,7 +363,7 @@ namespace MyWinGUI
 						string[] s = new string[ds.Tables[0].Columns.Count];
 						for (int j = 0; j < ds.Tables[0].Columns.Count; j++)
 						{
-							s[j] = (string)dr[j];
+							s[j] = dr[j].ToString();	// 要素がなければ空 (DBNull)
 						}
 						// 文字列にして、SQLを作る
 						temp = temp + this.cbxImportTable.Text + " VALUES(";
@@ -408,6 +420,11 @@ namespace MyWinGUI
 				// 該当領域をデータセットに読み込む
 				System.Data.DataSet myDataSet = new System.Data.DataSet();
 				myAdapter.Fill(myDataSet);
+				// 領域を読めたら、インポート実施前にテーブル削除が指示されていたら指定テーブルを削除する
+				if (this.rbnOverwrite.Checked)
+				{
+					DbUtils.TruncateTable(this.cbxImportDb.Text, this.cbxImportTable.Text);
+				}
 				// 縦1行ずつ取り出しながら書式を修正を行い、INSERT文を作成して更新
 				System.Data.DataRowCollection rows = myDataSet.Tables[0].Rows;
 				// カラムの型を調べなければならない
@@ -676,12 +693,14 @@ namespace MyWinGUI
 		public void SaveAsExcel()
 		{
 			Excel.Application excel = null;
+			Excel.Workbook wkBook = null;
+			Excel.Worksheet wkSheet = null;
 			try
 			{
 				this.UseWaitCursor = true;
 				excel = new Excel.ApplicationClass();
-				Excel.Workbook wkBook = excel.Workbooks.Add(Type.Missing);
-				Excel.Worksheet wkSheet = (Excel.Worksheet)wkBook.Worksheets[1];
+				wkBook = excel.Workbooks.Add(Type.Missing);
+				wkSheet = (Excel.Worksheet)wkBook.Worksheets[1];
 				for (int i = 0; i < this.dataGrid1.Rows.Count; i++)
 				{
 					for (int j = 0; j < this.dataGrid1.Columns.Count; j++)
@@ -707,6 +726,11 @@ namespace MyWinGUI
 					excel.Quit();
 					excel = null;
 				}
+				// COMオブジェクトを解放して、Excelのプロセスを終わらせる
+				wkSheet = null;
+				wkBook = null;
+				GC.Collect();
+				GC.WaitForPendingFinalizers();
 			}
 		}
 		/// <summary>

@@ -429,7 +429,7 @@ namespace MyWinGUI
             }
             else if (rbnTable.Checked)
             {
-                sql = "SELECT * FROM " + cbxTable.Text;
+                sql = "SELECT * FROM `" + cbxTable.Text.Replace("`", "``") + "`";
             }
 
             HtmlIssueProvider provider;

@@ -32,15 +32,10 @@ namespace MyWinGUI
 			// SQL履歴ファイルを開く
 			using (StreamReader reader = new StreamReader(historyFile))
 			{
-				int i = 0;
+				// ファイルは古い順。上限を超えた分は Add が古いものから削除する
 				while ((line = reader.ReadLine()) != null)
 				{
-					if (i >= maxiumLimit)
-					{
-						break;
-					}
-					this.Add(line);
-					i++;
+					this.Add(line.Replace('\f', '\r').Replace('\v', '\n'));
 				}
 				reader.Close();
 			}
@@ -57,7 +52,8 @@ namespace MyWinGUI
 			{
 				foreach (object sql in this)
 				{
-					w.WriteLine(sql);
+					// 複数行のSQLも1行に収まるよう、改行文字を \f と \v に置き換えて書く
+					w.WriteLine(sql.ToString().Replace('\r', '\f').Replace('\n', '\v'));
 				}
 				w.Close();
 			}

@@ -115,6 +115,7 @@ namespace MyWinGUI.Tests
             string file = previous.historyFile;
             string saved = File.Exists(file) ? File.ReadAllText(file) : null;
             previous.Add("SELECT * FROM t8_hist_previous");
+            previous.Add("SELECT v\r\nFROM t8_hist_lines");      // 複数行の文は読み直しても 1 つ
             previous.Save();
             try
             {
@@ -135,6 +136,8 @@ namespace MyWinGUI.Tests
                 }));
                 Assert.Contains("SELECT * FROM t8_hist_previous", all);
                 Assert.Contains("UPDATE t8_hist SET v = 1", all);
+                Assert.Contains("SELECT v\r\nFROM t8_hist_lines", all);
+                Assert.DoesNotContain("FROM t8_hist_lines", all);
                 Assert.Contains("select v FROM t8_hist", filtered);
                 Assert.Contains("SELECT * FROM t8_hist_previous", filtered);
                 Assert.DoesNotContain("UPDATE t8_hist SET v = 1", filtered);
@@ -328,7 +331,9 @@ namespace MyWinGUI.Tests
         {
             string db = TestDb.NewDatabase("t8_issue");
             DbUtils.Execute(db, "CREATE TABLE goods (id INT PRIMARY KEY, name VARCHAR(10))");
-            DbUtils.Execute(db, "INSERT INTO goods VALUES (1, 'pen'), (2, 'ink')");
+            DbUtils.Execute(db, "INSERT INTO goods VALUES (1, 'pen'), (2, 'ink'), (3, 'R&D <1>')");
+            DbUtils.Execute(db, "CREATE TABLE `order` (id INT)");      // 予約語の名前のテーブル
+            DbUtils.Execute(db, "INSERT INTO `order` VALUES (5)");
             string dir = TestDb.NewFolder("t8_issue");
             CommonObject.DbCollection = new MyDbCollection();          // ログイン時と同じ
             CommonObject.DbCollection.EnumDatabases(CommonObject.CurrentConnection);
@@ -343,13 +348,14 @@ namespace MyWinGUI.Tests
             string html = File.ReadAllText(Path.Combine(dir, "goods.html"));
             Assert.Contains("<td>1</td><td>pen</td>", html);
             Assert.Contains("<td>2</td><td>ink</td>", html);
+            Assert.Contains("<td>3</td><td>R&amp;D &lt;1&gt;</td>", html);
             Assert.True(File.Exists(Path.Combine(dir, "default.css")));
 
             Publish(false, d =>
             {
                 F<ComboBox>(d, "cbxDatabase").SelectedItem = db;
                 F<RadioButton>(d, "rbnSelect").Checked = true;
-                F<TextBox>(d, "txtSQL").Text = "SELECT name FROM goods WHERE id = 2";
+                F<TextBox>(d, "txtSQL").Text = "SELECT name FROM goods WHERE id >= 2";
                 F<RadioButton>(d, "rbnXml").Checked = true;
                 F<TextBox>(d, "txtFileName").Text = "ink.xml";
                 F<Button>(d, "btnOK").PerformClick();
@@ -357,6 +363,22 @@ namespace MyWinGUI.Tests
             string xml = File.ReadAllText(Path.Combine(dir, "ink.xml"));
             Assert.Contains("<row>\n\t<name>ink</name>\n</row>", xml);
             Assert.DoesNotContain("pen", xml);
+            System.Xml.XmlDocument parsed = new System.Xml.XmlDocument();
+            parsed.Load(Path.Combine(dir, "ink.xml"));
+            Assert.Equal("R&D <1>", parsed.SelectSingleNode("/root/row[2]/name").InnerText);
+
+            foreach (bool asXml in new[] { false, true })
+            {
+                Publish(false, d =>
+                {
+                    F<ComboBox>(d, "cbxDatabase").SelectedItem = db;
+                    F<ComboBox>(d, "cbxTable").SelectedItem = "order";
+                    F<RadioButton>(d, "rbnXml").Checked = asXml;
+                    F<Button>(d, "btnOK").PerformClick();
+                });
+            }
+            Assert.Contains("<td>5</td>", File.ReadAllText(Path.Combine(dir, "order.html")));
+            Assert.Contains("<id>5</id>", File.ReadAllText(Path.Combine(dir, "order.xml")));
             Assert.True(File.Exists(Path.Combine(dir, "ink.xsl")));
 
             // メイン画面に表示している内容 (最後のSELECT)
@@ -379,7 +401,7 @@ namespace MyWinGUI.Tests
             });
             Assert.Contains("no_such_table", error.Single());
             Assert.False(File.Exists(Path.Combine(dir, "bad.html")));
-            Assert.Equal(new[] { "default.css", "goods.html", "ink.xml", "ink.xsl", "shown.html" },
+            Assert.Equal(new[] { "default.css", "goods.html", "ink.xml", "ink.xsl", "order.html", "order.xml", "order.xsl", "shown.html" },
                 Directory.GetFiles(dir).Select(Path.GetFileName).OrderBy(f => f).ToArray());
         }
 

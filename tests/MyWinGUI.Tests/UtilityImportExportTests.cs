@@ -187,12 +187,42 @@ namespace MyWinGUI.Tests
             Assert.DoesNotContain("--password=" + TestDb.Password + " ", log);
         }
 
+        // 標準エラーに多く書いてから標準出力を閉じるツールでも止まらず、出力とエラーを全部表示する
+        [Fact]
+        public void MySqlCheckShowsMuchStandardError()
+        {
+            string db = TestDb.NewDatabase("t30_check");
+            string bin = TestDb.NewFolder("t30_bin"), tool = Path.Combine(bin, "mysqlcheck.exe");
+            File.WriteAllText(tool, "#!/bin/sh\ntimeout 5 seq 20000 >&2\necho checked\n");
+            Process.Start("chmod", "+x " + tool).WaitForExit();
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+            string[] shown = null;
+            try
+            {
+                Login();
+                Assert.Empty(Boxes(DialogResult.OK, () => ShowUtility(1, db, d =>
+                {
+                    Find<ComboBox>(d, "cbxMySqlCheckOption").SelectedIndex = 0;
+                    Click(d, "btnMySqlCheck");
+                    shown = Find<TextBox>(d, "txtMySqlCheck").Lines;
+                    Click(d, "btnOK");
+                })));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+            }
+            Assert.Equal("checked", shown[0]);
+            Assert.Equal("20000", shown.Last(l => l.Length > 0));
+        }
+
         [Fact]
         public void MySqlDumpWritesDatabaseAndTableWithOptions()
         {
             string db = TestDb.NewDatabase("t9_dump");
             DbUtils.Execute(db, "CREATE TABLE a (id INT PRIMARY KEY, s VARCHAR(10))");
-            DbUtils.Execute(db, "INSERT INTO a VALUES (1, 'x')");
+            DbUtils.Execute(db, "INSERT INTO a VALUES (1, 'x'), (2, '日本語')");
             DbUtils.Execute(db, "CREATE TABLE b (id INT)");
             DbUtils.Execute(db, "INSERT INTO b VALUES (7)");
             string dir = SharedFolder("t9_dump");
@@ -205,8 +235,9 @@ namespace MyWinGUI.Tests
                 Input(d, "txtMySqlDumpOutput", file);
                 AnswerDialog<MySqlDumpOptionDlg>(o => { Check(o, "chkCompleteInsert", true); Click(o, "btnOK"); });
                 Click(d, "button1");
+                Find<TextBox>(d, "txtMySqlDumpOption").Text += "--default-character-set=sjis ";     // 出力は Shift_JIS のまま
                 Click(d, "btnMySqlDump");
-                dump = File.ReadAllText(file);
+                dump = File.ReadAllText(file, Encoding.GetEncoding("Shift_JIS"));
 
                 // 1 つのテーブルをテーブルごとのファイルに
                 Check(d, "chkMySqlDumpTableAll", false);
@@ -220,6 +251,7 @@ namespace MyWinGUI.Tests
             Assert.Equal(2, boxes.Count);   // 出力ファイルを開くか (いいえ)
             Assert.Contains("CREATE TABLE `a`", dump);
             Assert.Contains("INSERT INTO `a` (`id`, `s`) VALUES (1,'x')", dump);
+            Assert.Contains("(2,'日本語')", dump);
             Assert.Contains("INSERT INTO `b` (`id`) VALUES (7)", dump);
             Assert.Contains("CREATE TABLE `b`", File.ReadAllText(Path.Combine(dir, "b.sql")));
             Assert.Equal("7\n", File.ReadAllText(Path.Combine(dir, "b.txt")));
@@ -232,9 +264,10 @@ namespace MyWinGUI.Tests
             string db = TestDb.NewDatabase("t9_exec");
             DbUtils.Execute(db, "CREATE TABLE t (v INT) ENGINE=InnoDB");
             string dir = TestDb.NewFolder("t9_exec");
-            string bad = Path.Combine(dir, "bad.sql"), good = Path.Combine(dir, "good.sql"), editor = Path.Combine(dir, "editor.sh");
+            string bad = Path.Combine(dir, "bad.sql"), good = Path.Combine(dir, "good.sql"), editor = Path.Combine(dir, "editor.sh"), spaced = Path.Combine(dir, "my file.sql");
             File.WriteAllText(bad, "INSERT INTO t VALUES (1);\nINSERT INTO no_such_table VALUES (9);\n");
             File.WriteAllText(good, "-- mysql\nINSERT INTO t VALUES (3);\n");
+            File.WriteAllText(spaced, "SELECT 1;\n");
             File.WriteAllText(editor, "#!/bin/sh\ncp \"$1\" \"$1.seen\"\n");
             Process.Start("chmod", "+x " + editor).WaitForExit();
             Login();
@@ -269,6 +302,9 @@ namespace MyWinGUI.Tests
 
                 Click(d, "btnViewSqlFile");
                 for (int i = 0; i < 50 && !File.Exists(bad + ".seen"); i++) Thread.Sleep(100);
+                Input(d, "txtSqlFileName", spaced);     // 空白を含むパス
+                Click(d, "btnViewSqlFile");
+                for (int i = 0; i < 50 && !File.Exists(spaced + ".seen"); i++) Thread.Sleep(100);
                 Click(d, "btnOK");
             }));
             CommonObject.PermObject.TextEditor = oldEditor;
@@ -284,6 +320,7 @@ namespace MyWinGUI.Tests
             Assert.Equal("Exit Code 1 (NG)", shown["bad"]);
             Assert.Equal(1, Count("SELECT COUNT(*) FROM t9_exec.t WHERE v=3"));
             Assert.True(File.Exists(bad + ".seen"));
+            Assert.True(File.Exists(spaced + ".seen"));
         }
 
         // MainForm の「SQLコマンドの実行」(Main.cs) と同じ起動: mysql.exe にログインの引数と設定の mysqlCommand
@@ -314,7 +351,9 @@ namespace MyWinGUI.Tests
             DbUtils.Execute(db, "SELECT 1, 'pen' UNION SELECT 2, 'pad' INTO OUTFILE '" + files[0] + "'");
             File.WriteAllText(files[1], "3\tink\n");
             File.WriteAllText(files[2], "4,cap\n5,nib\n");
-            File.WriteAllText(files[3], "<?xml version=\"1.0\" encoding=\"utf-8\"?><data><row><id>6</id><name>ruler</name></row>\n</data>");
+            File.WriteAllText(files[3], "<?xml version=\"1.0\" encoding=\"utf-8\"?><data><row><id>6</id><name>ruler</name></row>\n<row><id>7</id></row>\n</data>");
+            string broken = Path.Combine(dir, "broken.xml");
+            File.WriteAllText(broken, "<data><row><id>8</id></data>");
             Login();
             string rows = "SELECT GROUP_CONCAT(id, name ORDER BY id) FROM t9_import.item";
             List<string> ids = new List<string>();
@@ -334,6 +373,17 @@ namespace MyWinGUI.Tests
                     Click(d, "btnImport");
                     ids.Add(Convert.ToString(TestDb.Scalar(rows)));
                 }
+                // 別のファイルを SQL で (前のコマンドは使わない)。上書きでも、ないファイルや読めない XML ではテーブルを消さない
+                string[][] more = { new[] { files[1], "0", "rbnAppend" }, new[] { files[1] + ".none", "1", "rbnOverwrite" }, new[] { broken, "3", "rbnOverwrite" } };
+                foreach (string[] m in more)
+                {
+                    Input(d, "txtImportFile", m[0]);
+                    Find<ComboBox>(d, "cbxFileType").SelectedIndex = int.Parse(m[1]);
+                    Find<ComboBox>(d, "cbxImportEncoding").SelectedIndex = 2;
+                    Find<RadioButton>(d, m[2]).Checked = true;
+                    Click(d, "btnImport");
+                    ids.Add(Convert.ToString(TestDb.Scalar(rows)));
+                }
                 // Excel で領域名がなければ、上書きでもテーブルは消さない (Jet には進まない)
                 Find<ComboBox>(d, "cbxFileType").SelectedIndex = 4;
                 Find<RadioButton>(d, "rbnOverwrite").Checked = true;
@@ -342,10 +392,13 @@ namespace MyWinGUI.Tests
                 Click(d, "btnClose");
             }));
 
-            Assert.Equal(5, boxes.Count);
-            Assert.Equal(new string[] { "インポートが完了しました。" }, boxes.Take(4).Distinct());
-            Assert.StartsWith("ワークシート内のインポートする領域の名前", boxes[4]);
-            Assert.Equal(new string[] { "1pen,2pad", "1pen,2pad,3ink", "4cap,5nib", "4cap,5nib,6ruler", "4cap,5nib,6ruler" }, ids);
+            Assert.Equal(8, boxes.Count);
+            Assert.Equal(new string[] { "インポートが完了しました。" }, boxes.Take(5).Distinct());
+            Assert.StartsWith("致命的エラーが発生したため、ファイルのインポート", boxes[5]);
+            Assert.StartsWith("致命的エラーが発生したため、XMLファイルのインポート", boxes[6]);
+            Assert.StartsWith("ワークシート内のインポートする領域の名前", boxes[7]);
+            string all = "3ink,4cap,5nib,6ruler,7";
+            Assert.Equal(new string[] { "1pen,2pad", "1pen,2pad,3ink", "4cap,5nib", "4cap,5nib,6ruler,7", all, all, all, all }, ids);
         }
 
         [Fact]
@@ -436,6 +489,11 @@ namespace MyWinGUI.Tests
                 Click(d, "btnOK");
             });
             Assert.Equal("--skip-add-drop-table --no-create-info --no-data --routines --single-transaction --tab \"/tmp/t9 dir\" ", dlg.OptionString);
+
+            // Windows でドライブのルート (C:\out.sql) に保存するときのフォルダ C:\ は、閉じる " の前の \ を重ねる
+            dlg = new MySqlDumpOptionDlg();
+            UiHelper.ShowAndAnswer(dlg, d => { Input(d, "txtTabFolder", "C:\\"); Check(d, "chkTab", true); Click(d, "btnOK"); });
+            Assert.Equal("--add-drop-table --tab \"C:\\\\\" ", dlg.OptionString);
         }
 
         // 拡張(外部ツール): プログラムの横の UtilExtension.xml のツール (ext フォルダ) を、設定の引数の後に入力したパラメータを付けて起動する
