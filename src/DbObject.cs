@@ -184,7 +184,7 @@ namespace MyWinGUI
         // 戻り値  : 成功した場合には trueを返す
         public bool Rename(string oldName, string newName)
         {
-            int idx = 0;
+            int idx = -1;
 
             for (int i = 0; i < Count; i++)
             {
@@ -194,6 +194,7 @@ namespace MyWinGUI
                     break;
                 }
             }
+            if (idx < 0) return false;      // 一覧にないデータベース
 
             this[idx].Charset = DbUtils.GetDbCharset(oldName);    // 一覧の既定値ではなくデータベースの文字コードで作り直す
             if (DbUtils.RenameDatabase(oldName, newName, this[idx].Charset))

@@ -33,7 +33,14 @@ namespace MyWinGUI
             sb.Append(AllowNull ? " NULL" : " NOT NULL");
             if (Default != null && !(Default is DBNull))
             {
-                sb.Append(" DEFAULT '" + Default.ToString().Replace("'", "''") + "'");
+                if (DbUtils.IsDateTimeType(TypeDef) && Default.ToString().ToUpper().StartsWith("CURRENT_TIMESTAMP"))
+                {
+                    sb.Append(" DEFAULT " + Default.ToString());   // 現在時刻の式は文字列にしない
+                }
+                else
+                {
+                    sb.Append(" DEFAULT '" + Default.ToString().Replace("'", "''") + "'");
+                }
             }
             if (Extra.Length > 0)
             {

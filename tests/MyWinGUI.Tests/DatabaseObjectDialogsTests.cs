@@ -98,6 +98,21 @@ namespace MyWinGUI.Tests
             Assert.Null(dbCollection.FindByName("t5-bad"));
         }
 
+        // 一覧にない名前の変更は、一覧の他のデータベースを置き換えない
+        [Fact]
+        public void RenameOfUnlistedDatabaseKeepsList()
+        {
+            TestDb.Connect();
+            Assert.False(new MyDbCollection().Rename("t5_unlisted", "t5_renamed"));
+            MyDbCollection dbCollection = new MyDbCollection();
+            dbCollection.EnumDatabases(CommonObject.CurrentConnection);
+            string first = dbCollection[0].Name;
+            TestDb.NewDatabase("t5_unlisted");
+            Assert.False(dbCollection.Rename("t5_unlisted", "t5_renamed"));
+            Assert.Equal(first, dbCollection[0].Name);
+            Assert.Equal(1L, Count("SELECT COUNT(*) FROM information_schema.schemata WHERE schema_name='t5_unlisted'"));
+        }
+
         // 2. mnuPopup1Charset_Click: 選んだ文字コードをデータベースと接続に設定する
         [Fact]
         public void ChangeCharsetOfDatabase()
@@ -220,6 +235,25 @@ namespace MyWinGUI.Tests
             Assert.Equal(2L, Count("SELECT COUNT(*) FROM t5_copy_opt.dest"));
             Assert.NotEqual("", DbUtils.CopyTable(db, "src", db, "missing", false, false));
             Assert.Equal(0L, Count("SELECT COUNT(*) FROM information_schema.tables WHERE table_schema='t5_copy_opt' AND table_name='missing'"));
+        }
+
+        // バイナリ・時刻・UUID・NULL の値のコピーと CSV の行の INSERT。コピーした表は一覧にあり、ない名前は null
+        [Fact]
+        public void CopyTableKeepsBinaryTimeAndNullValues()
+        {
+            string db = TestDb.NewDatabase("t5_copy_types");
+            DbUtils.Execute(db, "CREATE TABLE item (id INT, code VARBINARY(4), opens TIME, uid CHAR(36), note VARCHAR(10))");
+            DbUtils.Execute(db, "INSERT INTO item VALUES (1, 0x0001FF, '09:30:00', '6ccd780c-baba-1026-9564-5b8c656024db', NULL)");
+            Assert.Equal("", DbUtils.CopyTable(db, "item", db, "item_copy", false, true));
+            Assert.Equal("0001FF|09:30:00|6ccd780c-baba-1026-9564-5b8c656024db|1", TestDb.Scalar(
+                "SELECT CONCAT_WS('|', HEX(code), opens, uid, note IS NULL) FROM t5_copy_types.item_copy"));
+
+            DbUtils.Execute(db, "INSERT INTO item VALUES (" + DbUtils.GetInsertString(db, "item", new string[] { null, null, null, null, null }) + ")");
+            Assert.Equal(1L, Count("SELECT COUNT(*) FROM t5_copy_types.item WHERE id IS NULL AND note IS NULL"));
+
+            MyObjectCollection objects = new MyObjectCollection(CommonObject.CurrentConnection, db);
+            Assert.True(objects.FindMyObject("item_copy", "table") != null);
+            Assert.True(objects.FindMyObject("missing", "table") == null);
         }
 
         // 5. mnuObjectViewModify_Click / mnuObjectViewCopy_Click

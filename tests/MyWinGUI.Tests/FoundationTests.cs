@@ -51,6 +51,15 @@ namespace MyWinGUI.Tests
             DbUtils.Execute(db, "INSERT INTO dest (note) VALUES ('a')");
             Assert.Equal("x", TestDb.Scalar("SELECT memo FROM t_found_create.dest WHERE id=1"));
             Assert.Equal("PRI", DbUtils.GetColumnInfo(db, "dest")[0].Key);
+
+            // 2列の主キーと、現在時刻が既定値の列
+            DbUtils.Execute(db, "CREATE TABLE line (order_id INT NOT NULL, line_no INT NOT NULL, PRIMARY KEY (order_id, line_no))");
+            DbUtils.CreateTable(db, "line_copy", DbUtils.GetColumnInfo(db, "line"));
+            Assert.Equal(2L, Convert.ToInt64(TestDb.Scalar("SELECT COUNT(*) FROM information_schema.key_column_usage WHERE table_schema='t_found_create' AND table_name='line_copy' AND constraint_name='PRIMARY'")));
+            DbUtils.Execute(db, "CREATE TABLE stamp (id INT, added TIMESTAMP NOT NULL DEFAULT CURRENT_TIMESTAMP)");
+            DbUtils.CreateTable(db, "stamp_copy", DbUtils.GetColumnInfo(db, "stamp"));
+            DbUtils.Execute(db, "INSERT INTO stamp_copy (id) VALUES (1)");
+            Assert.Equal(1L, Convert.ToInt64(TestDb.Scalar("SELECT COUNT(*) FROM t_found_create.stamp_copy WHERE added > NOW() - INTERVAL 1 HOUR")));
         }
 
         [Fact]

@@ -183,6 +183,10 @@ namespace MyWinGUI.Tests
             // 別のデータベースへのコピーも、コピー元のデータベースの関数を使う
             DbUtils.CopyRoutine("t6_exec_b", "calc", "t6_exec_a", "calc_copy");
             Assert.Equal(8, Convert.ToInt32(TestDb.Scalar("SELECT t6_exec_a.calc_copy(7)")));
+
+            // コピー元を読めなければ、コピー先はそのまま
+            Assert.ThrowsAny<Exception>(() => DbUtils.CopyRoutine("t6_exec_b", "gone", "t6_exec_a", "calc_copy"));
+            Assert.Equal(8, Convert.ToInt32(TestDb.Scalar("SELECT t6_exec_a.calc_copy(7)")));
         }
 
         // NewTriggerDlg と呼び出し元 (mnuObjectTriggerNew_Click) の手順
@@ -279,6 +283,10 @@ namespace MyWinGUI.Tests
             CopyTrigger("t6_tcopy_b", "stock_audit", "t6_tcopy_a", "stock_audit2");
             Assert.Equal("INSERT INTO stock_audit_log VALUES (NEW.id, NEW.qty + 100)",
                 TestDb.Scalar("SELECT action_statement FROM information_schema.triggers WHERE trigger_schema='t6_tcopy_a' AND trigger_name='stock_audit2'"));
+
+            // コピー元がなければ、コピー先はそのまま
+            Assert.ThrowsAny<Exception>(() => DbUtils.CopyTrigger("t6_tcopy_b", "gone", "t6_tcopy_a", "stock_audit2"));
+            Assert.Equal(1L, Count("SELECT COUNT(*) FROM information_schema.triggers WHERE trigger_schema='t6_tcopy_a' AND trigger_name='stock_audit2'"));
         }
     }
 }

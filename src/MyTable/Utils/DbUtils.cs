@@ -91,8 +91,9 @@ namespace MyWinGUI
                 ds = MySqlHelper.ExecuteDataset(CommonObject.CurrentConnection, selectCmd);
                 LastCommand = selectCmd;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Logging.AddLog("DbUtils.QueryTable  " + ex.Message, 3);
             }
             if (ds != null) return ds.Tables[0];
             else return null;
@@ -242,14 +243,25 @@ namespace MyWinGUI
             cmdBase.Append("CREATE TABLE ");
             cmdBase.Append(tableName);
             cmdBase.Append(" (");
+            List<string> keys = new List<string>();     // 主キーの列 (複数列の主キーは列ごとではなく最後にまとめて指定する)
             for (int i = 0; i < param.Length; i++)
             {
-                cmdBase.Append(param[i].ToString());
+                string columnDef = param[i].ToString();
+                if (param[i].Key.ToUpper() == "PRI")
+                {
+                    keys.Add("`" + param[i].FieldName + "`");
+                    columnDef = columnDef.Substring(0, columnDef.Length - " PRIMARY KEY".Length);
+                }
+                cmdBase.Append(columnDef);
                 if (i < param.Length - 1)
                 {
                     cmdBase.Append(",");
                 }
 
+            }
+            if (keys.Count > 0)
+            {
+                cmdBase.Append(", PRIMARY KEY (" + string.Join(", ", keys.ToArray()) + ")");
             }
             cmdBase.Append(")");
             UseDb(dbName);
@@ -398,6 +410,10 @@ namespace MyWinGUI
                     TruncateTable(destDb, destTable);
                 }
                 DataTable dt = DbUtils.QueryTable(srcDb, srcTable);
+                if (dt == null)
+                {
+                    return "コピー元のテーブルを読めません。";
+                }
                 DbUtils.UseDb(destDb);
                 foreach (DataRow row in dt.Rows)
                 {
@@ -441,9 +457,13 @@ namespace MyWinGUI
                 {
                     sb.Append("NULL");
                 }
-                else if ((data[i] is string) || (data[i] is System.DateTime))
+                else if ((data[i] is string) || (data[i] is System.DateTime) || (data[i] is TimeSpan) || (data[i] is Guid))
                 {
                     sb.Append("'" + MySqlHelper.EscapeString(data[i] is System.DateTime ? ((DateTime)data[i]).ToString("yyyy-MM-dd HH:mm:ss") : data[i].ToString()) + "'");
+                }
+                else if (data[i] is byte[])
+                {
+                    sb.Append("X'" + BitConverter.ToString((byte[])data[i]).Replace("-", "") + "'");     // バイナリは16進で
                 }
                 else
                 {
@@ -464,12 +484,12 @@ namespace MyWinGUI
             StringBuilder sb = new StringBuilder();
             for (int i = 0; i < param.Length; i++)
             {
-                if ((DbUtils.IsStringType(colinfo[i].TypeDef) == true) || (DbUtils.IsDateTimeType(colinfo[i].TypeDef) == true))
+                if ((param[i] != null) && ((DbUtils.IsStringType(colinfo[i].TypeDef) == true) || (DbUtils.IsDateTimeType(colinfo[i].TypeDef) == true)))
                 {
                     sb.Append("'");
                 }
-                sb.Append(param[i] == null ? null : MySqlHelper.EscapeString(param[i]));
-                if ((DbUtils.IsStringType(colinfo[i].TypeDef) == true) || (DbUtils.IsDateTimeType(colinfo[i].TypeDef) == true))
+                sb.Append(param[i] == null ? "NULL" : MySqlHelper.EscapeString(param[i]));
+                if ((param[i] != null) && ((DbUtils.IsStringType(colinfo[i].TypeDef) == true) || (DbUtils.IsDateTimeType(colinfo[i].TypeDef) == true)))
                 {
                     sb.Append("'");
                 }
@@ -620,7 +640,7 @@ namespace MyWinGUI
             string cmdText = "SELECT routine_type FROM routines WHERE routine_schema=@schema AND routine_name=@name";
             object obj = MySqlHelper.ExecuteScalar(CommonObject.CurrentConnection, cmdText, new MySqlParameter("@schema", dbName), new MySqlParameter("@name", procName));
             LastCommand = cmdText;
-            string ret = (string)obj;
+            string ret = Convert.ToString(obj);    // ルーチンがなければ null
             return ((ret.ToLower() == "function") ? true : false);
         }
 
@@ -697,14 +717,18 @@ namespace MyWinGUI
 
         public static void CopyRoutine(string srcDbName, string srcProcName, string destDbName, string destProcName)
         {
+            string cmdText = DbUtils.GetShowCreateProc(srcDbName, srcProcName); // 元のストアドを取得
+            if (!cmdText.StartsWith("CREATE"))
+            {
+                throw new Exception(cmdText);   // 取得できなかったときはエラーの文 (コピー先は消さない)
+            }
             if (Exist(destDbName, destProcName, "stproc"))
             {
                 DropRoutine(destDbName, destProcName);
             }
-            string cmdText = DbUtils.GetShowCreateProc(srcDbName, srcProcName); // 元のストアドを取得
             if (srcDbName != destDbName)
             {
-                cmdText = cmdText.Replace(srcDbName, destDbName);
+                cmdText = System.Text.RegularExpressions.Regex.Replace(cmdText, "(?<![\\w$`])(`?)" + System.Text.RegularExpressions.Regex.Escape(srcDbName) + "\\1\\.", "${1}" + destDbName.Replace("$", "$$") + "${1}.");   // データベース名で修飾した名前だけ
             }
             cmdText = System.Text.RegularExpressions.Regex.Replace(cmdText, "(PROCEDURE|FUNCTION) `" + System.Text.RegularExpressions.Regex.Escape(srcProcName) + "`", "$1 `" + destProcName + "`", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             DbUtils.Execute(destDbName, cmdText);
@@ -713,14 +737,18 @@ namespace MyWinGUI
 
         public static void CopyTrigger(string srcDbName, string srcTriggerName, string destDbName, string destTriggerName)
         {
+            string cmdText = DbUtils.GetShowCreateTrigger(srcDbName, srcTriggerName);
+            if (!cmdText.StartsWith("CREATE"))
+            {
+                throw new Exception(cmdText);   // 取得できなかったときはエラーの文 (コピー先は消さない)
+            }
             if (Exist(destDbName, destTriggerName, "trigger"))
             {
                 DropTrigger(destDbName, destTriggerName);
             }
-            string cmdText = DbUtils.GetShowCreateTrigger(srcDbName, srcTriggerName);
             if (srcDbName != destDbName)
             {
-                cmdText = cmdText.Replace(srcDbName, destDbName);
+                cmdText = System.Text.RegularExpressions.Regex.Replace(cmdText, "(?<![\\w$`])(`?)" + System.Text.RegularExpressions.Regex.Escape(srcDbName) + "\\1\\.", "${1}" + destDbName.Replace("$", "$$") + "${1}.");   // データベース名で修飾した名前だけ
             }
             cmdText = System.Text.RegularExpressions.Regex.Replace(cmdText, "^CREATE TRIGGER \\S+", "CREATE TRIGGER " + destTriggerName);
             DbUtils.Execute(destDbName, cmdText);

@@ -17,25 +17,25 @@ namespace MyWinGUI
 
         public override bool Equals(object obj)
         {
-            return ((MyObject)obj == this);
+            return ((obj as MyObject) == this);
         }
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return (Name + "/" + Type + "/" + Owner).GetHashCode();   // == と同じく名前・種類・所有者で
         }
 
         public static bool operator == (MyObject x, MyObject y)
         {
             if ((object)x == null || (object)y == null)
-                return false;
+                return ((object)x == (object)y);
             return (x.Name == y.Name && x.Type == y.Type && x.Owner == y.Owner);
         }
 
         public static bool operator != (MyObject x, MyObject y)
         {
             if ((object)x == null || (object)y == null)
-                return true;
+                return ((object)x != (object)y);
             return (x.Name != y.Name || x.Type != y.Type || x.Owner != y.Owner);
         }
     }
