@@ -141,12 +141,17 @@ namespace MyWinGUI
         }
         object key = dataGridView1.CurrentRow.Cells[pos].Value;
         byte[] bytes;
+          try
           {
             bytes = DbUtils.GetBlobAsBytes(dbName, tableName, dataGridView1.SelectedCells[0].ColumnIndex, key);
             MemoryStream stream = new MemoryStream(bytes);
             Bitmap bitmap = new Bitmap(stream);
             ImageViewForm ivf = new ImageViewForm(bitmap);
             ivf.Show();
+          }
+          catch (Exception ex)
+          {
+            MessageBox.Show("画像としての表示に失敗しました。" + ex.Message, "エラー");
           }
       }
       else
@@ -227,6 +232,11 @@ namespace MyWinGUI
       else
             op.DirtyCells.Add(false);
       }
+      if (dataWriter == null)
+      {
+        dataWriter = new DataWriter(dbName, tableName);
+        CommonObject.dataWriter = dataWriter;
+      }
       dataWriter.Add(op);
      }
 
@@ -302,7 +312,7 @@ namespace MyWinGUI
 				    bool useShell = process1.StartInfo.UseShellExecute;
 				    process1.StartInfo.UseShellExecute = false;
 				    process1.StartInfo.FileName = permObject.TextEditor;
-				    process1.StartInfo.Arguments = this.treeView1.SelectedNode.Name;
+				    process1.StartInfo.Arguments = "\"" + this.treeView1.SelectedNode.Name + "\"";
 				    process1.Start();
 				    process1.StartInfo.UseShellExecute = useShell;
 				  }

@@ -211,6 +211,11 @@ namespace MyWinGUI
 						MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == DialogResult.No)
 					{
 						mnuEditUpdateDB_Click(sender, e);
+						if(dataWriter.Count > 0)	// 反映をキャンセルしたか失敗したときは編集を続ける
+						{
+							mnuEditDataEnable.Checked = tbnEditEnable.Checked = mnuPopup3EditEnable.Checked = true;
+							return;
+						}
 					}
 					dataWriter.Clear();
 					dataWriter = null;
@@ -299,6 +304,8 @@ namespace MyWinGUI
 		{
 			foreach(DataGridViewRow row in dataGridView1.SelectedRows)
 			{
+				if(row.IsNewRow)	// 新しい行 (*) はまだデータベースにない
+					continue;
 				DatabaseOperation op = new DatabaseOperation(dbName, tableName);
 				op.Command = OpCode.DELETE;
 				for(int i=0; i<dataGridView1.Columns.Count; i++)
@@ -333,7 +340,7 @@ namespace MyWinGUI
 		{
 			if(dataGridView1.Focused)
 			{
-				if(dataGridView1.SelectedCells[0].Value.ToString().Length > 0)
+				if(dataGridView1.SelectedCells.Count > 0 && Convert.ToString(dataGridView1.SelectedCells[0].Value).Length > 0)
 				Clipboard.SetText((string)dataGridView1.SelectedCells[0].Value.ToString());
 			}
 		}
@@ -349,7 +356,7 @@ namespace MyWinGUI
 					return;
 				}
 				string s = Clipboard.GetText();
-				if(s.Length > 0) 
+				if(s.Length > 0 && dataGridView1.CurrentCell != null) 
 					dataGridView1.CurrentCell.Value = s;
 			}
 		}
@@ -430,7 +437,7 @@ namespace MyWinGUI
 			// 編集モードを元に戻す
 			mnuEditDataEnable.Checked = false;
 			tbnEditEnable.Checked = false;
-			mnuPopup3EditEnable.Enabled = false;
+			mnuPopup3EditEnable.Checked = false;
 		}
 
 		private void tbnDropTableNew_Click(object sender, System.EventArgs e)
@@ -760,6 +767,7 @@ namespace MyWinGUI
 			}
 			catch(System.Exception)
 			{
+				dataTable1 = null;
 			}
 		}
 
@@ -770,7 +778,11 @@ namespace MyWinGUI
 			timer1.Enabled = false;
 			statusProgressBar1.Visible = false;
 			statusProgressBar1.Value = 0;
-			if(Paging <= 0)
+			if(dataTable1 == null)	// クエリーがエラーになった (ログに記録されている)
+			{
+				SetStatusBarLabel("クエリーの実行に失敗しました。SQLコマンドが間違っている可能性があります。", "Stop");
+			}
+			else if(Paging <= 0)
 			{
 				SetStatusBarLabel("データ取得完了 " + dbName + "/" + tableName, "OK");
 			}

@@ -89,10 +89,10 @@ namespace MyWinGUI.Tests
                 Assert.True(main.Get<ToolStripMenuItem>("mnuEditDataEnable").Checked && grid.AllowUserToAddRows);
                 Assert.Equal(DataGridViewEditMode.EditOnKeystrokeOrF2, grid.EditMode);
 
-                // Delete キーは「選択した行を削除」のショートカットで受ける
+                // Delete キーは「選択した行を削除」のショートカットで受ける。選んだ新しい行 (*) は消さない
                 Go(grid, 0, 1);
                 grid.ClearSelection();
-                grid.Rows[1].Selected = true;
+                grid.Rows[1].Selected = grid.Rows[grid.NewRowIndex].Selected = true;
                 Message key = Message.Create(grid.Handle, 0x100, (IntPtr)Keys.Delete, IntPtr.Zero);
                 Assert.True(grid.PreProcessMessage(ref key));
                 Go(grid, 2, 0);
@@ -111,6 +111,18 @@ namespace MyWinGUI.Tests
                 Assert.Equal("a,1,NULL;c,3,z", Rows("kp2"));
                 Assert.Equal("データベースへのデータ反映完了", main.Status);
 
+                // 反映をキャンセルして編集を終えようとしても、編集は続き反映待ちは残る
+                Go(grid, 2, 0);
+                main.Invoke("mnuPopup3InsertNull_Click");
+                UiHelper.AnswerMessageBoxes(DialogResult.No, () => UiHelper.AnswerForms(f =>
+                {
+                    if (f is FlushConfirmForm) UiHelper.Find<Button>(f, "btnCancel").PerformClick();
+                }, () => Check(main, "mnuEditDataEnable", false)));
+                Assert.True(main.Get<ToolStripButton>("tbnEditEnable").Checked && main.Get<ToolStripMenuItem>("mnuPopup3EditEnable").Checked);
+                Assert.Equal(new[] { "UPDATE kp2 SET note=\\N  WHERE id=1" }, Queued(main));
+                main.Form.permObject.UpdateConfirmation = false;
+                main.Invoke("mnuEditUpdateDB_Click");
+                Assert.Empty(Queued(main));
                 Check(main, "mnuEditDataEnable", false);
                 Assert.Equal(DataGridViewEditMode.EditProgrammatically, grid.EditMode);
             }
@@ -187,6 +199,11 @@ namespace MyWinGUI.Tests
                 Assert.Equal(new[] { "UPDATE kp2 SET name='B',note='q'  WHERE id=2", "UPDATE kp2 SET note='a'  WHERE id=3" }, Queued(main));
                 main.Invoke("mnuEditUpdateDB_Click");
                 Assert.Equal("a,1,x;B,2,q;c,3,a", Rows("kp2"));
+
+                // 選んだセルがないときのコピーは何もしない
+                grid.ClearSelection();
+                main.Invoke("mnuPopup3Copy_Click");
+                Assert.Equal("a", Clipboard.GetText());
             }
         }
 
@@ -212,6 +229,30 @@ namespace MyWinGUI.Tests
             Assert.Equal("DELETE FROM kp1 WHERE id=3", sql(kp1, OpCode.DELETE, new object[] { 3, "c", "z" }, -1));
             Assert.Equal("UPDATE kp1 SET name='c\\''  WHERE id=3", sql(kp1, OpCode.UPDATE, new object[] { 3, "c'", "z" }, 1));
             Assert.Equal("INSERT INTO kp1 VALUES(4, 'd', '')", sql(kp1, OpCode.INSERT, new object[] { 4, "d", DBNull.Value }, -1));
+            // 値の一覧を渡して作る操作
+            Assert.Equal("INSERT INTO kp1 VALUES(4, 'd', 'w')", new DatabaseOperation("kp1", OpCode.INSERT, new List<object> { 4, "d", "w" }).ToString());
+            Assert.Equal("DELETE FROM kp1 WHERE id=3", new DatabaseOperation("kp1", OpCode.DELETE, new List<object> { 3, "c", "z" }).ToString());
+        }
+
+        // 検索の SELECT がデータベースでエラーになると、取得完了とは表示しない
+        [Fact]
+        public void FindQueryErrorNotShownAsDone()
+        {
+            MakeTables();
+            using (MainFormHarness main = new MainFormHarness())
+            {
+                main.Login();
+                Open(main, "kp1");
+                UiHelper.AnswerForms(f =>
+                {
+                    if (!(f is FindDlg)) return;
+                    UiHelper.Find<ComboBox>(f, "cbxTable").Text = "kp1";
+                    UiHelper.Find<TextBox>(f, "txtWhere").Text = "id >>= 2";
+                    UiHelper.Find<Button>(f, "btnOK").PerformClick();
+                }, () => main.Invoke("mnuEditFind_Click"));
+                main.WaitIdle();
+                Assert.Contains("失敗", main.Status);
+            }
         }
 
         // Mono のファイルダイアログにファイル名を入れて「開く」「保存」を押す
@@ -237,6 +278,8 @@ namespace MyWinGUI.Tests
                 main.Form.permObject.UpdateConfirmation = false;
                 DataGridView grid = Open(main, "kp2");
                 Assert.Equal("data", grid.Columns[3].Name);
+                Go(grid, 3, 0);     // NULL のセルは開けないと伝える
+                Assert.Contains("失敗", UiHelper.AnswerMessageBoxes(DialogResult.OK, () => main.Invoke("mnuPopup3OpenAsJPEG_Click"))[0]);
                 Go(grid, 3, 1);
                 UiHelper.AnswerMessageBoxes(DialogResult.Yes, () =>
                 {
@@ -306,6 +349,12 @@ namespace MyWinGUI.Tests
                     UiHelper.Find<Button>(f, "btnClose").PerformClick();
                 }, () => main.Invoke("mnuPopup3Export_Click")));
                 Assert.StartsWith("1,a,x\n2,b,from file\n", File.ReadAllText(csv));
+
+                // 書き込みがまだないとき (開き直した後) の NULL の挿入
+                Go(grid, 2, 0);
+                main.Invoke("mnuPopup3InsertNull_Click");
+                main.Invoke("mnuEditUpdateDB_Click");
+                Assert.Equal("1,a,NULL;2,b,from file;3,c,z", Rows("kp1"));
             }
         }
     }

@@ -37,8 +37,7 @@ namespace MyWinGUI
             TableName = tableName;
             Command = opcode;
             Operand = operand;
-            Operand = new List<object>();
-            DirtyCells = new List<bool>();
+            DirtyCells = new List<bool>(new bool[operand.Count]);
         }
 
         public void AddParam(object p, bool dirty)
