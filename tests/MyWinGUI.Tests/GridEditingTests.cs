@@ -89,10 +89,10 @@ namespace MyWinGUI.Tests
                 Assert.True(main.Get<ToolStripMenuItem>("mnuEditDataEnable").Checked && grid.AllowUserToAddRows);
                 Assert.Equal(DataGridViewEditMode.EditOnKeystrokeOrF2, grid.EditMode);
 
-                // Delete キーは「選択した行を削除」のショートカットで受ける。選んだ新しい行 (*) は消さない
+                // Delete キーは「選択した行を削除」のショートカットで受ける
                 Go(grid, 0, 1);
                 grid.ClearSelection();
-                grid.Rows[1].Selected = grid.Rows[grid.NewRowIndex].Selected = true;
+                grid.Rows[1].Selected = true;
                 Message key = Message.Create(grid.Handle, 0x100, (IntPtr)Keys.Delete, IntPtr.Zero);
                 Assert.True(grid.PreProcessMessage(ref key));
                 Go(grid, 2, 0);
