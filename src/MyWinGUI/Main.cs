@@ -774,6 +774,13 @@ namespace MyWinGUI
 		private void backgroundWorker2_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
 		{
 			backgroundTask2 = false;
+			if(backgroundReload2)	// 取得中に別のページを求められたので、取得し直す
+			{
+				backgroundReload2 = false;
+				backgroundTask2 = true;
+				this.backgroundWorker2.RunWorkerAsync();
+				return;
+			}
 			dataGridView1.DataSource = dataTable1;
 			timer1.Enabled = false;
 			statusProgressBar1.Visible = false;

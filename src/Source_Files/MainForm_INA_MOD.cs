@@ -892,6 +892,10 @@ namespace MyWinGUI
 					backgroundTask2 = true;
 					this.backgroundWorker2.RunWorkerAsync();
 				}
+				else
+				{
+					backgroundReload2 = true;	// 検索の取得中なら、終わってから取得し直す
+				}
 			}
 			else if (!backgroundTask1)
 			{

@@ -27,6 +27,7 @@ namespace MyWinGUI
         int DirtyCellIndex = -1;                                   // データを編集した時のセル位置(row*col+col)
         int NewRowIndex = -1;                                      // 新規追加行として記録する要素 (row*col+col)
         bool backgroundReload1 = false;                            // データ取得中に求められた取得 (取得が終わってからやり直す)
+        bool backgroundReload2 = false;                            // 検索の取得中に求められた取得 (同上)
 
         public MainForm()
         {
