@@ -78,6 +78,7 @@ namespace MyWinGUI
             int step = rows.Count / MaxLabels + 1;      // ラベルが重ならないように間引く
 
             double maxValue = 0.0;
+            double minValue = 0.0;     // 負の値もY軸に入れる
             int x = 0;
             foreach (DataGridViewRow row in rows)
             {
@@ -92,16 +93,17 @@ namespace MyWinGUI
                     lineGraph1.gridX.Add(x, Convert.ToString(row.Cells[labelColumn].Value));
                 }
                 maxValue = Math.Max(maxValue, value);
+                minValue = Math.Min(minValue, value);
                 x++;
             }
 
             lineGraph1.minX = 0.0;
             lineGraph1.maxX = (x > 1) ? x - 1 : 1;
-            lineGraph1.minY = 0.0;
-            lineGraph1.maxY = (maxValue > 0.0) ? maxValue : 1.0;
+            lineGraph1.minY = minValue;
+            lineGraph1.maxY = (maxValue > minValue) ? maxValue : 1.0;
             for (int i = 0; i <= 5; i++)
             {
-                double y = lineGraph1.maxY * i / 5;
+                double y = lineGraph1.minY + (lineGraph1.maxY - lineGraph1.minY) * i / 5;
                 lineGraph1.gridY.Add(y, y.ToString("G4"));
             }
         }

@@ -84,23 +84,29 @@ namespace MyWinGUI
 		{
             // INNODB データベースエンジンの状態をロードする
  
-            string[] lines = DbUtils.INNODB_Status;
+            string[] lines = string.Join("\n", DbUtils.INNODB_Status).Split('\n');   // 状態は改行を含む1つの文字列
             System.Text.RegularExpressions.Regex regEx1
                 = new System.Text.RegularExpressions.Regex("^\\-\\-\\-\\-");
             System.Text.RegularExpressions.Regex regEx2
                 = new System.Text.RegularExpressions.Regex("\\-\\-\\-\\-$");
+            bool header = false;    // 見出しの線の間
             for (int i = 0; i < lines.Length; i++)
             {
-                if (regEx1.IsMatch(lines[i]))
+                // RTF の特別な文字と ASCII 以外の文字をエスケープする
+                lines[i] = System.Text.RegularExpressions.Regex.Replace(lines[i], @"[\\{}]|[^\x00-\x7f]",
+                    m => (m.Value[0] < 0x80) ? @"\" + m.Value : @"\u" + (short)m.Value[0] + "?");
+                if (!header && regEx1.IsMatch(lines[i]))
                 {
-                    lines[i] = @"\cf1\b" + lines[i];
+                    lines[i] = @"\cf1\b " + lines[i];
+                    header = true;
                 }
-                else if (regEx1.IsMatch(lines[i]))
+                else if (regEx2.IsMatch(lines[i]))
                 {
-                    lines[i] = lines[i] + @"cf0\b0";
+                    lines[i] = lines[i] + @"\cf0\b0 ";
+                    header = false;
                 }
             }
-            richTextBox1.Lines = lines;
+            richTextBox1.Rtf = @"{\rtf1{\colortbl ;\red0\green0\blue255;}" + string.Join(@"\par ", lines) + "}";
 		}
 
 		private void button1_Click(object sender, EventArgs e)

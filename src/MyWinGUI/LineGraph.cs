@@ -133,13 +133,13 @@ namespace MyWinGUI
 
             g.DrawRectangle(Pens.Black,
                 yWidthLabel, yGraphArea,
-                Width - xGraphArea - yWidthLabel, Height - xHeightLabel);
+                Width - xGraphArea - yWidthLabel, Height - xHeightLabel - yGraphArea);
         }
 
         private void DrawGridX(Graphics g)
         {
             int x;
-            int top = Height - xHeightLabel + yGraphArea;
+            int top = Height - xHeightLabel;
             double value;
             string label;
             foreach (double tmpValue in gridX.Keys)
@@ -198,6 +198,7 @@ namespace MyWinGUI
             }
 
             g.DrawPath(Pens.Blue, path);
+            path.Dispose();
         }
 
         /// <summary>
@@ -207,7 +208,7 @@ namespace MyWinGUI
         /// <returns></returns>
         private int ConvX(double x)
         {
-            int conv = (int)((x / (maxX - minX)) * graphWidth + 0.5) + yWidthLabel;
+            int conv = (int)(((x - minX) / (maxX - minX)) * graphWidth + 0.5) + yWidthLabel;
             return conv;
         }
         
@@ -218,7 +219,7 @@ namespace MyWinGUI
         /// <returns></returns>
         private int ConvY(double y)
         {
-            int conv = Height - (int)((y / (maxY - minY)) * graphHeight + 0.5) - xHeightLabel + yGraphArea;
+            int conv = Height - (int)(((y - minY) / (maxY - minY)) * graphHeight + 0.5) - xHeightLabel;
             return conv;
         }
     }

@@ -311,6 +311,38 @@ namespace MyWinGUI.Tests
             main.Close();
         }
 
+        // 負の値のグラフ: Y軸は最小値から最大値まで、線は枠の下端から上端まで
+        [Fact]
+        public void GraphOfNegativeValues()
+        {
+            DataTable table = new DataTable();
+            table.Columns.Add("day");
+            table.Columns.Add("temp", typeof(int));
+            table.Rows.Add("mon", -5); table.Rows.Add("tue", 3); table.Rows.Add("wed", -2);
+            Form main = new Form();
+            DataGridView grid = new DataGridView();
+            main.Controls.Add(grid);
+            main.Show();
+            grid.DataSource = table;
+            GraphForm form = new GraphForm(grid, 0, 1, true);
+            form.Show();
+            LineGraph graph = F<LineGraph>(form, "lineGraph1");
+            Assert.Equal(new[] { "-5", "-3.4", "-1.8", "-0.2", "1.4", "3" }, graph.gridY.Values.ToArray());
+
+            System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(graph.Width, graph.Height);
+            graph.DrawToBitmap(bmp, new System.Drawing.Rectangle(0, 0, bmp.Width, bmp.Height));
+            List<int> line = new List<int>(), frame = new List<int>();     // 線の点の行、枠の右寄りの列の黒い行
+            for (int y = 0; y < bmp.Height; y++)
+            {
+                for (int x = 0; x < bmp.Width; x++)
+                    if (bmp.GetPixel(x, y).ToArgb() == System.Drawing.Color.Blue.ToArgb()) line.Add(y);
+                if (bmp.GetPixel(bmp.Width - graph.xGraphArea - 2, y).ToArgb() == System.Drawing.Color.Black.ToArgb()) frame.Add(y);
+            }
+            Assert.Equal(new[] { frame.First(), frame.Last() }, new[] { line.Min(), line.Max() });
+            form.Close();
+            main.Close();
+        }
+
         private static List<string> Publish(bool shownContentEnable, Action<Form> answer)
         {
             IssueDlg dlg = new IssueDlg();

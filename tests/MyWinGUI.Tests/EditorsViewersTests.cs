@@ -115,12 +115,19 @@ namespace MyWinGUI.Tests
         public void InnoDbStatusShown()
         {
             string text = "";
+            bool headerBold = false, bodyBold = true;
             UiHelper.ShowAndAnswer(new InnoDbStatusForm(), d =>
             {
-                text = Get<RichTextBox>(d, "richTextBox1").Text;
+                RichTextBox box = Get<RichTextBox>(d, "richTextBox1");
+                text = box.Text;
+                box.Select(text.IndexOf("\nTRANSACTIONS\n") + 1, 12); headerBold = box.SelectionFont.Bold;   // 見出しだけ太字
+                box.Select(text.IndexOf("Trx id counter"), 3); bodyBold = box.SelectionFont.Bold;
                 Click(d, "button1");
             });
             Assert.Contains("INNODB MONITOR OUTPUT", text);
+            Assert.DoesNotContain(@"\cf", text);
+            Assert.True(headerBold);
+            Assert.False(bodyBold);
         }
 
         // 5. ビューの新規作成 (FindDlg と SQLEditDlg を使う; mnuObjectViewNew_Click)
@@ -438,7 +445,10 @@ namespace MyWinGUI.Tests
                 List<string> messages = UiHelper.AnswerMessageBoxes(DialogResult.OK, () => Menu(dlg, "mnuRefreshLogFile"));
                 string backup = messages[1].Substring(messages[1].IndexOf(Application.StartupPath)).Replace("に保存されています。", "");
                 Assert.Equal(121, File.ReadAllLines(backup).Length);
+                messages = UiHelper.AnswerMessageBoxes(DialogResult.OK, () => Menu(dlg, "mnuRefreshLogFile"));   // 同じ日の2回目
+                Assert.Equal(121, File.ReadAllLines(backup).Length);
                 File.Delete(backup);
+                File.Delete(messages[1].Substring(messages[1].IndexOf(Application.StartupPath)).Replace("に保存されています。", ""));
                 Assert.Contains("ログファイルを更新しました。", Assert.Single(text.Lines));
 
                 // ログファイルの選択、すべて選択してコピー
@@ -449,6 +459,8 @@ namespace MyWinGUI.Tests
                 Assert.Equal("古いログ", text.Text);
                 Menu(dlg, "mnuSelectAll"); Menu(dlg, "mnuEditCopy");
                 Assert.Equal("古いログ", Clipboard.GetText());
+                text.Select(0, 0); Menu(dlg, "mnuEditCopy");   // 選んでいなければ何もコピーしない
+                Assert.False(Clipboard.ContainsText());
 
                 // テキストエディタで開きなおす
                 string editor = Path.Combine(dir, "editor.sh"), opened = Path.Combine(dir, "opened.txt");
@@ -490,6 +502,14 @@ namespace MyWinGUI.Tests
             using (Bitmap saved = new Bitmap(file))
             {
                 Assert.Equal(Color.Red.ToArgb(), saved.GetPixel(3, 4).ToArgb());
+            }
+            foreach (string ext in new[] { ".jpg", ".gif" })   // 拡張子の形式で保存する
+            {
+                string other = Path.ChangeExtension(file, ext);
+                AnswerFileDialog(other);
+                UiHelper.AnswerMessageBoxes(DialogResult.OK, () => Menu(ivf, "mnuSaveAs"));
+                using (Image saved = Image.FromFile(other))
+                    Assert.Equal(ext == ".jpg" ? ImageFormat.Jpeg : ImageFormat.Gif, saved.RawFormat);
             }
             ivf.Close();
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Drawing.Imaging;
 using System.Windows.Forms;
 
 namespace MyWinGUI
@@ -29,7 +30,9 @@ namespace MyWinGUI
             {
                 try
                 {
-                    pictureBox1.Image.Save(saveFileDialog1.FileName);
+                    string ext = System.IO.Path.GetExtension(saveFileDialog1.FileName).ToLower();   // 拡張子の形式で保存する (ほかは元の形式)
+                    ImageFormat format = (ext == ".jpg" || ext == ".jpeg") ? ImageFormat.Jpeg : (ext == ".gif") ? ImageFormat.Gif : (ext == ".png") ? ImageFormat.Png : pictureBox1.Image.RawFormat;
+                    pictureBox1.Image.Save(saveFileDialog1.FileName, format);
                     MessageBox.Show("イメージをファイルに保存しました。","結果");
                 }
                 catch (Exception)

@@ -55,7 +55,7 @@ namespace MyWinGUI
                     string datePart = "";
                     foreach (string c in dateComps)
                         datePart += c;
-                    string previousLogName = x + datePart;
+                    string previousLogName = x + datePart + DateTime.Now.ToString("HHmmssfff");   // 同じ日の前のバックアップを上書きしない
                     string previousLogPath = Application.StartupPath +"\\"+ previousLogName + ".log";
                     System.IO.File.Copy(Logging.LogFileName, previousLogPath, true);
 
@@ -81,7 +81,8 @@ namespace MyWinGUI
         private void mnuEditCopy_Click(object sender, EventArgs e)
         {
             Clipboard.Clear();
-            Clipboard.SetText(textBox1.SelectedText);
+            if (textBox1.SelectionLength > 0)   // 空の文字列はクリップボードに置けない
+                Clipboard.SetText(textBox1.SelectedText);
         }
 
         //ログファイルの読み出し、行数調整
