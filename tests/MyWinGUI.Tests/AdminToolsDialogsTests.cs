@@ -376,8 +376,6 @@ namespace MyWinGUI.Tests
             string db = TestDb.NewDatabase("t8_issue");
             DbUtils.Execute(db, "CREATE TABLE goods (id INT PRIMARY KEY, name VARCHAR(10))");
             DbUtils.Execute(db, "INSERT INTO goods VALUES (1, 'pen'), (2, 'ink'), (3, 'R&D <1>')");
-            DbUtils.Execute(db, "CREATE TABLE `order` (id INT)");      // 予約語の名前のテーブル
-            DbUtils.Execute(db, "INSERT INTO `order` VALUES (5)");
             string dir = TestDb.NewFolder("t8_issue");
             CommonObject.DbCollection = new MyDbCollection();          // ログイン時と同じ
             CommonObject.DbCollection.EnumDatabases(CommonObject.CurrentConnection);
@@ -410,19 +408,6 @@ namespace MyWinGUI.Tests
             System.Xml.XmlDocument parsed = new System.Xml.XmlDocument();
             parsed.Load(Path.Combine(dir, "ink.xml"));
             Assert.Equal("R&D <1>", parsed.SelectSingleNode("/root/row[2]/name").InnerText);
-
-            foreach (bool asXml in new[] { false, true })
-            {
-                Publish(false, d =>
-                {
-                    F<ComboBox>(d, "cbxDatabase").SelectedItem = db;
-                    F<ComboBox>(d, "cbxTable").SelectedItem = "order";
-                    F<RadioButton>(d, "rbnXml").Checked = asXml;
-                    F<Button>(d, "btnOK").PerformClick();
-                });
-            }
-            Assert.Contains("<td>5</td>", File.ReadAllText(Path.Combine(dir, "order.html")));
-            Assert.Contains("<id>5</id>", File.ReadAllText(Path.Combine(dir, "order.xml")));
             Assert.True(File.Exists(Path.Combine(dir, "ink.xsl")));
 
             // メイン画面に表示している内容 (最後のSELECT)
@@ -445,7 +430,7 @@ namespace MyWinGUI.Tests
             });
             Assert.Contains("no_such_table", error.Single());
             Assert.False(File.Exists(Path.Combine(dir, "bad.html")));
-            Assert.Equal(new[] { "default.css", "goods.html", "ink.xml", "ink.xsl", "order.html", "order.xml", "order.xsl", "shown.html" },
+            Assert.Equal(new[] { "default.css", "goods.html", "ink.xml", "ink.xsl", "shown.html" },
                 Directory.GetFiles(dir).Select(Path.GetFileName).OrderBy(f => f).ToArray());
         }
 

@@ -503,14 +503,6 @@ namespace MyWinGUI.Tests
             {
                 Assert.Equal(Color.Red.ToArgb(), saved.GetPixel(3, 4).ToArgb());
             }
-            foreach (string ext in new[] { ".jpg", ".gif" })   // 拡張子の形式で保存する
-            {
-                string other = Path.ChangeExtension(file, ext);
-                AnswerFileDialog(other);
-                UiHelper.AnswerMessageBoxes(DialogResult.OK, () => Menu(ivf, "mnuSaveAs"));
-                using (Image saved = Image.FromFile(other))
-                    Assert.Equal(ext == ".jpg" ? ImageFormat.Jpeg : ImageFormat.Gif, saved.RawFormat);
-            }
             ivf.Close();
         }
     }

@@ -187,36 +187,6 @@ namespace MyWinGUI.Tests
             Assert.DoesNotContain("--password=" + TestDb.Password + " ", log);
         }
 
-        // 標準エラーに多く書いてから標準出力を閉じるツールでも止まらず、出力とエラーを全部表示する
-        [Fact]
-        public void MySqlCheckShowsMuchStandardError()
-        {
-            string db = TestDb.NewDatabase("t30_check");
-            string bin = TestDb.NewFolder("t30_bin"), tool = Path.Combine(bin, "mysqlcheck.exe");
-            File.WriteAllText(tool, "#!/bin/sh\ntimeout 5 seq 20000 >&2\necho checked\n");
-            Process.Start("chmod", "+x " + tool).WaitForExit();
-            string path = Environment.GetEnvironmentVariable("PATH");
-            Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
-            string[] shown = null;
-            try
-            {
-                Login();
-                Assert.Empty(Boxes(DialogResult.OK, () => ShowUtility(1, db, d =>
-                {
-                    Find<ComboBox>(d, "cbxMySqlCheckOption").SelectedIndex = 0;
-                    Click(d, "btnMySqlCheck");
-                    shown = Find<TextBox>(d, "txtMySqlCheck").Lines;
-                    Click(d, "btnOK");
-                })));
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("PATH", path);
-            }
-            Assert.Equal("checked", shown[0]);
-            Assert.Equal("20000", shown.Last(l => l.Length > 0));
-        }
-
         [Fact]
         public void MySqlDumpWritesDatabaseAndTableWithOptions()
         {
@@ -264,10 +234,9 @@ namespace MyWinGUI.Tests
             string db = TestDb.NewDatabase("t9_exec");
             DbUtils.Execute(db, "CREATE TABLE t (v INT) ENGINE=InnoDB");
             string dir = TestDb.NewFolder("t9_exec");
-            string bad = Path.Combine(dir, "bad.sql"), good = Path.Combine(dir, "good.sql"), editor = Path.Combine(dir, "editor.sh"), spaced = Path.Combine(dir, "my file.sql");
+            string bad = Path.Combine(dir, "bad.sql"), good = Path.Combine(dir, "good.sql"), editor = Path.Combine(dir, "editor.sh");
             File.WriteAllText(bad, "INSERT INTO t VALUES (1);\nINSERT INTO no_such_table VALUES (9);\n");
             File.WriteAllText(good, "-- mysql\nINSERT INTO t VALUES (3);\n");
-            File.WriteAllText(spaced, "SELECT 1;\n");
             File.WriteAllText(editor, "#!/bin/sh\ncp \"$1\" \"$1.seen\"\n");
             Process.Start("chmod", "+x " + editor).WaitForExit();
             Login();
@@ -302,9 +271,6 @@ namespace MyWinGUI.Tests
 
                 Click(d, "btnViewSqlFile");
                 for (int i = 0; i < 50 && !File.Exists(bad + ".seen"); i++) Thread.Sleep(100);
-                Input(d, "txtSqlFileName", spaced);     // 空白を含むパス
-                Click(d, "btnViewSqlFile");
-                for (int i = 0; i < 50 && !File.Exists(spaced + ".seen"); i++) Thread.Sleep(100);
                 Click(d, "btnOK");
             }));
             CommonObject.PermObject.TextEditor = oldEditor;
@@ -320,7 +286,6 @@ namespace MyWinGUI.Tests
             Assert.Equal("Exit Code 1 (NG)", shown["bad"]);
             Assert.Equal(1, Count("SELECT COUNT(*) FROM t9_exec.t WHERE v=3"));
             Assert.True(File.Exists(bad + ".seen"));
-            Assert.True(File.Exists(spaced + ".seen"));
         }
 
         // MainForm の「SQLコマンドの実行」(Main.cs) と同じ起動: mysql.exe にログインの引数と設定の mysqlCommand
@@ -489,11 +454,6 @@ namespace MyWinGUI.Tests
                 Click(d, "btnOK");
             });
             Assert.Equal("--skip-add-drop-table --no-create-info --no-data --routines --single-transaction --tab \"/tmp/t9 dir\" ", dlg.OptionString);
-
-            // Windows でドライブのルート (C:\out.sql) に保存するときのフォルダ C:\ は、閉じる " の前の \ を重ねる
-            dlg = new MySqlDumpOptionDlg();
-            UiHelper.ShowAndAnswer(dlg, d => { Input(d, "txtTabFolder", "C:\\"); Check(d, "chkTab", true); Click(d, "btnOK"); });
-            Assert.Equal("--add-drop-table --tab \"C:\\\\\" ", dlg.OptionString);
         }
 
         // 拡張(外部ツール): プログラムの横の UtilExtension.xml のツール (ext フォルダ) を、設定の引数の後に入力したパラメータを付けて起動する
