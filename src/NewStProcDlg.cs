@@ -416,11 +416,17 @@ namespace MyWinGUI
             {
                 txtParams.Lines  = pb.ParamList;
             }
+            pb.Dispose();
 
         }
 
         private void btnOK_Click(object sender, EventArgs e)
         {
+            if (txtProcName.Text.Trim().Length == 0)
+            {
+                MessageBox.Show("ストアドプロシージャの名前を指定してください。", "エラー");
+                return;
+            }
             if (form1 != null)
                 form1.Close();      // 開いている編集ダイアログの内容を反映する
             if (result == "")
@@ -450,7 +456,8 @@ namespace MyWinGUI
                     value.ToUpper().IndexOf("CREATE FUNCTION ") >= 0 )
                 {
                     System.Text.RegularExpressions.Regex re = new System.Text.RegularExpressions.Regex(@"\s+");
-                    string[] olist = re.Split(value);
+                    string[] olist = re.Split(value.Substring(System.Text.RegularExpressions.Regex.Match(value, "CREATE (PROCEDURE|FUNCTION) ",
+                        System.Text.RegularExpressions.RegexOptions.IgnoreCase).Index));   // CREATE より前の空白や文字は除く
                     txtProcName.Text = olist[2].Split('(')[0];
                     this.Lines = value.Split('\n');
                 }

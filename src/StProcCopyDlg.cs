@@ -208,6 +208,7 @@ namespace MyWinGUI
             {
                 txtSrcProcName.Text = dlg.SelectedObjectName;
             }
+            dlg.Dispose();
         }
 
         private void btnOK_Click(object sender, EventArgs e)

@@ -205,6 +205,7 @@ namespace MyWinGUI
                 txtProcName.Text = dlg.SelectedObjectName;
                 LoadParams();
             }
+            dlg.Dispose();
         }
 
         // ルーチンの種類とパラメータの一覧を取得する
@@ -232,6 +233,10 @@ namespace MyWinGUI
             DataTable param = DbUtils.ExecuteQuery("information_schema",
                 "SELECT parameter_name, parameter_mode, dtd_identifier FROM parameters WHERE specific_schema='" + schema
                 + "' AND specific_name='" + name + "' AND routine_type='" + routineType + "' AND ordinal_position > 0 ORDER BY ordinal_position");
+            if (param == null)
+            {
+                return;
+            }
             foreach (DataRow row in param.Rows)
             {
                 dgvParams.Rows.Add(row[0].ToString(), row[1].ToString(), row[2].ToString(), "");

@@ -5,6 +5,7 @@ using System.Data;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
+using MySql.Data.MySqlClient;
 
 namespace MyWinGUI
 {
@@ -275,7 +276,6 @@ namespace MyWinGUI
             // 
             // btnOK
             // 
-            this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnOK.Location = new System.Drawing.Point(467, 407);
             this.btnOK.Name = "btnOK";
             this.btnOK.Size = new System.Drawing.Size(80, 24);
@@ -633,7 +633,7 @@ namespace MyWinGUI
 
         private void btnDelete_Click(object sender, EventArgs e)
         {
-            if (listBox1.SelectedItem == null) return;
+            if (!(listBox1.SelectedItem is MyFieldItem)) return;   // キーの行は列ではない
 
             AlterItem item = new AlterItem();
             item.Alter = AlterOp.Delete;
@@ -659,13 +659,14 @@ namespace MyWinGUI
         {
             int i = listBox1.SelectedIndex;
             int j = 0;
-            if (i <= 0) return;
+            if (i <= 0 || !(listBox1.SelectedItem is MyFieldItem)) return;
 
             j = i - 2;
             if(j >= 0)
             {
                 // 位置を − 2 してから、上書きする
-                MyFieldItem aFitem = (MyFieldItem)listBox1.Items[j];
+                MyFieldItem aFitem = listBox1.Items[j] as MyFieldItem;
+                if (aFitem == null) return;     // キーの行を越えては移動しない
                 ModifyColumn(AlterOp.MoveAfter, aFitem.FieldName);
 
                 listBox1.Items.Insert(j + 1, listBox1.SelectedItem);
@@ -686,13 +687,14 @@ namespace MyWinGUI
         {
             int i = listBox1.SelectedIndex;
             int j = 0;
-            if (i < 0 || i == listBox1.Items.Count - 1) return;
+            if (i < 0 || i == listBox1.Items.Count - 1 || !(listBox1.SelectedItem is MyFieldItem)) return;
 
             j = i + 2;
             if (j < listBox1.Items.Count)
             {
                 // 一つ後ろに移動
-                MyFieldItem cur = (MyFieldItem)listBox1.Items[i+1];
+                MyFieldItem cur = listBox1.Items[i+1] as MyFieldItem;
+                if (cur == null) return;        // キーの行を越えては移動しない
                 object o = ModifyColumn(AlterOp.MoveAfter, cur.FieldName);
                 listBox1.Items.Insert(j, o);
                 listBox1.Items.RemoveAt(i);
@@ -700,7 +702,8 @@ namespace MyWinGUI
                 return;
             }
             // 一番下に移動
-            MyFieldItem eItem = (MyFieldItem)listBox1.Items[listBox1.Items.Count-1];
+            MyFieldItem eItem = listBox1.Items[listBox1.Items.Count-1] as MyFieldItem;
+            if (eItem == null) return;          // キーの行を越えては移動しない
             ModifyColumn(AlterOp.MoveAfter, eItem.FieldName);
             listBox1.Items.Add(listBox1.SelectedItem);
             listBox1.Items.RemoveAt(i);
@@ -716,9 +719,9 @@ namespace MyWinGUI
 
             txtField.Text = fItem.FieldName;
             txtTypeOption.Text = fItem.TypeOption;
+            cbxTypes.Text = fItem.FieldType;    // 型の変更で長さが書き換わるので、長さより先に設定する
             txtTypeSize.Text = fItem.FieldSize.ToString();
             cbxDefault.Text = fItem.DefaultValue.ToString();
-            cbxTypes.Text = fItem.FieldType;
             chkAllowNull.Checked = fItem.AllowNull;
             cbxKeyTypes.Text = fItem.Key;
 
@@ -788,7 +791,10 @@ namespace MyWinGUI
                         s.Append(alterItems[i].Item.Key);
                         if (alterItems[i].Item.Key.IndexOf("FOREIGN KEY") >= 0)
                         {
-                            s.Append(" ("+alterItems[i].Item.FieldName+")");
+                            // 外部キーは列ではなく制約の名前で削除する
+                            s.Append(" " + MySqlHelper.ExecuteScalar(CommonObject.CurrentConnection,
+                                "SELECT constraint_name FROM information_schema.key_column_usage WHERE table_schema=@db AND table_name=@table AND column_name=@column AND referenced_table_name IS NOT NULL",
+                                new MySqlParameter("@db", txtDbName.Text), new MySqlParameter("@table", txtTableName.Text), new MySqlParameter("@column", alterItems[i].Item.FieldName)));
                         }
                         break;
                 }
@@ -860,6 +866,7 @@ namespace MyWinGUI
             if (result == null)
             {
                 result = CreateSqlCommand();
+                if (result.Length == 0) { result = null; return; }     // 検証で止まったときは閉じない
             }
             CommonObject.SqlHistory.Add(string.Join(" ", result));
 
@@ -920,7 +927,7 @@ namespace MyWinGUI
                     StringBuilder ret = new StringBuilder();
                     ret.Append(this.FieldName + " ");
                     ret.Append(this.FieldType);
-                    if (this.FieldType == "VARCHAR" || this.FieldType == "CHAR")
+                    if (this.FieldType.ToUpper() == "VARCHAR" || this.FieldType.ToUpper() == "CHAR")
                     {
                         ret.Append("(");
                         ret.Append(this.FieldSize.ToString());
@@ -955,7 +962,7 @@ namespace MyWinGUI
                         {
                             ret.Append("DEFAULT ");
                             ret.Append("'");
-                            ret.Append(this.DefaultValue.ToString());
+                            ret.Append(MySqlHelper.EscapeString(this.DefaultValue));
                             ret.Append("'");
                         }
                         else
@@ -1034,6 +1041,7 @@ namespace MyWinGUI
             if (cbxKeyTypes.Text.ToUpper() == "UNIQUE")
             {
                 MessageBox.Show("ユニークキーを削除するSQLコマンドは定義されていません。", "警告");
+                return;
             }
             AlterItem item = new AlterItem();
             item.Alter = AlterOp.DropKey;
