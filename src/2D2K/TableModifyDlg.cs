@@ -957,8 +957,8 @@ namespace MyWinGUI
                         }
                         else if (
                             this.FieldType.ToUpper().IndexOf("CHAR") >= 0 ||
-                            this.FieldType.ToUpper().IndexOf("TIME") >= 0 ||
-                            this.FieldType.ToUpper().IndexOf("DATE") >= 0)
+                            ((this.FieldType.ToUpper().IndexOf("TIME") >= 0 ||
+                            this.FieldType.ToUpper().IndexOf("DATE") >= 0) && !this.DefaultValue.ToLower().StartsWith("current_timestamp")))   // 現在時刻の式は引用しない
                         {
                             ret.Append("DEFAULT ");
                             ret.Append("'");

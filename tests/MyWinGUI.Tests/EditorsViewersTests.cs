@@ -199,13 +199,13 @@ namespace MyWinGUI.Tests
             Assert.Equal("taro", TestDb.Scalar("SELECT full_name FROM t3_alter.member WHERE id=1"));
         }
 
-        // テーブルの変更: 読み込んだ文字列型の長さ、キーの行の選択、外部キーの削除 (mnuObjectTableModify_Click)
+        // テーブルの変更: 読み込んだ文字列型の長さと既定値、キーの行の選択、外部キーの削除 (mnuObjectTableModify_Click)
         [Fact]
         public void AlterTableKeepsLoadedSizesAndDropsForeignKey()
         {
             string db = TestDb.NewDatabase("t3_alter");
             DbUtils.Execute(db, "CREATE TABLE cat (id INT PRIMARY KEY)");
-            DbUtils.Execute(db, "CREATE TABLE item (id INT PRIMARY KEY, name VARCHAR(200), code VARCHAR(8), cat_id INT, FOREIGN KEY (cat_id) REFERENCES cat(id))");
+            DbUtils.Execute(db, "CREATE TABLE item (id INT PRIMARY KEY, name VARCHAR(200), code VARCHAR(8), cat_id INT, added DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP, FOREIGN KEY (cat_id) REFERENCES cat(id))");
             TableModifyDlg dlg = new TableModifyDlg();
             dlg.DbName = db;
             dlg.TableName = "item";
@@ -214,24 +214,26 @@ namespace MyWinGUI.Tests
             {
                 ListBox fields = Get<ListBox>(d, "listBox1");
                 fields.SelectedIndex = 0; fields.SelectedIndex = 1; Set(d, "txtField", "title"); Click(d, "btnModify");   // INT の次に選んだ VARCHAR(200)
-                fields.SelectedIndex = 2; Click(d, "btnUp");            // 続けて選んだ varchar(8)
-                fields.SelectedIndex = 3; Click(d, "btnKeyDrop");       // cat_id の外部キー
+                fields.SelectedIndex = 2; Click(d, "btnUp");
+                fields.SelectedIndex = 4; Click(d, "btnUp");            // 既定値が CURRENT_TIMESTAMP の列
+                fields.SelectedIndex = 4; Click(d, "btnKeyDrop");       // cat_id の外部キー
                 errors.Add(Record.Exception(() => Click(d, "btnDown")));   // 下はキーの行
                 foreach (string button in new string[] { "btnDelete", "btnUp", "btnDown" })
                 {
-                    fields.SelectedIndex = 4;   // キーの行
+                    fields.SelectedIndex = 5;   // キーの行
                     errors.Add(Record.Exception(() => Click(d, button)));
                 }
-                Assert.IsType<string>(fields.Items[4]);
+                Assert.IsType<string>(fields.Items[5]);
                 Click(d, "btnOK");
             });
             Assert.Equal(new Exception[4], errors);
             Assert.Equal(new string[] {
                 "ALTER TABLE item CHANGE name title VARCHAR(200);",
                 "ALTER TABLE item MODIFY code VARCHAR(8) AFTER id;",
+                "ALTER TABLE item MODIFY added DATETIME NOT NULL DEFAULT current_timestamp() AFTER title;",
                 "ALTER TABLE item DROP FOREIGN KEY item_ibfk_1;" }, dlg.SqlCommand);
             new SqlExec().Execute(db, dlg.SqlCommand);
-            Assert.Equal("id int(11),code varchar(8),title varchar(200),cat_id int(11)", TestDb.Scalar(
+            Assert.Equal("id int(11),code varchar(8),title varchar(200),added datetime,cat_id int(11)", TestDb.Scalar(
                 "SELECT GROUP_CONCAT(column_name, ' ', column_type ORDER BY ordinal_position) FROM information_schema.columns WHERE table_schema='t3_alter' AND table_name='item'"));
             Assert.Equal(0L, TestDb.Scalar("SELECT COUNT(*) FROM information_schema.referential_constraints WHERE constraint_schema='t3_alter'"));
         }
