@@ -103,6 +103,7 @@ namespace MyWinGUI.Tests
         public void RenameOfUnlistedDatabaseKeepsList()
         {
             TestDb.Connect();
+            DbUtils.Execute(null, "DROP DATABASE IF EXISTS t5_unlisted");    // 前の実行の残り
             Assert.False(new MyDbCollection().Rename("t5_unlisted", "t5_renamed"));
             MyDbCollection dbCollection = new MyDbCollection();
             dbCollection.EnumDatabases(CommonObject.CurrentConnection);

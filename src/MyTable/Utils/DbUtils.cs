@@ -757,7 +757,7 @@ namespace MyWinGUI
 
         public static void DropTrigger(string dbName, string triggerName)
         {
-            DbUtils.Execute(dbName, "DROP TRIGGER " + triggerName);
+            DbUtils.Execute(dbName, "DROP TRIGGER `" + triggerName + "`");    // - や空白を含む名前も
         }
 
         public static DataRow ShowTrigger(string dbName, string trigger)
