@@ -1,6 +1,6 @@
 // System.Management (WMI) の代わり。
 // Windows のサービス制御 (WMI の Win32_Service) はこのマシン (Debian + Mono) にはなく、Mono の System.Management は
-// どの呼び出しも NotImplementedException を投げる。src/DbaTool/MySQL.cs が使う型とメンバーだけを持ち、
+// どの呼び出しも NotImplementedException を投げる。src/MySQL.cs が使う型とメンバーだけを持ち、
 // Win32_Service を Debian のサービススクリプト (service <名前> status|start|stop) で答える:
 // State は "Running" / "Stopped"、StartService / StopService の ReturnValue は成功で 0 (スクリプトの終了コード)。
 using System;

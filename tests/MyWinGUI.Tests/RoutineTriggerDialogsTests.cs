@@ -7,7 +7,7 @@ using Xunit;
 namespace MyWinGUI.Tests
 {
     /// <summary>
-    /// ストアドルーチンとトリガのダイアログ (MainForm_INA_MOD.cs の呼び出し元と同じ手順で使う)
+    /// ストアドルーチンとトリガのダイアログ (MainForm.ObjectMenu.cs の呼び出し元と同じ手順で使う)
     /// </summary>
     public class RoutineTriggerDialogsTests
     {

@@ -288,7 +288,7 @@ namespace MyWinGUI.Tests
             Assert.True(File.Exists(bad + ".seen"));
         }
 
-        // MainForm の「SQLコマンドの実行」(Main.cs) と同じ起動: mysql.exe にログインの引数と設定の mysqlCommand
+        // MainForm の「SQLコマンドの実行」(MainForm.TableAndGridEditing.cs) と同じ起動: mysql.exe にログインの引数と設定の mysqlCommand
         [Fact]
         public void MysqlCommandStartsWithLogin()
         {
@@ -323,7 +323,7 @@ namespace MyWinGUI.Tests
             string rows = "SELECT GROUP_CONCAT(id, name ORDER BY id) FROM t9_import.item";
             List<string> ids = new List<string>();
 
-            // MainForm の「インポート」(Main.cs)
+            // MainForm の「インポート」(MainForm.TableAndGridEditing.cs)
             List<string> boxes = Boxes(DialogResult.OK, () => UiHelper.ShowAndAnswer(new ImportExportDlg(0, new DataGridView()), d =>
             {
                 Find<ComboBox>(d, "cbxImportDb").SelectedItem = db;
@@ -408,7 +408,7 @@ namespace MyWinGUI.Tests
             Assert.Equal("1\tpen\n2\t\\N\n", File.ReadAllText(files[4]));
         }
 
-        // グリッドのポップアップ「エクスポート」(MainForm.2.cs): 表示内容のエクスポートで開く
+        // グリッドのポップアップ「エクスポート」(MainForm.BlobAndToolMenus.cs): 表示内容のエクスポートで開く
         [Fact]
         public void GridPopupExportsShownData()
         {
