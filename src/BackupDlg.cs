@@ -100,7 +100,7 @@ namespace MyWinGUI
         {
             if (saveFileDialog1.ShowDialog() == DialogResult.OK) {
                 
-                // 選択されたバックアップ対象のオブジェクト（テーブル）を列举する
+                // 選択されたバックアップ対象のオブジェクト（テーブル）を列挙する
                 this.EnumBackupObjects();
 
                 using (XmlWriter xw = XmlWriter.Create(saveFileDialog1.FileName)) {
@@ -140,7 +140,7 @@ namespace MyWinGUI
                 lblBackupStatus.Visible = true;
                 groupBox2.Visible = false;
 
-                // 選択されたバックアップ対象のオブジェクト（テーブル）を列举する
+                // 選択されたバックアップ対象のオブジェクト（テーブル）を列挙する
                 if (this.groupBox1.Enabled)   // 設定をロードしたときはその設定
                     this.EnumBackupObjects();
 
@@ -252,7 +252,7 @@ namespace MyWinGUI
         // バックアップするデータベースを列挙する関数
         private void EnumBackupObjects()
         {
-            // 選択されたバックアップ対象のオブジェクトを列举する
+            // 選択されたバックアップ対象のオブジェクトを列挙する
             this.objects.Clear();
             if (this.chkDbAll.Checked)
                 foreach (DatabaseObject db in CommonObject.DbCollection) {
@@ -297,7 +297,7 @@ namespace MyWinGUI
         private void btnShow_Click(object sender, EventArgs e)
         {
             if (this.groupBox1.Enabled)
-                // 選択されたバックアップ対象のオブジェクト（テーブル）を列举する
+                // 選択されたバックアップ対象のオブジェクト（テーブル）を列挙する
                 this.EnumBackupObjects();
             BackupListDlg dlg = new BackupListDlg(this.objects);
             dlg.ShowDialog();

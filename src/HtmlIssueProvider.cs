@@ -7,7 +7,7 @@ using System.Windows.Forms;
 namespace MyWinGUI
 {
 	/// <summary>
-	/// 環境のHTML設定情報を提供するクラスです
+	/// SQLの実行結果をHTMLで発行するクラスです
 	/// </summary>
 	public class HtmlIssueProvider
 	{
@@ -293,7 +293,7 @@ namespace MyWinGUI
 	}
 
 	/// <summary>
-	/// 環境のXML情報を提供するクラスです
+	/// SQLの実行結果をXMLで発行するクラスです
 	/// </summary>
 	public class XmlIssueProvider : HtmlIssueProvider
 	{

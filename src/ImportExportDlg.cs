@@ -410,7 +410,7 @@ namespace MyWinGUI
 			try
 			{
 				this.UseWaitCursor = true;
-				// C#.NET Oleドキュメントを利用してExcelファイルに接続
+				// OLE DB を利用してExcelファイルに接続
 				myConnection = new System.Data.OleDb.OleDbConnection(conString);
 				myConnection.Open();
 				// Excel内指定範囲に接続

@@ -213,8 +213,6 @@ namespace MyWinGUI
 		}
 		#endregion
 		#region listView1_AfterLabelEdit(イベント)
-		// 前：mainForm.listView1_AfterLabelEdit
-		// 後：mainForm_listView1_AfterLabelEdit
 		private void listView1_AfterLabelEdit(object sender, System.Windows.Forms.LabelEditEventArgs e)
 		{
 			string msg = "";
@@ -331,8 +329,6 @@ namespace MyWinGUI
 		}
 		#endregion
 		#region mnuPopup2Delete_Click(イベント)
-		// 前：mainForm.mnuPopup2Delete_Click
-		// 後：mainForm_mnuPopup2Delete_Click
 		private void mnuPopup2Delete_Click(object sender, System.EventArgs e)
 		{
 			if (listView1.Visible == true)
@@ -346,24 +342,18 @@ namespace MyWinGUI
 		}
 		#endregion
 		#region mnuPopup2Property_Click(イベント)
-		// 前：mainForm.mnuPopup2Property_Click
-		// 後：mainForm_mnuPopup2Property_Click
 		private void mnuPopup2Property_Click(object sender, System.EventArgs e)
 		{
 			mnuViewProperty_Click(sender, e);
 		}
 		#endregion
 		#region listView1_DoubleClick(イベント)
-		// 前：mainForm.listView1_DoubleClick
-		// 後：mainForm_listView1_DoubleClick
 		private void listView1_DoubleClick(object sender, System.EventArgs e)
 		{
 			mnuPopup2Open_Click(sender, e);
 		}
 		#endregion
 		#region mnuPopup1Charset_Click(イベント)
-		// 前：mainForm.mnuPopup1Charset_Click
-		// 後：mainForm_mnuPopup1Charset_Click
 		private void mnuPopup1Charset_Click(object sender, System.EventArgs e)
 		{
 			if (treeView1.SelectedNode == null){
@@ -398,8 +388,6 @@ namespace MyWinGUI
 		}
 		#endregion
 		#region mnuDatabase_DropDownOpened(イベント)
-		// 前：mainForm.mnuDatabase_DropDownOpened
-		// 後：mainForm_mnuDatabase_DropDownOpened
 		private void mnuDatabase_DropDownOpened(object sender, System.EventArgs e)
 		{
 			mnuDbAdmin.Enabled = (userCollection != null);
@@ -413,8 +401,6 @@ namespace MyWinGUI
 		}
 		#endregion
 		#region mnuObject_DropDownOpened(イベント)
-		// 前：mainForm.mnuObject_DropDownOpened
-		// 後：mainForm_mnuObject_DropDownOpened
 		private void mnuObject_DropDownOpened(object sender, System.EventArgs e)
 		{
 			// [テーブル]
@@ -483,8 +469,6 @@ namespace MyWinGUI
 		}
 		#endregion
 		#region mnuView_DropDownOpened(イベント)
-		// 前：mainForm.mnuView_DropDownOpened
-		// 後：mainForm_mnuView_DropDownOpened
 		private void mnuView_DropDownOpened(object sender, System.EventArgs e)
 		{
 			mnuViewLargeIcon.Enabled = listView1.Visible;
@@ -492,8 +476,6 @@ namespace MyWinGUI
 		}
 		#endregion
 		#region NodeNameToTableName(メソッド)
-		// 前：mainForm.NodeNameToTableName
-		// 後：mainForm_NodeNameToTableName
 		//			引数(nodeName)、返却値(tableName,dbName)
 		public static void NodeNameToTableName(string nodeName, out string dbName, out String tableName)
 		{
@@ -509,16 +491,12 @@ namespace MyWinGUI
 		}
 		#endregion
 		#region mnuPopup1Property_Click(イベント)
-		// 前：mainForm.mnuPopup1Property_Click
-		// 後：mainForm_mnuPopup1Property_Click
 		private void mnuPopup1Property_Click(object sender, System.EventArgs e)
 		{
 			mnuViewProperty_Click(sender, e);
 		}
 		#endregion
 		#region mnuDbNew_Click(イベント)
-		// 前：mainForm.mnuDbNew_Click
-		// 後：mainForm_mnuDbNew_Click
 		// データベースノードで右クリックを行い、メニュー新規作成クリック
 		private void mnuDbNew_Click(object sender, System.EventArgs e)
 		{
@@ -562,9 +540,6 @@ namespace MyWinGUI
 		}
 		#endregion
 		#region mnuDbDelete_Click(イベント)
-		// 前：mainForm.mnuDbDelete_Click
-		// 後：mainForm_mnuDbDelete_Click
-		// (外部から)
 		private void mnuDbDelete_Click(object sender, System.EventArgs e)
 		{
 			string msg = "";
@@ -682,8 +657,6 @@ namespace MyWinGUI
 		}
 		#endregion
 		#region mnuDbRename_Click(イベント)
-		// 前：mainForm.mnuDbRename_Click
-		// 後：mainForm_mnuDbRename_Click
 		private void mnuDbRename_Click(object sender, System.EventArgs e)
 		{
 			if (treeView1.SelectedNode.ImageKey == "dbs")
@@ -714,8 +687,6 @@ namespace MyWinGUI
 		}
 		#endregion
 		#region treeView1_AfterLabelEdit(イベント)
-		// 前：mainForm.treeView1_AfterLabelEdit
-		// 後：mainForm_treeView1_AfterLabelEdit
 		private void treeView1_AfterLabelEdit(object sender, System.Windows.Forms.NodeLabelEditEventArgs e)
 		{
 			string msg = "";
@@ -771,9 +742,6 @@ namespace MyWinGUI
 		}
 		#endregion
 		#region mnuDbAdmin_Click(イベント)
-		// 前：mainForm.mnuDbAdmin_Click
-		// 後：mainForm_mnuDbAdmin_Click
-		// (外部から)
 		private void mnuDbAdmin_Click(object sender, System.EventArgs e)
 		{
 			if (freeVersion == true)
@@ -814,8 +782,6 @@ namespace MyWinGUI
 		}
 		#endregion
 		#region tbnDelete_Click(イベント)
-		// 前：mainForm.tbnDelete_Click
-		// 後：mainForm_tbnDelete_Click
 		// (削除ボタンが押されたとき)
 		private void tbnDelete_Click(object sender, System.EventArgs e)
 		{
@@ -839,8 +805,6 @@ namespace MyWinGUI
 		}
 		#endregion
 		#region tbnNew_Click(イベント)
-		// 前：mainForm.tbnNew_Click
-		// 後：mainForm_tbnNew_Click
 		private void tbnNew_Click(object sender, System.EventArgs e)
 		{
 			SetStatusBarLabel("", "");
@@ -864,16 +828,12 @@ namespace MyWinGUI
 		}
 		#endregion
 		#region tbnFind_Click(イベント)
-		// 前：mainForm.tbnFind_Click
-		// 後：mainForm_tbnFind_Click
 		private void tbnFind_Click(object sender, System.EventArgs e)
 		{
 			mnuEditFind_Click(sender, e);
 		}
 		#endregion
 		#region mnuPopup1New_Click(イベント)
-		// 前：mainForm.mnuPopup1New_Click
-		// 後：mainForm_mnuPopup1New_Click
 		private void mnuPopup1New_Click(object sender, System.EventArgs e)
 		{
 			SetStatusBarLabel("", "");
@@ -884,23 +844,17 @@ namespace MyWinGUI
 		}
 		#endregion
 		#region mnuPopup1Rename_Click(イベント)
-		// 前：mainForm.mnuPopup1Rename_Click
-		// 後：mainForm_mnuPopup1Rename_Click
 		private void mnuPopup1Rename_Click(object sender, System.EventArgs e)
 		{
 			mnuDbRename_Click(sender, e);
 		}
 		#endregion
 		#region mnuObjectTrigger_Click(イベント)
-		// 前：mainForm.mnuObjectTrigger_Click
-		// 後：mainForm_mnuObjectTrigger_Click
 		private void mnuObjectTrigger_Click(object sender, System.EventArgs e)
 		{
 		}
 		#endregion
 		#region mnuObjectDelete_Click(イベント)
-		// 前：mainForm.mnuObjectDelete_Click
-		// 後：mainForm_mnuObjectDelete_Click
 		private void mnuObjectDelete_Click(object sender, System.EventArgs e)
 		{
 			SetStatusBarLabel("", "");

@@ -1,7 +1,5 @@
 namespace MyWinGUI
 {
-    using MyWinGUI;
-    using Properties;
     using System;
     using System.ComponentModel;
     using System.Diagnostics;

@@ -11,7 +11,6 @@ using MySql.Data.MySqlClient;
 
 using System.Xml.Serialization;
 
-using MyWinGUI.Properties;
 
 namespace MyWinGUI
 {
@@ -22,10 +21,10 @@ namespace MyWinGUI
         DateTime InstallDate = DateTime.MinValue;                  // インストールされた日付
 
         string SqlCommand = "";                                    // 実行されたSQLコマンド
-        string CreateString = "";                                  // ユーザー作成時[Create]ボタンで作成されたSQLコマンド
+        string CreateString = "";                                  // ストアドプロシージャの新規作成で失敗したSQLコマンド (次の新規作成で使う)
 
-        int DirtyCellIndex = -1;                                   // データを編集した時のセル位置(row*col+col)
-        int NewRowIndex = -1;                                      // 新規追加行として記録する要素 (row*col+col)
+        int DirtyCellIndex = -1;                                   // データを編集した時のセルの列
+        int NewRowIndex = -1;                                      // 新規追加行として記録する行
         bool backgroundReload1 = false;                            // データ取得中に求められた取得 (取得が終わってからやり直す)
         bool backgroundReload2 = false;                            // 検索の取得中に求められた取得 (同上)
 
@@ -1130,7 +1129,6 @@ namespace MyWinGUI
         }
 
         /// <summary>
-        /// sVIEW -> sREFRESH
         /// データ表示中であればMySQLに接続しなおしてデータを取得処理する
         /// データ構造であれば構造を取得しなおす
         /// </summary>

@@ -153,7 +153,7 @@ namespace MyWinGUI
 		}
 
 		/// <summary>
-		/// MySQLのバーションを返す
+		/// MySQLのバージョンを返す
 		/// </summary>
 		public string Version
 		{
@@ -172,7 +172,7 @@ namespace MyWinGUI
 		}
 
 		/// <summary>
-		///  MyGUIのコンフィギュレーションファイルを読む
+		///  MySQLのコンフィギュレーションファイルを読む
 		/// </summary>
 		/// <param name="myini">コンフィギュレーション</param>
 		/// <returns>変更データ</returns>
