@@ -516,9 +516,8 @@ namespace MyWinGUI
             foreach (string file in files) {
                 if (file.IndexOf("ib_logfile") >= 0) {
                     FileInfo fi = new FileInfo(file);
-                    string sourceIbData = file;
-                    string destIbData = CommonObject.localServer.Data_Directory + fi.Name;
-                    File.Copy(sourceIbData, destIbData, true);
+                    string destLogFile = CommonObject.localServer.Data_Directory + fi.Name;
+                    File.Copy(file, destLogFile, true);
                 }
             }
 

@@ -75,8 +75,7 @@ namespace MyWinGUI
             st.Append(TableName);
             if (DataWriter.PrimaryKeyIndex < 0)
             {
-                st = new StringBuilder();
-                return st.ToString();
+                return "";
             }
             st.Append(" WHERE ");
             int ipk = DataWriter.PrimaryKeyIndex;

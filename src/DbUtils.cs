@@ -373,7 +373,7 @@ namespace MyWinGUI
                 try
                 {
                     LastCommand = "SHOW ENGINE INNODB STATUS";
-                    DataSet ds = MySqlHelper.ExecuteDataset(CommonObject.CurrentConnection, LastCommand); ;
+                    DataSet ds = MySqlHelper.ExecuteDataset(CommonObject.CurrentConnection, LastCommand);
                     List<string> list = new List<string>();
                     foreach (DataRow row in ds.Tables[0].Rows)
                     {
@@ -403,7 +403,7 @@ namespace MyWinGUI
                         return "コピー元のテーブルが見つかりません。";
                     }
                     UseDb(destDb);
-                    MySqlHelper.ExecuteNonQuery(CommonObject.CurrentConnection, cmdTxt); ;
+                    MySqlHelper.ExecuteNonQuery(CommonObject.CurrentConnection, cmdTxt);
                 }
                 if ((overwrite == true) && (Exist(destDb, destTable, "table") == true))
                 {
@@ -625,8 +625,7 @@ namespace MyWinGUI
                 DataSet ds = MySqlHelper.ExecuteDataset(CommonObject.CurrentConnection, cmdTxt);
                 LastCommand = cmdTxt;
                 DataRow row = ds.Tables[0].Rows[0];
-                string retStr = row[2].ToString();
-                return retStr;
+                return row[2].ToString();
             }
             catch (System.Exception ex)
             {
@@ -641,7 +640,7 @@ namespace MyWinGUI
             object obj = MySqlHelper.ExecuteScalar(CommonObject.CurrentConnection, cmdText, new MySqlParameter("@schema", dbName), new MySqlParameter("@name", procName));
             LastCommand = cmdText;
             string ret = Convert.ToString(obj);    // ルーチンがなければ null
-            return ((ret.ToLower() == "function") ? true : false);
+            return ret.ToLower() == "function";
         }
 
         public static string GetShowCreateTable(string dbName, string tableName)
@@ -649,8 +648,7 @@ namespace MyWinGUI
             try
             {
                 DataSet ds = MySqlHelper.ExecuteDataset(CommonObject.CurrentConnection, "SHOW CREATE TABLE " + dbName + "." + tableName);
-                string retStr = ds.Tables[0].Rows[0][1].ToString();
-                return retStr;
+                return ds.Tables[0].Rows[0][1].ToString();
             }
             catch (System.Exception ex)
             {
@@ -690,8 +688,7 @@ namespace MyWinGUI
             try
             {
                 DataSet ds = MySqlHelper.ExecuteDataset(CommonObject.CurrentConnection, "SHOW CREATE VIEW " + dbName + "." + viewName);
-                string retStr = ds.Tables[0].Rows[0][1].ToString();
-                return retStr;
+                return ds.Tables[0].Rows[0][1].ToString();
             }
             catch (System.Exception ex)
             {
@@ -917,8 +914,7 @@ namespace MyWinGUI
             {
                 UseDb(dbName);
             }
-            object retObj = MySqlHelper.ExecuteScalar(CommonObject.CurrentConnection, cmdText);
-            return retObj;
+            return MySqlHelper.ExecuteScalar(CommonObject.CurrentConnection, cmdText);
         }
 
         public static bool IsNotNull(string dbName, string tableName, int columnIndex)

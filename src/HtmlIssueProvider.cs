@@ -183,8 +183,7 @@ namespace MyWinGUI
 			DataTable descTable = DbUtils.GetTableDesc(DbName, TableName);
 
 			// 呼び出し側のスクリプトファイルを指定
-			string tmp = FileName;
-			string[] strArray = tmp.Split('.');
+			string[] strArray = FileName.Split('.');
 
 			string script = strArray[0] + ".php";
 
@@ -307,8 +306,7 @@ namespace MyWinGUI
 			strbuff.Append("<?xml version=\"1.0\" encoding=\"Shift_JIS\"?>\n");
 			if (Css)
 			{
-				string tmp = FileName;
-				string[] strArray = tmp.Split('.');
+				string[] strArray = FileName.Split('.');
 				strbuff.Append("<?xml-stylesheet type=\"text/xsl\" href=\"" + strArray[0] + ".xsl\"?>\n");
 			}
 			strbuff.Append("<root>\n");
@@ -389,8 +387,7 @@ namespace MyWinGUI
 				dir += Path.DirectorySeparatorChar;
 			}
 
-			string tmp = FileName;
-			string[] strArray = tmp.Split('.');
+			string[] strArray = FileName.Split('.');
 			using (StreamWriter sw = new StreamWriter(
 				dir + strArray[0] + ".xsl", false, Encoding.GetEncoding("Shift_JIS")))
 			{

@@ -52,8 +52,8 @@ namespace MyWinGUI
 		private void cbxFileType_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			// 不要ならコンボボックスを非表示とし、領域指定入力欄を表示する
-			cbxImportEncoding.Visible = (cbxFileType.SelectedIndex != 4 ? true : false);
-			txtExcelRange.Visible = (cbxFileType.SelectedIndex == 4 ? true : false);
+			cbxImportEncoding.Visible = cbxFileType.SelectedIndex != 4;
+			txtExcelRange.Visible = cbxFileType.SelectedIndex == 4;
 			if (cbxFileType.SelectedIndex == 4)
 			{
 				lblEncoding.Text = "インポート領域の名前";
@@ -63,7 +63,7 @@ namespace MyWinGUI
 				lblEncoding.Text = "インポートファイルの文字コード";
 			}
 			// 行末指定は、Excel以外では使える
-			txtLineTermination.Enabled = (cbxFileType.SelectedIndex != 4 ? true : false);
+			txtLineTermination.Enabled = cbxFileType.SelectedIndex != 4;
 			// SQLでのインポートは、MySQLをターゲットとした場合のみ使えるのでチェックする
 			btnSQLImport.Enabled = (cbxFileType.SelectedIndex == 0);
 		}
@@ -122,8 +122,7 @@ namespace MyWinGUI
 		/// <param name="e"></param>
 		private void ImportExportDlg_DragDrop(object sender, DragEventArgs e)
 		{
-			object data = e.Data.GetData(DataFormats.FileDrop) as object;
-			string[] fileNames = (string[])data;
+			string[] fileNames = (string[])e.Data.GetData(DataFormats.FileDrop);
 			if (tabControl1.SelectedIndex == 0) // インポートの場合は対象ファイル欄へ
 			{
 				txtImportFile.Text = fileNames[0];

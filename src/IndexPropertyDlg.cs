@@ -99,9 +99,7 @@ namespace MyWinGUI
                 {
                     foreach (DataColumn col in dt.Columns)
                     {
-                        string cname = col.Caption;
-                        object cvalue = dt.Rows[i][col];
-                        ucPropertyView1.AddItem(cname,cvalue.ToString(), 0);
+                        ucPropertyView1.AddItem(col.Caption, dt.Rows[i][col].ToString(), 0);
                     }
 
                 }

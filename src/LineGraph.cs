@@ -128,9 +128,6 @@ namespace MyWinGUI
 
         private void DrawGraphArea(Graphics g)
         {
-            Point bottomLeft = new Point(yWidthLabel, this.Height - xHeightLabel);
-            Point topRight = new Point(this.Width - xGraphArea, yGraphArea);
-
             g.DrawRectangle(Pens.Black,
                 yWidthLabel, yGraphArea,
                 Width - xGraphArea - yWidthLabel, Height - xHeightLabel - yGraphArea);
@@ -140,11 +137,9 @@ namespace MyWinGUI
         {
             int x;
             int top = Height - xHeightLabel;
-            double value;
             string label;
-            foreach (double tmpValue in gridX.Keys)
+            foreach (double value in gridX.Keys)
             {
-                value = tmpValue;
                 label = gridX[value];
                 x = ConvX(value);
                 // X軸上のメモリ
@@ -156,12 +151,10 @@ namespace MyWinGUI
 
         private void DrawGridY(Graphics g)
         {
-            double value;
             string label;
             int y, left;
-            foreach (double tmpValue in gridY.Keys)
+            foreach (double value in gridY.Keys)
             {
-                value = tmpValue;
                 label = gridY[value];
                 y = ConvY(value);
                 // Y軸上のメモリ
@@ -183,10 +176,9 @@ namespace MyWinGUI
             int prevX = 0;
             int prevY = 0;
             bool flg = false;
-            double x, y;
-            foreach (double tmpX in series.Keys)
+            double y;
+            foreach (double x in series.Keys)
             {
-                x = tmpX;
                 y = series[x];
                 if (flg)
                 {
@@ -208,8 +200,7 @@ namespace MyWinGUI
         /// <returns></returns>
         private int ConvX(double x)
         {
-            int conv = (int)(((x - minX) / (maxX - minX)) * graphWidth + 0.5) + yWidthLabel;
-            return conv;
+            return (int)(((x - minX) / (maxX - minX)) * graphWidth + 0.5) + yWidthLabel;
         }
         
         /// <summary>
@@ -219,8 +210,7 @@ namespace MyWinGUI
         /// <returns></returns>
         private int ConvY(double y)
         {
-            int conv = Height - (int)(((y - minY) / (maxY - minY)) * graphHeight + 0.5) - xHeightLabel;
-            return conv;
+            return Height - (int)(((y - minY) / (maxY - minY)) * graphHeight + 0.5) - xHeightLabel;
         }
     }
 }

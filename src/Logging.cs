@@ -156,15 +156,13 @@ namespace MyWinGUI
             sw = new StreamWriter(LogFileName, false, Encoding.GetEncoding("Shift_JIS"));
             try
             {
-                string strLog;
-                strLog = string.Format("{0:G}", DateTime.Now) + "[情報]　旧ログを\"" + logFile + "\"にコピーしました。";
-                sw.WriteLine(strLog);
+                sw.WriteLine(string.Format("{0:G}", DateTime.Now) + "[情報]　旧ログを\"" + logFile + "\"にコピーしました。");
                 sw.Close();
             }
             finally
             {
                 if (sw != null)
-                    ((IDisposable)sw).Dispose();
+                    sw.Dispose();
             }
         }
 

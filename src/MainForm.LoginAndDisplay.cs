@@ -198,8 +198,7 @@ namespace MyWinGUI
                 }
                 else
                 {
-                    string msg = "自動ログインできませんでした。";
-                    SetStatusBarLabel(msg, "Warning");
+                    SetStatusBarLabel("自動ログインできませんでした。", "Warning");
                     MenuControl(false);
                 }
             }
@@ -337,8 +336,7 @@ namespace MyWinGUI
                 }
                 else            // ログインできなかったらツールバーボタンを無効にする
                 {
-                    string msg = "ログインできませんでした。";
-                    SetStatusBarLabel(msg, "Warning");
+                    SetStatusBarLabel("ログインできませんでした。", "Warning");
                     MenuControl(false);
                 }
             }

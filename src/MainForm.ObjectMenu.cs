@@ -11,7 +11,7 @@ namespace MyWinGUI
 	{
 		private void contextMenuStrip1_Opening(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-			this.contextMenuStrip1.Enabled = CommonObject.CurrentConnection == null ? false : true;
+			this.contextMenuStrip1.Enabled = CommonObject.CurrentConnection != null;
 			if (treeView1.SelectedNode == null) return;
 			this.mnuPopup1Charset.Enabled = treeView1.SelectedNode.ImageKey == "db" || treeView1.SelectedNode.ImageKey == "dbs" || treeView1.SelectedNode.ImageKey == "dbsys";
 			this.mnuPopup1Check.Enabled = treeView1.SelectedNode.ImageKey == "table" || treeView1.SelectedNode.ImageKey == "db";
@@ -542,8 +542,7 @@ namespace MyWinGUI
 			    {
 					string oldProc = DbUtils.GetShowCreateProc(this.editorDbName, this.editorProcName);
 				    DbUtils.DropRoutine(this.editorDbName, this.editorProcName);
-					string SqlCommand = string.Join("\n", lines);
-				    try { DbUtils.Execute(this.editorDbName, SqlCommand); }
+				    try { DbUtils.Execute(this.editorDbName, string.Join("\n", lines)); }
 				    catch { DbUtils.Execute(this.editorDbName, oldProc); throw; }	// 新しい定義が失敗したら元の定義に戻す
 				    this.SetStatusBarLabel("ストアドプロシージャの変更に成功しました。", "OK");
 			    }
@@ -566,8 +565,7 @@ namespace MyWinGUI
 			    {
 					string oldProc = DbUtils.GetShowCreateProc(this.editorDbName, this.editorProcName);
 				    DbUtils.DropRoutine(this.editorDbName, this.editorProcName);
-					string SqlCommand = string.Join("\n", lines);
-				    try { DbUtils.Execute(this.editorDbName, SqlCommand); }
+				    try { DbUtils.Execute(this.editorDbName, string.Join("\n", lines)); }
 				    catch { DbUtils.Execute(this.editorDbName, oldProc); throw; }	// 新しい定義が失敗したら元の定義に戻す
 				    this.SetStatusBarLabel("ストアドプロシージャの変更に成功しました。", "OK");
 			    }
@@ -821,7 +819,7 @@ namespace MyWinGUI
 			if (Paging <= 0) return;
 
 			SelectOffset = 0;
-			bool find = SqlCommand.Length > 0 ? true : false;
+			bool find = SqlCommand.Length > 0;
 			this.ShowPage(find);
 		}
 
@@ -834,7 +832,7 @@ namespace MyWinGUI
 			{
 				SelectOffset = 0;
 			}
-			bool find = SqlCommand.Length > 0 ? true : false;
+			bool find = SqlCommand.Length > 0;
 			this.ShowPage(find);
 		}
 
@@ -853,7 +851,7 @@ namespace MyWinGUI
 				}
 			}
 
-			bool find = SqlCommand.Length > 0 ? true : false;
+			bool find = SqlCommand.Length > 0;
 			this.ShowPage(find);
 		}
 
@@ -867,7 +865,7 @@ namespace MyWinGUI
 			{
 				SelectOffset = 0;
 			}
-			bool find = SqlCommand.Length > 0 ? true : false;
+			bool find = SqlCommand.Length > 0;
 			this.ShowPage(find);
 		}
 

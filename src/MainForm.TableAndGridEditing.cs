@@ -341,7 +341,7 @@ namespace MyWinGUI
 			if(dataGridView1.Focused)
 			{
 				if(dataGridView1.SelectedCells.Count > 0 && Convert.ToString(dataGridView1.SelectedCells[0].Value).Length > 0)
-				Clipboard.SetText((string)dataGridView1.SelectedCells[0].Value.ToString());
+				Clipboard.SetText(dataGridView1.SelectedCells[0].Value.ToString());
 			}
 		}
 

@@ -118,8 +118,7 @@ namespace MyWinGUI
 				if ( p.ToLower().IndexOf( "mysql" ) >= 0 )
 				{
 					string[] strs = p.Split( '\\' );
-					string str = string.Join( "\\", strs, 0, strs.Length -1 );
-					return str;
+					return string.Join( "\\", strs, 0, strs.Length -1 );
 				}
 			}
 			if ( System.IO.Directory.Exists( Path ) )

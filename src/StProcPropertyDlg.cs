@@ -28,9 +28,7 @@ namespace MyWinGUI
             foreach (DataColumn dc in resultTable.Columns)
             {
                 //ヘッダー
-                String h = dc.Caption;
-                object o = resultTable.Rows[0][dc];
-                ucProp1.AddItem(h, o.ToString(), 2);
+                ucProp1.AddItem(dc.Caption, resultTable.Rows[0][dc].ToString(), 2);
             }
             ucProp1.AdjustSubItemWidth();
         }

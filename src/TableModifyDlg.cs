@@ -837,7 +837,7 @@ namespace MyWinGUI
                         item.FieldType = field_type;
                         item.FieldSize = 0;
                     }
-                    item.AllowNull = ((string)dc.Rows[i][2]).ToUpper() == "YES" ? true : false;
+                    item.AllowNull = ((string)dc.Rows[i][2]).ToUpper() == "YES";
                     if (((string)dc.Rows[i][3]).ToUpper() == "PRI")
                     {
                         item.Key = "PRIMARY KEY";

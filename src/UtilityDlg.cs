@@ -1534,9 +1534,8 @@ namespace MyWinGUI {
 
         private void UtilityDlg_DragDrop(object sender, DragEventArgs e) {
             if (e.Data.GetDataPresent(DataFormats.FileDrop) && tabControl1.SelectedIndex == 3) {
-                object obj = e.Data.GetData(DataFormats.FileDrop);
-                string[] str = (string[])obj;
-                txtSqlFileName.Text = str[0];
+                string[] files = (string[])e.Data.GetData(DataFormats.FileDrop);
+                txtSqlFileName.Text = files[0];
             }
         }
         #endregion
