@@ -247,12 +247,12 @@ namespace MyWinGUI
                     cmdString.IndexOf("DELETE") == 0)
                 {
                     DbUtils.Execute(this.DbName, cmdString);
-                    Logging.AddLog(this.DbName + "に対して" + "\"" + cmdString + "\"" + "を実行。",0);
+                    Logging.AddLog(this.DbName + "に対して" + "\"" + cmdString + "\"" + "を実行。",MyLogType.Info);
                 }
                 else
                 {
                     //実行できないコマンド。DataGridViewでの編集が不適切だった場合のログへの記録
-                    Logging.AddLog("データ編集エラー：" + cmdString,0);
+                    Logging.AddLog("データ編集エラー：" + cmdString,MyLogType.Info);
                 }
             }
             this.Clear();
@@ -264,7 +264,7 @@ namespace MyWinGUI
             for (int i = 0; i < commands.Length; ++i)
             {
                 DbUtils.Execute(this.DbName, commands[i]);
-                Logging.AddLog(this.DbName + "に対して" + "\"" + commands[i] + "\"" + "を実行。",0);
+                Logging.AddLog(this.DbName + "に対して" + "\"" + commands[i] + "\"" + "を実行。",MyLogType.Info);
             }
             this.Clear();
         }

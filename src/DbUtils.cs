@@ -93,7 +93,7 @@ namespace MyWinGUI
             }
             catch (Exception ex)
             {
-                Logging.AddLog("DbUtils.QueryTable  " + ex.Message, 3);
+                Logging.AddLog("DbUtils.QueryTable  " + ex.Message, MyLogType.FatalError);
             }
             if (ds != null) return ds.Tables[0];
             else return null;
@@ -139,7 +139,7 @@ namespace MyWinGUI
             }
             catch (Exception ex)
             {
-                Logging.AddLog("DbUtils.ExeuteQuery  " + ex.Message, 3);
+                Logging.AddLog("DbUtils.ExeuteQuery  " + ex.Message, MyLogType.FatalError);
             }
             if (ds != null)
             {

@@ -233,14 +233,14 @@ namespace MyWinGUI
 						dbCollection.Rename(item.Text, label);
 						msg = "データベースの名前を変更しました。" + item.Text + " --> " + label;
 						SetStatusBarLabel(msg, "OK");
-						Logging.AddLog(msg, 0); //コンテントファイルに成功した旨を書き込む
+						Logging.AddLog(msg, MyLogType.Info); //コンテントファイルに成功した旨を書き込む
 					}
 					catch (Exception exp)
 					{
 						msg = "データベースの名前を変更できませんでした(データベース名の変更はサポートされていません)。";
 						System.Windows.Forms.MessageBox.Show(msg, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
 						msg = msg + exp.Message;
-						Logging.AddLog(msg, 3); //エラーログに失敗した旨を書き込む
+						Logging.AddLog(msg, MyLogType.FatalError); //エラーログに失敗した旨を書き込む
 					}
 				}
 				else
@@ -317,7 +317,7 @@ namespace MyWinGUI
 		            {
 		                msg = "エラーが発生したため、データベース上のオブジェクトの名前を変更できません。";
 		                System.Windows.Forms.MessageBox.Show(msg, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
-		                Logging.AddLog(msg + exp.Message, 3); //エラーログに失敗した旨を書き込む
+		                Logging.AddLog(msg + exp.Message, MyLogType.FatalError); //エラーログに失敗した旨を書き込む
 		            }
 		        }
 				if (label != e.Label)	// Mono は改行も項目の名前にするので、除いた名前にする
@@ -519,14 +519,14 @@ namespace MyWinGUI
 			        {
 			            msg = "エラーが発生したため、データベースの作成に失敗しました。";
 			            SetStatusBarLabel(msg, "Warning");
-			            Logging.AddLog(msg, 2); //エラーログにエラーの旨を書き込む
+			            Logging.AddLog(msg, MyLogType.Error); //エラーログにエラーの旨を書き込む
 			        }
 			        else
 			        {
 			            int i = (treeView1.Nodes[0].Nodes.Count - 1);
 			            treeView1.Nodes[0].Nodes.Add("db" + i, newDbDlg.DbName, "db", "db");
 			            listView1.Items.Add("db" + i, newDbDlg.DbName, "db");  // リストビュー
-			            Logging.AddLog("データベース" + newDbDlg.DbName + "を作成しました。", 0);
+			            Logging.AddLog("データベース" + newDbDlg.DbName + "を作成しました。", MyLogType.Info);
 			        }
 			    }
 			    catch (Exception exp)
@@ -534,7 +534,7 @@ namespace MyWinGUI
 			        msg = "致命的なエラーが発生したため、データベースの作成に失敗しました。";
 			        SetStatusBarLabel(msg, "Stop");
 			        msg = msg + exp.Message;
-			        Logging.AddLog(msg, 3); //エラーログに失敗した旨を書き込む
+			        Logging.AddLog(msg, MyLogType.FatalError); //エラーログに失敗した旨を書き込む
 			    }
 			}
 		}
@@ -620,7 +620,7 @@ namespace MyWinGUI
 					        dbCollection.Delete(delDbName);
 					        msg = delDbName + "が削除されました。";
 					        SetStatusBarLabel(msg, "OK");
-					        Logging.AddLog(msg, 0); //コンテントファイルに成功した旨を書き込む
+					        Logging.AddLog(msg, MyLogType.Info); //コンテントファイルに成功した旨を書き込む
 					        break;
 						}
 				} else if (listView1.Focused) {
@@ -642,7 +642,7 @@ namespace MyWinGUI
 				    dbCollection.Delete(delDbName);
 				    msg = delDbName + "が削除されました。";
 				    SetStatusBarLabel(msg, "OK");
-				    Logging.AddLog(msg, 0); //コンテントファイルに成功した旨を書き込む
+				    Logging.AddLog(msg, MyLogType.Info); //コンテントファイルに成功した旨を書き込む
 				}
 				if (treeView1.SelectedNode.ImageKey == "db")
 				{
@@ -652,7 +652,7 @@ namespace MyWinGUI
 			    msg = "致命的なエラーが発生したため、データベースの削除に失敗しました。";
 			    SetStatusBarLabel(msg, "Stop");
 			    msg = msg + exp.Message;
-			    Logging.AddLog(msg, 3); //エラーログに失敗した旨を書き込む
+			    Logging.AddLog(msg, MyLogType.FatalError); //エラーログに失敗した旨を書き込む
 			}
 		}
 		#endregion
@@ -708,14 +708,14 @@ namespace MyWinGUI
 					listView1.Items.Clear();
 					msg = "データベースの名前を変更しました。" + treeView1.SelectedNode.Text + " --> " + e.Label;
 					SetStatusBarLabel(msg, "OK");
-					Logging.AddLog(msg, 0); //コンテントファイルに成功した旨を書き込む
+					Logging.AddLog(msg, MyLogType.Info); //コンテントファイルに成功した旨を書き込む
 				}
 		        catch (Exception exp)
 		        {
 		            msg = "データベースの名前を変更できませんでした。";
 		            System.Windows.Forms.MessageBox.Show(msg, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
 		            msg = msg + exp.Message;
-		            Logging.AddLog(msg, 3); //エラーログに失敗した旨を書き込む
+		            Logging.AddLog(msg, MyLogType.FatalError); //エラーログに失敗した旨を書き込む
 		        }
 		        finally
 		        {   // TreeViewを編集不可に戻す
@@ -908,7 +908,7 @@ namespace MyWinGUI
 							{
 								currentObjects.Delete(type, lvItem.Text);
 							}
-							Logging.AddLog(lvItem.Text + "を削除しました。", 0);
+							Logging.AddLog(lvItem.Text + "を削除しました。", MyLogType.Info);
 							delCount++;  // リストビュー用のカウンタ
 						}
 						SetStatusBarLabel(delCount + "個のオブジェクトが削除されました。", "OK");
@@ -918,7 +918,7 @@ namespace MyWinGUI
 				catch (Exception ex)
 				{
 					msg = "致命的なエラーが発生したため処理を中断しました。" + delCount + "個のオブジェクトが削除されました。";
-					Logging.AddLog(msg + " " + ex.Message, 3);  // ログファイル書き込み
+					Logging.AddLog(msg + " " + ex.Message, MyLogType.FatalError);  // ログファイル書き込み
 					SetStatusBarLabel(msg, "Stop");
 				}
 			}

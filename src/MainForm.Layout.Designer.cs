@@ -1612,7 +1612,7 @@ namespace MyWinGUI
             this.dataGridView2.Location = new System.Drawing.Point(167, 25);
             this.dataGridView2.Name = "dataGridView2";
             this.dataGridView2.RowTemplate.Height = 21;
-            this.dataGridView2.Size = new System.Drawing.Size(MaxHistory, 51);
+            this.dataGridView2.Size = new System.Drawing.Size(50, 51);
             this.dataGridView2.TabIndex = 2;
             this.dataGridView2.Visible = false;
             // 
@@ -1660,7 +1660,7 @@ namespace MyWinGUI
             this.dataGridView1.Location = new System.Drawing.Point(104, 25);
             this.dataGridView1.Name = "dataGridView1";
             this.dataGridView1.RowTemplate.Height = 21;
-            this.dataGridView1.Size = new System.Drawing.Size(46, MaxHistory);
+            this.dataGridView1.Size = new System.Drawing.Size(46, 50);
             this.dataGridView1.TabIndex = 1;
             this.dataGridView1.UserAddedRow += new System.Windows.Forms.DataGridViewRowEventHandler(this.dataGridView1_UserAddedRow);
             this.dataGridView1.CellLeave += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridView1_CellLeave);
@@ -1802,7 +1802,7 @@ namespace MyWinGUI
             this.listView1.LargeImageList = this.imageList2;
             this.listView1.Location = new System.Drawing.Point(39, 26);
             this.listView1.Name = "listView1";
-            this.listView1.Size = new System.Drawing.Size(44, MaxHistory);
+            this.listView1.Size = new System.Drawing.Size(44, 50);
             this.listView1.SmallImageList = this.imageList3;
             this.listView1.TabIndex = 0;
             this.listView1.UseCompatibleStateImageBehavior = false;

@@ -179,7 +179,7 @@ namespace MyWinGUI
 
         private void MainForm_Load(object sender, EventArgs e)
         {
-            Logging.AddLog("起動しました。", 0);
+            Logging.AddLog("起動しました。", MyLogType.Info);
 
             listView1.Dock = DockStyle.Fill;
             dataGridView1.Dock = DockStyle.Fill;
@@ -194,7 +194,7 @@ namespace MyWinGUI
                 {
                     this.Text = "MySQL (自動接続) ";
                     if (freeVersion) this.Text += " FREE";
-                    Logging.AddLog("自動ログインしました。", 0);
+                    Logging.AddLog("自動ログインしました。", MyLogType.Info);
                 }
                 else
                 {
@@ -269,7 +269,7 @@ namespace MyWinGUI
             }
             catch (Exception ex)
             {
-                Logging.AddLog("ログイン失敗" + ex.Message, 3);
+                Logging.AddLog("ログイン失敗" + ex.Message, MyLogType.FatalError);
                 CommonObject.MyDisconnect();
             }
 
@@ -299,11 +299,11 @@ namespace MyWinGUI
                 permObject.Height = this.Height;
                 permObject.SaveSettings();              // ユーザ命令履歴を含めて保存する(アプリ連携)
 
-                Logging.AddLog("アプリケーションを終了しました。", 0);
+                Logging.AddLog("アプリケーションを終了しました。", MyLogType.Info);
             }
             catch (Exception ex)
             {
-                Logging.AddLog("終了処理での例外。" + ex.Message, 3);
+                Logging.AddLog("終了処理での例外。" + ex.Message, MyLogType.FatalError);
             }
             finally
             {
@@ -749,7 +749,7 @@ namespace MyWinGUI
             {
                 string msg = "致命的例外が発生したためクエリーを続行できません。";
                 MessageBox.Show(msg, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Stop);
-                Logging.AddLog(msg+ "Database=" + this.dbName + "   TableName="+this.tableName+e.Message, 3);
+                Logging.AddLog(msg+ "Database=" + this.dbName + "   TableName="+this.tableName+e.Message, MyLogType.FatalError);
             }           
         }
 
@@ -945,7 +945,7 @@ namespace MyWinGUI
             }            
             catch (Exception ex)
             {
-                Logging.AddLog("データ/構造表示切替：" + ex.Message, 3);
+                Logging.AddLog("データ/構造表示切替：" + ex.Message, MyLogType.FatalError);
                 this.SetStatusBarLabel("例外が発生", "Stop");
             }
         }

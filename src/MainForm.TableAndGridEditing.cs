@@ -72,13 +72,13 @@ namespace MyWinGUI
 							}
 							logString = treeView1.SelectedNode.Text + "/ " + dlg.TableName + "テーブルを作成しました。";
 							SetStatusBarLabel(logString, "OK");
-							Logging.AddLog(logString, 0);
+							Logging.AddLog(logString, MyLogType.Info);
 						}
 						else
 						{
 							logString = "テーブルを作成できません。SQL文に問題がある可能性があります。";
 							SetStatusBarLabel(logString, "Warning");
-							Logging.AddLog(logString + " (" + dlg.SqlCommand + ")", 2);
+							Logging.AddLog(logString + " (" + dlg.SqlCommand + ")", MyLogType.Error);
 						}
 					}
 					else
@@ -90,7 +90,7 @@ namespace MyWinGUI
 				{
 					logString = "致命的エラーが発生したため、テーブルの作成に失敗しました。SQLコマンドが間違っている可能性があります。";
 					SetStatusBarLabel(logString, "Stop");
-					Logging.AddLog(logString + " " + ex.Message + " (" + dlg.SqlCommand + ")", 3);
+					Logging.AddLog(logString + " " + ex.Message + " (" + dlg.SqlCommand + ")", MyLogType.FatalError);
 				}
 			}
 		}
@@ -128,7 +128,7 @@ namespace MyWinGUI
 						SqlExec exec = new SqlExec();
 						exec.Execute(dbName, dlg.SqlCommand);
 						SetStatusBarLabel("テーブルを変更しました。", "OK");
-						Logging.AddLog("テーブルを変更しました。" + dlg.SqlCommand, 0);
+						Logging.AddLog("テーブルを変更しました。" + dlg.SqlCommand, MyLogType.Info);
 					}
 					else
 					{
@@ -139,7 +139,7 @@ namespace MyWinGUI
 				{
 					string label = "致命的エラーが発生したため、テーブルの変更に失敗しました。SQLコマンドが間違っているか、使い方に問題がある可能性があります。";
 					SetStatusBarLabel(label, "Stop");
-					Logging.AddLog(label + ex.Message + " (" + dlg.SqlCommand + ")", 3);
+					Logging.AddLog(label + ex.Message + " (" + dlg.SqlCommand + ")", MyLogType.FatalError);
 				}
 			}
 		}
@@ -425,7 +425,7 @@ namespace MyWinGUI
 				}
 				catch(Exception ex)
 				{
-					Logging.AddLog("データベースへのデータ反映失敗　" + ex.Message , 3);
+					Logging.AddLog("データベースへのデータ反映失敗　" + ex.Message , MyLogType.FatalError);
 					MessageBox.Show("データ書き込み中に例外が発生しました。詳しくはログを参照してください。",
 						"エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
@@ -582,12 +582,12 @@ namespace MyWinGUI
 						{
 							dataWriter.Flush();
 						}
-						Logging.AddLog("データベースへのデータ反映完了", 0);
+						Logging.AddLog("データベースへのデータ反映完了", MyLogType.Info);
 						SetStatusBarLabel("データベースへのデータ反映完了", "OK");
 					}
 					catch(Exception ex)
 					{
-						Logging.AddLog("データベースへのデータ反映失敗　" + ex.Message , 3);
+						Logging.AddLog("データベースへのデータ反映失敗　" + ex.Message , MyLogType.FatalError);
 						MessageBox.Show("データ書き込み中に例外が発生しました。詳しくはログを参照してください。",
 							"エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
 					}
@@ -598,12 +598,12 @@ namespace MyWinGUI
 				try
 				{
 					dataWriter.Flush();
-					Logging.AddLog("データベースへのデータ反映完了", 0);
+					Logging.AddLog("データベースへのデータ反映完了", MyLogType.Info);
 					SetStatusBarLabel("データベースへのデータ反映完了", "OK");
 				}
 				catch(Exception ex)
 				{
-					Logging.AddLog("データベースへのデータ反映失敗　" + ex.Message , 3);
+					Logging.AddLog("データベースへのデータ反映失敗　" + ex.Message , MyLogType.FatalError);
 					MessageBox.Show("データ書き込み中に例外が発生しました。詳しくはログを参照してください。",
 						"エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
@@ -741,7 +741,7 @@ namespace MyWinGUI
 				{
 					string s = "致命的例外が発生したためクエリーを続行できません。";
 					MessageBox.Show(s, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
-					Logging.AddLog(s + "Database=" + dbName + "   TableName=" + tableName + ex.Message, 3);
+					Logging.AddLog(s + "Database=" + dbName + "   TableName=" + tableName + ex.Message, MyLogType.FatalError);
 				}
 				finally
 				{

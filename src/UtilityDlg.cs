@@ -1248,7 +1248,7 @@ namespace MyWinGUI {
 			txtMySqlCheck.Lines = rt.ToArray();
 			
 			//Log
-			Logging.AddLog("mysqlcheck " + MaskPassword(process1.StartInfo.Arguments), 0);
+			Logging.AddLog("mysqlcheck " + MaskPassword(process1.StartInfo.Arguments), MyLogType.Info);
 		}
 
 		private void chkMySqlCheckDbAll_CheckedChanged(object sender, System.EventArgs e)
@@ -1348,7 +1348,7 @@ namespace MyWinGUI {
 				groupBox3.Visible = false;
 				
 				//Log
-				Logging.AddLog("myqldump " + MaskPassword(process1.StartInfo.Arguments), 0);
+				Logging.AddLog("myqldump " + MaskPassword(process1.StartInfo.Arguments), MyLogType.Info);
 				//外部ファイル起動の確認
 				if(System.Windows.Forms.MessageBox.Show("データベースのダンプが終了しました。出力ファイルをここで開きますか?", "確認", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes){
 					if(txtMySqlDumpOption.Text.IndexOf("--tab ") >= 0){
@@ -1367,7 +1367,7 @@ namespace MyWinGUI {
 			}
 			catch(Exception ex){
 				System.Windows.Forms.MessageBox.Show("致命的なエラーを検出しました。" + ex.Message, "エラー");
-				Logging.AddLog("myqldump " + ex.Message + " " + MaskPassword(process1.StartInfo.Arguments), 3);
+				Logging.AddLog("myqldump " + ex.Message + " " + MaskPassword(process1.StartInfo.Arguments), MyLogType.FatalError);
 			}
 		}
 
@@ -1454,11 +1454,11 @@ namespace MyWinGUI {
 			txtMySqlExec.Text = "Exit Code " + process3.ExitCode.ToString();
 			if(process3.ExitCode == 0){
 				txtMySqlExec.Text += " (OK)";
-				Logging.AddLog("SQLファイル実行 OK " + cbxSqlExecDb.Text + " " + txtSqlFileName.Text, 0);
+				Logging.AddLog("SQLファイル実行 OK " + cbxSqlExecDb.Text + " " + txtSqlFileName.Text, MyLogType.Info);
 			}
 			else{
 				txtMySqlExec.Text += " (NG)";
-				Logging.AddLog("SQLファイル実行 NG " + cbxSqlExecDb.Text + " " + txtSqlFileName.Text, 2);
+				Logging.AddLog("SQLファイル実行 NG " + cbxSqlExecDb.Text + " " + txtSqlFileName.Text, MyLogType.Error);
 			}
 			
 			//プロセス出力処理
@@ -1510,7 +1510,7 @@ namespace MyWinGUI {
 					System.Windows.Forms.MessageBoxIcon.Error);
 				txtMySqlExec.Lines = new string[3] { "エラーを検出しました。\n", ex.Message, sqlexec.LastSql };
 				txtMySqlExec.Visible = true;
-				Logging.AddLog("SQL実行エラー " + ex.Message + "(" + sqlexec.LastSql + ")", 3);
+				Logging.AddLog("SQL実行エラー " + ex.Message + "(" + sqlexec.LastSql + ")", MyLogType.FatalError);
 			}
 			finally {
 				this.UseWaitCursor = false;
