@@ -48,22 +48,22 @@ namespace MyWinGUI
 
         public override string ToString()
         {
-            String x = "";
+            String sql = "";
             switch (Command)
             {
                 case OpCode.INSERT:
-                    x = BuildInsertString(false);
+                    sql = BuildInsertString(false);
                     break;
                 case OpCode.DELETE:
-                    x = BuildDeleteString();
+                    sql = BuildDeleteString();
                     break;
                 case OpCode.UPDATE:
-                    x = BuildUpdateString();
+                    sql = BuildUpdateString();
                     break;
                 default:
                     break;
             }
-            return x;
+            return sql;
         }
         //以下private
 

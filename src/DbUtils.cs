@@ -54,9 +54,9 @@ namespace MyWinGUI
         public static string GetDbCharset(string dbname)
         {
             string cmdText = "SELECT DEFAULT_CHARACTER_SET_NAME FROM information_schema.schemata WHERE schema_name=@name";
-            object i = MySqlHelper.ExecuteScalar(CommonObject.CurrentConnection, cmdText, new MySqlParameter("@name", dbname));
+            object obj = MySqlHelper.ExecuteScalar(CommonObject.CurrentConnection, cmdText, new MySqlParameter("@name", dbname));
             LastCommand = cmdText;
-            return i.ToString();
+            return obj.ToString();
         }
 
         public static string GetDbCollation(string dbname)

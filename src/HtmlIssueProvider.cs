@@ -39,7 +39,7 @@ namespace MyWinGUI
 			Css = css;
 
 			strbuff = new StringBuilder();
-			if (Test())
+			if (ExecuteSql())
 			{
 				AppendStart();
 				AppendTable();
@@ -64,7 +64,7 @@ namespace MyWinGUI
 			if (kind == 0)
 			{
 				SqlCommand = "SELECT * FROM `" + TableName.Replace("`", "``") + "`";	// テーブルの全行
-				if (Test())
+				if (ExecuteSql())
 				{
 					AppendStart();
 					AppendTable();
@@ -72,7 +72,7 @@ namespace MyWinGUI
 			}
 			else if (kind == 1)
 			{
-				AppendStart1();
+				AppendFormStart();
 				AppendForm();
 			}
 			AppendEnd();
@@ -82,7 +82,7 @@ namespace MyWinGUI
 		/// SQLを実行する
 		/// </summary>
 		/// <returns></returns>
-		public bool Test()
+		public bool ExecuteSql()
 		{
 			bool ret = true;
 
@@ -137,7 +137,7 @@ namespace MyWinGUI
 			strbuff.Append("<p><a href='index.xml'>インデックス</a></p>\n");
 		}
 
-		protected virtual void AppendStart1()
+		protected virtual void AppendFormStart()
 		{
 		}
 

@@ -263,7 +263,7 @@ namespace MyWinGUI
 			try
 			{
 				this.UseWaitCursor = true;
-				string temp2;
+				string line;
 				using (System.IO.StreamReader sr =
 					new System.IO.StreamReader(txtImportFile.Text, GetEncoding()))
 				{
@@ -272,12 +272,12 @@ namespace MyWinGUI
 					{
 						DbUtils.TruncateTable(this.cbxImportDb.Text, this.cbxImportTable.Text);
 					}
-					while ((temp2 = sr.ReadLine()) != null)
+					while ((line = sr.ReadLine()) != null)
 					{
 						temp += this.cbxImportTable.Text;
 						temp += " VALUES(";
 						// 区切り文字でデータを配列にいれる
-						string[] work = temp2.Split(delim[0]);
+						string[] work = line.Split(delim[0]);
 						temp += DbUtils.GetInsertString(this.cbxImportDb.Text,
 							this.cbxImportTable.Text, work);
 						temp += ")";

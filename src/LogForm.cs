@@ -50,18 +50,18 @@ namespace MyWinGUI
             {
                 try
                 {
-                    String x = "mywing";
+                    String logBaseName = "mywing";
                     string[] dateComps = DateTime.Today.ToShortDateString().Split('/');
                     string datePart = "";
                     foreach (string c in dateComps)
                         datePart += c;
-                    string previousLogName = x + datePart + DateTime.Now.ToString("HHmmssfff");   // 同じ日の前のバックアップを上書きしない
+                    string previousLogName = logBaseName + datePart + DateTime.Now.ToString("HHmmssfff");   // 同じ日の前のバックアップを上書きしない
                     string previousLogPath = Application.StartupPath +"\\"+ previousLogName + ".log";
                     System.IO.File.Copy(Logging.LogFileName, previousLogPath, true);
 
-                    StreamWriter sr = new System.IO.StreamWriter(Logging.LogFileName, false, Encoding.GetEncoding("Shift_JIS"));
-                    sr.WriteLine(string.Format("{0:G}",DateTime.Now) + " ログファイルを更新しました。");
-                    sr.Close();
+                    StreamWriter sw = new System.IO.StreamWriter(Logging.LogFileName, false, Encoding.GetEncoding("Shift_JIS"));
+                    sw.WriteLine(string.Format("{0:G}",DateTime.Now) + " ログファイルを更新しました。");
+                    sw.Close();
                     MessageBox.Show("ログファイルを更新しました。過去ログのバックアップは" + previousLogPath + "に保存されています。", "結果", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     mnuRecentLog.Checked = mnuErrorOnly.Checked = false;
                     textBox1.Lines = GetLogLines(mnuRecentLog.Checked, mnuErrorOnly.Checked);
@@ -89,24 +89,24 @@ namespace MyWinGUI
         private string[] GetLogLines(bool recentOnly, bool errorOnly)
         {
             string[] allStrings = Logging.ReadLog() ?? new string[0];   // ログファイルがまだない
-            List<string> f_errors = new List<string>();
+            List<string> errorLines = new List<string>();
             List<String> newStrings = new List<string>();
             if (errorOnly)
             {
                 foreach (string st in allStrings)
                     if (st.IndexOf("[エラー]") >= 0 || st.IndexOf("[例外]") >= 0)
-                        f_errors.Add(st);
+                        errorLines.Add(st);
                 if (recentOnly)
                 {
-                    int s = f_errors.Count - 100;
+                    int s = errorLines.Count - 100;
                     if (s < 0) s = 0;
-                    for (int i = s; i < f_errors.Count; i++)
-                        newStrings.Add(f_errors[i]);
+                    for (int i = s; i < errorLines.Count; i++)
+                        newStrings.Add(errorLines[i]);
                     return newStrings.ToArray();
                 }
                 else
                 {
-                    return f_errors.ToArray();
+                    return errorLines.ToArray();
                 }
             }
             //エラー以外

@@ -164,12 +164,12 @@ namespace MyWinGUI
 						break;
 					case "sql":    // ファイル SQLフォルダ配下のファイル
 						{
-							bool flag = process1.StartInfo.UseShellExecute;
+							bool useShellExecute = process1.StartInfo.UseShellExecute;
 							process1.StartInfo.UseShellExecute = false;
 							process1.StartInfo.FileName = permObject.TextEditor;
 							process1.StartInfo.Arguments = "\"" + listView1.SelectedItems[0].Name + "\"";	// 空白を含むパスのため引用符で囲む
 							process1.Start();
-							process1.StartInfo.UseShellExecute = flag;
+							process1.StartInfo.UseShellExecute = useShellExecute;
 						}
 						break;
 					case "sqls":    // フォルダ SQLフォルダ
@@ -191,12 +191,12 @@ namespace MyWinGUI
 						break;
 					case "document":	// ファイル ドキュメントフォルダ配下のファイル
 						{
-							bool flag = process1.StartInfo.UseShellExecute;
+							bool useShellExecute = process1.StartInfo.UseShellExecute;
 							process1.StartInfo.UseShellExecute = false;
 							process1.StartInfo.FileName = permObject.TextEditor;
 							process1.StartInfo.Arguments = "\"" + listView1.SelectedItems[0].Name + "\"";	// 空白を含むパスのため引用符で囲む
 							process1.Start();
-							process1.StartInfo.UseShellExecute = flag;
+							process1.StartInfo.UseShellExecute = useShellExecute;
 						}
 						break;
 				}
@@ -726,8 +726,8 @@ namespace MyWinGUI
 		    {
 		        // データベース自体の名前でなければ、データベースが保持する
 		        // オブジェクトの名前を変更する。
-		        int ObjCnt = currentObjects.FindMyObjectIndex(treeView1.SelectedNode.Text, treeView1.SelectedNode.ImageKey);
-		        currentObjects.Rename(ObjCnt, e.Label);
+		        int objIndex = currentObjects.FindMyObjectIndex(treeView1.SelectedNode.Text, treeView1.SelectedNode.ImageKey);
+		        currentObjects.Rename(objIndex, e.Label);
 		        // リストビューを看板替えする
 		        foreach (ListViewItem lvItem in listView1.Items)
 		        {
@@ -818,12 +818,12 @@ namespace MyWinGUI
 			}
 			else if (treeView1.SelectedNode.ImageKey == "sqls" | treeView1.SelectedNode.ImageKey == "folder")
 			{
-				bool flag = process1.StartInfo.UseShellExecute;
+				bool useShellExecute = process1.StartInfo.UseShellExecute;
 				process1.StartInfo.UseShellExecute = false;
 				process1.StartInfo.FileName = permObject.TextEditor;
 				process1.StartInfo.Arguments = "\"" + treeView1.SelectedNode.Name + @"/NewFile.sql" + "\"";	// 空白を含むパスのため引用符で囲む
 				process1.Start();
-				process1.StartInfo.UseShellExecute = flag;
+				process1.StartInfo.UseShellExecute = useShellExecute;
 			}
 		}
 		#endregion

@@ -317,19 +317,19 @@ namespace MyWinGUI
 
         private void mnuDbLogin_Click(object sender, EventArgs e)
         {
-            LoginDlg frm1 = new LoginDlg();
-            if (frm1.ShowDialog() == DialogResult.OK)
+            LoginDlg frmLogin = new LoginDlg();
+            if (frmLogin.ShowDialog() == DialogResult.OK)
             {
-                if (frm1.Server == "")
+                if (frmLogin.Server == "")
                 {
                     CommonObject.CurrentServer = "localhost";
                 }
                 else
                 {
-                    CommonObject.CurrentServer = frm1.Server;
+                    CommonObject.CurrentServer = frmLogin.Server;
                 }
 
-                if (LoginAction(frm1.Server, frm1.UserID, frm1.Password))
+                if (LoginAction(frmLogin.Server, frmLogin.UserID, frmLogin.Password))
                 {
                     this.Text = "MySQL " + CommonObject.CurrentServer + " - "+ CommonObject.CurrentUser;
                     Logging.AddLog("ログインしました。server="+CommonObject.CurrentServer+";uid=" + CommonObject.CurrentUser, 0); 
@@ -615,13 +615,13 @@ namespace MyWinGUI
         /// </summary>
         private void EnumTableObjects(TreeNode Node)
         {
-            string[] ls = Node.Name.Split('/');
+            string[] path = Node.Name.Split('/');
 
             Node.Nodes.Clear();
             foreach(MyObject obj in currentObjects)
             {
-                string[] ot = obj.Owner.Split('/');
-                if (obj.Type == MyObjectType.Index && ot[1] == ls[1])
+                string[] owner = obj.Owner.Split('/');
+                if (obj.Type == MyObjectType.Index && owner[1] == path[1])
                 {
                     if (obj.Name == "PRIMARY")
                     {
@@ -634,7 +634,7 @@ namespace MyWinGUI
                 }
             }
 
-            DataTable tableDesc = DbUtils.GetTableDesc(ls[0],ls[1]);
+            DataTable tableDesc = DbUtils.GetTableDesc(path[0],path[1]);
             foreach(DataRow row in tableDesc.Rows)
             {
                 Node.Nodes.Add (Node.Name + "/" + row[0].ToString(), row[0].ToString(), "column", "column");
@@ -699,8 +699,8 @@ namespace MyWinGUI
                     // indexはtableの下につける
                     foreach (TreeNode t in node.Nodes)
                     {
-                        string[] idxname = obj.Owner.Split('/');
-                        if (t.Text == idxname[1] && t.ImageKey=="table")
+                        string[] owner = obj.Owner.Split('/');
+                        if (t.Text == owner[1] && t.ImageKey=="table")
                         {
                             t.Nodes.Add(t.Name + "/" + obj.Name, obj.Name, "index", "index");
                         }
@@ -1012,21 +1012,21 @@ namespace MyWinGUI
         /// </summary>
         private void mnuViewProperty_Click(object sender, EventArgs e)
         {
-            string act;
+            string imageKey;
             if (listView1.Focused && listView1.SelectedItems.Count > 0)
             {
-                act = listView1.SelectedItems[0].ImageKey;
+                imageKey = listView1.SelectedItems[0].ImageKey;
             }
             else if (treeView1.Focused && treeView1.SelectedNode != null)
             {
-                act = treeView1.SelectedNode.ImageKey;
-                if (act == "column" || act == "index" || act == "pkey")
+                imageKey = treeView1.SelectedNode.ImageKey;
+                if (imageKey == "column" || imageKey == "index" || imageKey == "pkey")
                 {
-                    string[] to = treeView1.SelectedNode.Name.Split('/');
-                    this.dbName = to[0];
-                    this.tableName = to[1];
+                    string[] path = treeView1.SelectedNode.Name.Split('/');
+                    this.dbName = path[0];
+                    this.tableName = path[1];
                 }
-                else if (act == "table" || act == "view" || act == "stproc" || act == "trigger")
+                else if (imageKey == "table" || imageKey == "view" || imageKey == "stproc" || imageKey == "trigger")
                 {
                     this.dbName = treeView1.SelectedNode.Parent.Text;   // 選択したノードのデータベース
                     this.tableName = treeView1.SelectedNode.Text;       // キーボードで選んだときはクリックで設定されない
@@ -1037,7 +1037,7 @@ namespace MyWinGUI
                 return;
             }
 
-            switch (act.ToLower())      // ツリーの管理用データベースは "DBSYS"
+            switch (imageKey.ToLower())      // ツリーの管理用データベースは "DBSYS"
             {
                 case "user":
                     SetStatusBarLabel("このオブジェクトのプロパティは表示できません。", "Warning");
@@ -1057,59 +1057,59 @@ namespace MyWinGUI
                     {
                         this.dbName = treeView1.SelectedNode.Text;
                     }
-                    DbPropertyDlg frm1 = new DbPropertyDlg(dbName);
-                    frm1.ShowDialog();
+                    DbPropertyDlg frmDb = new DbPropertyDlg(dbName);
+                    frmDb.ShowDialog();
                     break;
                 case "table":                   // mysql tableオブジェクト
-                    TablePropertyDlg frm2 = new TablePropertyDlg(dbName, tableName);
-                    frm2.ShowDialog();
+                    TablePropertyDlg frmTable = new TablePropertyDlg(dbName, tableName);
+                    frmTable.ShowDialog();
                     break;
                 case "view":                    // mysql viewオブジェクト
-                    ViewPropertyDlg frm3 = new ViewPropertyDlg(dbName, tableName);
-                    frm3.ShowDialog();
+                    ViewPropertyDlg frmView = new ViewPropertyDlg(dbName, tableName);
+                    frmView.ShowDialog();
                     break;
                 case "pkey":                     // mysql indexオブジェクト
-                    IndexPropertyDlg frm4 = new IndexPropertyDlg(dbName, tableName, treeView1.SelectedNode.Text);
-                    frm4.ShowDialog();
+                    IndexPropertyDlg frmPkey = new IndexPropertyDlg(dbName, tableName, treeView1.SelectedNode.Text);
+                    frmPkey.ShowDialog();
                     break;
                 case "index":                    // mysql indexオブジェクト
                     IndexPropertyDlg frmIndex = new IndexPropertyDlg(dbName, tableName, treeView1.SelectedNode.Text);
                     frmIndex.ShowDialog();
                     break;
                 case "stproc":                  // mysql stored procedure
-                    StProcPropertyDlg frm5 = new StProcPropertyDlg(dbName, tableName);
-                    frm5.ShowDialog();
+                    StProcPropertyDlg frmStProc = new StProcPropertyDlg(dbName, tableName);
+                    frmStProc.ShowDialog();
                     break;
                 case "trigger":                 // mysql trigger
-                    TriggerPropertyDlg frm6 = new TriggerPropertyDlg(dbName, tableName);
-                    frm6.ShowDialog();
+                    TriggerPropertyDlg frmTrigger = new TriggerPropertyDlg(dbName, tableName);
+                    frmTrigger.ShowDialog();
                     break;
                 case "column":                  // mysql column
-                    ColumnPropertyDlg frm7 = new ColumnPropertyDlg(dbName, tableName, treeView1.SelectedNode.Text);
-                    frm7.ShowDialog();
+                    ColumnPropertyDlg frmColumn = new ColumnPropertyDlg(dbName, tableName, treeView1.SelectedNode.Text);
+                    frmColumn.ShowDialog();
                     break;
                 case "sql":                           // sqlファイル
                     if (treeView1.Focused)
                     {
-                        FilePropertyDlg frm8 = new FilePropertyDlg(treeView1.SelectedNode.Name);
-                        frm8.ShowDialog();
+                        FilePropertyDlg frmFile = new FilePropertyDlg(treeView1.SelectedNode.Name);
+                        frmFile.ShowDialog();
                     }
                     else
                     {
-                        FilePropertyDlg frm8 = new FilePropertyDlg(listView1.SelectedItems[0].Name);
-                        frm8.ShowDialog();
+                        FilePropertyDlg frmFile = new FilePropertyDlg(listView1.SelectedItems[0].Name);
+                        frmFile.ShowDialog();
                     }
                     break;
                 case "document":                    // sqlファイル
                     if (treeView1.Focused)
                     {
-                        FilePropertyDlg frm8 = new FilePropertyDlg(treeView1.SelectedNode.Name);
-                        frm8.ShowDialog();
+                        FilePropertyDlg frmFile = new FilePropertyDlg(treeView1.SelectedNode.Name);
+                        frmFile.ShowDialog();
                     }
                     else
                     {
-                        FilePropertyDlg frm8 = new FilePropertyDlg(listView1.SelectedItems[0].Name);
-                        frm8.ShowDialog();
+                        FilePropertyDlg frmFile = new FilePropertyDlg(listView1.SelectedItems[0].Name);
+                        frmFile.ShowDialog();
                     }
                     break;
                 case "sqls":                    // sql記述フォルダ

@@ -940,11 +940,9 @@ namespace MyWinGUI
 		{
 			// MySQLのログファイル
 			string slowLogFile = "";
-            string[] fileName;
-            
-			fileName = Directory.GetFiles(this.localServer.Data_Directory);
+            string[] files = Directory.GetFiles(this.localServer.Data_Directory);
 
-			foreach(string myFile in fileName)
+			foreach(string myFile in files)
 			{
 				if (myFile.IndexOf("-slow.log") > 0)
 				{
@@ -970,10 +968,9 @@ namespace MyWinGUI
 		private void mnuViewMySQLLog_Click(object sender, System.EventArgs e)
 		{
 			string generalLogFile = "";
-            string[] fileName;
-			fileName = Directory.GetFiles(this.localServer.Data_Directory);
+            string[] files = Directory.GetFiles(this.localServer.Data_Directory);
 
-			foreach(string myFile in fileName)
+			foreach(string myFile in files)
 			{
 				if (myFile.IndexOf(System.Windows.Forms.SystemInformation.ComputerName + ".log") > 0)
 				{

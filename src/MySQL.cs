@@ -61,8 +61,8 @@ namespace MyWinGUI
 			using ( StreamReader sr = new StreamReader( Path + "\\" + confFileName ) )
 			{
 				string line;
-				bool flag = false;
-				bool flag3 = true;
+				bool innoDbDirEmpty = false;
+				bool innoDbDirMissing = true;
 				while ( (line = sr.ReadLine()) != null )
 				{
 					if ( line.Length > 0 && line[0] != '#' )
@@ -72,7 +72,7 @@ namespace MyWinGUI
 						{
 							if ( datas[1].Length == 0 )
 							{
-								flag = true;
+								innoDbDirEmpty = true;
 							}
 							else
 							{
@@ -82,7 +82,7 @@ namespace MyWinGUI
 									InnoDbDirectory = InnoDbDirectory.Substring( 1, InnoDbDirectory.Length -2 );
 								}
 							}
-							flag3 = false;
+							innoDbDirMissing = false;
 						}
 						if ( datas.Length == 2 && datas[0] == "datadir" )
 						{
@@ -95,7 +95,7 @@ namespace MyWinGUI
 					}
 				}
 
-				if ( flag || flag3 )
+				if ( innoDbDirEmpty || innoDbDirMissing )
 				{
 					//my.iniにinnodb設定がないもしくはコメントアウトしている場合は
 					//MYSQLデータファイルのインストール場所は、DATAと等しい

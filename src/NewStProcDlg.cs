@@ -456,9 +456,9 @@ namespace MyWinGUI
                     value.ToUpper().IndexOf("CREATE FUNCTION ") >= 0 )
                 {
                     System.Text.RegularExpressions.Regex re = new System.Text.RegularExpressions.Regex(@"\s+");
-                    string[] olist = re.Split(value.Substring(System.Text.RegularExpressions.Regex.Match(value, "CREATE (PROCEDURE|FUNCTION) ",
+                    string[] words = re.Split(value.Substring(System.Text.RegularExpressions.Regex.Match(value, "CREATE (PROCEDURE|FUNCTION) ",
                         System.Text.RegularExpressions.RegexOptions.IgnoreCase).Index));   // CREATE より前の空白や文字は除く
-                    txtProcName.Text = olist[2].Split('(')[0];
+                    txtProcName.Text = words[2].Split('(')[0];
                     this.Lines = value.Split('\n');
                 }
 

@@ -1568,10 +1568,10 @@ namespace MyWinGUI {
         /// 拡張構成ファイルの読み込み
         /// </summary>
         public void ReadExtensionConf() {
-            string Part1 = Path.Combine(System.Windows.Forms.Application.StartupPath, "UtilExtension.xml");
+            string confPath = Path.Combine(System.Windows.Forms.Application.StartupPath, "UtilExtension.xml");
             extDataSet = new DataSet();
             try {
-                extDataSet.ReadXml(Part1);
+                extDataSet.ReadXml(confPath);
                 foreach (DataRow dr in extDataSet.Tables[0].Rows) {
                     cbxExtensionAction.Items.Add(dr["description"]);
                 }
