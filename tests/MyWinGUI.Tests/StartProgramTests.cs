@@ -26,7 +26,8 @@ namespace MyWinGUI.Tests
                 UiHelper.Find<Button>(f, "btnOK").PerformClick();
             };
             MainFormHarness main = null;
-            UiHelper.AnswerForms(answer, () => main = new MainFormHarness(k => k.SetValue("InstallDate", "")));
+            // 初めての利用者: インストール日も MySQL のフォルダもない (フォルダは PATH から探す)
+            UiHelper.AnswerForms(answer, () => main = new MainFormHarness(k => { k.SetValue("InstallDate", ""); k.DeleteValue("MySQL_Path", false); }));
             using (main)
             {
                 Assert.Contains(shown, f => f is SetupForm);
