@@ -12,6 +12,7 @@ namespace MyWinGUI
         public LogForm()
         {
             InitializeComponent();
+            textBox1.ContextMenu = null;   // Mono の TextBox は独自のメニューを持ち、ContextMenuStrip の代わりにそれを開くため外す
         }
 
         private void LogForm_Load(object sender, EventArgs e)
